@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class OpenLanguagePopupButton : MonoBehaviour {
+
+	protected virtual void OnClick() {
+		Singleton<PopupManager>.Instance.openPopup("LanguageSelect");
+	}
+}

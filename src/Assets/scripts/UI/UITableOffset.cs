@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UITableOffset : MonoBehaviour
+{
+    public Vector2 offset;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ScreenshotCamera : MonoBehaviour {
+	
+	void Start () {
+	
+	}
+	
+}

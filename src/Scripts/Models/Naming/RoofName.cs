@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class RoofName
+{
+	public const string _ROOF = "_ROOF";
+}

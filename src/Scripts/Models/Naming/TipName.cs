@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class TipName
+{
+	//Ordered tips.
+	public const string TIP = "TIP";
+}

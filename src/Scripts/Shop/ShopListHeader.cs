@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class ShopListHeader : MonoBehaviour {
+	public SubMenuPicker menuPicker = new SubMenuPicker();
+}

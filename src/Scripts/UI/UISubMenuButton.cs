@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class UISubMenuButton : MonoBehaviour {
+	public SubMenuPicker subMenu = new SubMenuPicker();
+}

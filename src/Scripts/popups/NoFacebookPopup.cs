@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class NoFacebookPopup : BasePopup
+{
+	protected override void _CreateBackground()
+	{}
+}
