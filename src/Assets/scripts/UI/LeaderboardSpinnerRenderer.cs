@@ -7,7 +7,7 @@ public class LeaderboardSpinnerRenderer : MonoBehaviour
         UILabel _label = ZentaVel.FindChildByName(gameObject, "Label").GetComponent<UILabel>();
         if (_label != null)
         {
-            _label.text = Research.Engine.LanguageManager.Gets("LOADING_HIGHSCORES");
+            _label.text = LanguageManager.Gets("LOADING_HIGHSCORES");
         }
     }
 }

@@ -1,0 +1,6 @@
+public interface ICommand {
+	event CommandCallback resultCallback;
+	event CommandCallback errorCallback;
+
+	void Execute();
+}

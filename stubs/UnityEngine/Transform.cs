@@ -1,0 +1,167 @@
+// Stand-in for UnityEngine.Transform (Unity 4): a local position, rotation and scale under a parent.
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine {
+	public class Transform : Component, IEnumerable {
+		internal Transform _parent;
+		internal List<Transform> _children = new List<Transform>();
+		private Vector3 _localPosition = Vector3.zero;
+		private Quaternion _localRotation = Quaternion.identity;
+		private Vector3 _localScale = Vector3.one;
+
+		public Vector3 localPosition {
+			get { return _localPosition; }
+			set { _localPosition = value; }
+		}
+
+		public Quaternion localRotation {
+			get { return _localRotation; }
+			set { _localRotation = value; }
+		}
+
+		public Vector3 localScale {
+			get { return _localScale; }
+			set { _localScale = value; }
+		}
+
+		public Vector3 localEulerAngles {
+			get { return _localRotation.eulerAngles; }
+			set { _localRotation = Quaternion.Euler(value); }
+		}
+
+		public Vector3 position {
+			get { return _parent == null ? _localPosition : _parent.TransformPoint(_localPosition); }
+			set { _localPosition = _parent == null ? value : _parent.InverseTransformPoint(value); }
+		}
+
+		public Quaternion rotation {
+			get { return _parent == null ? _localRotation : _parent.rotation * _localRotation; }
+			set { _localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
+		}
+
+		public Vector3 eulerAngles {
+			get { return rotation.eulerAngles; }
+			set { rotation = Quaternion.Euler(value); }
+		}
+
+		public Vector3 lossyScale {
+			get { return _parent == null ? _localScale : Vector3.Scale(_parent.lossyScale, _localScale); }
+		}
+
+		public Vector3 up { get { return rotation * Vector3.up; } }
+		public Vector3 right { get { return rotation * Vector3.right; } }
+		public Vector3 forward { get { return rotation * Vector3.forward; } }
+
+		public Transform parent {
+			get { return _parent; }
+			set {
+				Vector3 worldPosition = position;
+				Quaternion worldRotation = rotation;
+				Vector3 worldScale = lossyScale;
+				if(_parent != null) {
+					_parent._children.Remove(this);
+				}
+				_parent = value;
+				if(_parent != null) {
+					_parent._children.Add(this);
+				}
+				position = worldPosition;
+				rotation = worldRotation;
+				Vector3 ps = _parent == null ? Vector3.one : _parent.lossyScale;
+				_localScale = new Vector3(ps.x == 0 ? 0 : worldScale.x / ps.x, ps.y == 0 ? 0 : worldScale.y / ps.y, ps.z == 0 ? 0 : worldScale.z / ps.z);
+			}
+		}
+
+		public Transform root {
+			get {
+				Transform t = this;
+				while(t._parent != null) {
+					t = t._parent;
+				}
+				return t;
+			}
+		}
+
+		public int childCount {
+			get { return _children.Count; }
+		}
+
+		public Transform GetChild(int index) {
+			return _children[index];
+		}
+
+		public bool IsChildOf(Transform other) {
+			for(Transform t = this; t != null; t = t._parent) {
+				if(t == other) {
+					return true;
+				}
+			}
+			return false;
+		}
+
+		public Transform Find(string name) {
+			Transform t = this;
+			foreach(string part in name.Split('/')) {
+				if(part.Length == 0) {
+					continue;
+				}
+				Transform next = null;
+				foreach(Transform child in t._children) {
+					if(child.gameObject.name == part && !IsNull(child)) {
+						next = child;
+						break;
+					}
+				}
+				if(next == null) {
+					return null;
+				}
+				t = next;
+			}
+			return t;
+		}
+
+		public Transform FindChild(string name) {
+			return Find(name);
+		}
+
+		public Vector3 TransformPoint(Vector3 p) {
+			Vector3 world = _localRotation * Vector3.Scale(p, _localScale) + _localPosition;
+			return _parent == null ? world : _parent.TransformPoint(world);
+		}
+
+		public Vector3 InverseTransformPoint(Vector3 p) {
+			Vector3 local = _parent == null ? p : _parent.InverseTransformPoint(p);
+			local = Quaternion.Inverse(_localRotation) * (local - _localPosition);
+			return new Vector3(_localScale.x == 0 ? 0 : local.x / _localScale.x, _localScale.y == 0 ? 0 : local.y / _localScale.y, _localScale.z == 0 ? 0 : local.z / _localScale.z);
+		}
+
+		public Vector3 TransformDirection(Vector3 d) {
+			return rotation * d;
+		}
+
+		public Vector3 InverseTransformDirection(Vector3 d) {
+			return Quaternion.Inverse(rotation) * d;
+		}
+
+		public void Translate(Vector3 translation) {
+			position += rotation * translation;
+		}
+
+		public void Translate(float x, float y, float z) {
+			Translate(new Vector3(x, y, z));
+		}
+
+		public void Rotate(Vector3 eulerAngles) {
+			_localRotation = _localRotation * Quaternion.Euler(eulerAngles);
+		}
+
+		public void Rotate(float x, float y, float z) {
+			Rotate(new Vector3(x, y, z));
+		}
+
+		public IEnumerator GetEnumerator() {
+			return _children.ToArray().GetEnumerator();
+		}
+	}
+}

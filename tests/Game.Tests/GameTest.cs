@@ -1,0 +1,29 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests {
+	/// <summary>Each test starts from a reset engine and an empty data folder.</summary>
+	public abstract class GameTest : IDisposable {
+		protected readonly string dataPath;
+
+		protected GameTest() {
+			dataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dataPath);
+			Environment.SetEnvironmentVariable("GAME_DATA_PATH", dataPath);
+			Engine.Reset();
+		}
+
+		public void Dispose() {
+			Engine.Reset();
+			try {
+				Directory.Delete(dataPath, true);
+			}
+			catch(IOException) {
+			}
+		}
+	}
+}
