@@ -1,0 +1,6 @@
+public enum Operator {
+	ADD,
+	SUBTRACT,
+	MULTIPLY,
+	DIVIDE
+}
