@@ -1,0 +1,4 @@
+// The kind of a brick, as Brick.type holds it
+public enum BrickType
+{
+}
