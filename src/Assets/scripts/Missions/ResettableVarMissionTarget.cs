@@ -7,7 +7,7 @@ public class ResettableVarMissionTarget : VarMissionTarget
 		string varNameIn, 
 		float[] targetsIn, 
 		string[] resetEventNamesIn, 
-		string typeIn = VarMissionTarget.HIGHER_THAN_OR_EQUAL, 
+		MissionTargetComparisonType typeIn = MissionTargetComparisonType.HIGHER_THAN_OR_EQUAL, 
 		bool relativeIn = false, 
 		string replaceIn = null) : 
 		base(varNameIn,targetsIn,typeIn,relativeIn,replaceIn)

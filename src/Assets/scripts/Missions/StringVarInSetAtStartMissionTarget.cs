@@ -6,11 +6,11 @@ public class StringVarInSetAtStartMissionTarget : MissionTarget
 	public const string IN_SET 		= "IN_SET";
 	public const string NOT_IN_SET 	= "NOT_IN_SET";
 
-	public StringVarInSetAtStartMissionTarget(string varNameIn, List<string> setIn, string typeIn = IN_SET, string replaceIn = null) : base(replaceIn)
+	public StringVarInSetAtStartMissionTarget(string varNameIn, List<string> setIn, MissionTargetComparisonType missionTargetComparisonType = MissionTargetComparisonType.IN_SET, string replaceIn = null) : base(replaceIn)
 	{
 		_varName 	= varNameIn;
 		_set 		= setIn;
-		_type 		= typeIn;
+		_type 		= missionTargetComparisonType.ToString();
 	}
 	
 	public override void Activate(int missionLevel)

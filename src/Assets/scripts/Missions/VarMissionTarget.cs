@@ -9,13 +9,13 @@ public class VarMissionTarget : MissionTarget
 	public VarMissionTarget(
 		string varNameIn, 
 		float[] targetsIn, 
-		string typeIn = HIGHER_THAN_OR_EQUAL, 
+		MissionTargetComparisonType missionTargetComparisonType = MissionTargetComparisonType.HIGHER_THAN_OR_EQUAL, 
 		bool relativeIn = false, 
 		string replaceIn = null) : base(replaceIn)
 	{
 		_varName 	= varNameIn;
 		_targets 	= targetsIn;
-		_type 		= typeIn;
+		_type 		= missionTargetComparisonType.ToString();
 		_relative 	= relativeIn;
 	}
 

@@ -102,12 +102,12 @@ namespace WB.Missions
 			RegisterMission(missionName, missionLanguageName, worldName, missionTargets, 1, 0, isMasterMission, logicalOperatorIn);
 		}
 
-		public void RegisterMission(string missionName, string worldName, MissionTarget[] missionTargets, int missionValue = 1, int minCompletedTargets = 0, bool isMasterMission = false, LogicalOperator logicalOperatorIn = LogicalOperator.AND)
+		public void RegisterMission(string missionName, string worldName, MissionTarget[] missionTargets, int missionValue = 1, int minCompletedTargets = 0, bool isMasterMission = false, LogicalOperator logicalOperatorIn = LogicalOperator.AND, bool showIfOpportunityMissionsAreEnabled = false, int treasureChestReward = 0)
 		{
 			RegisterMission(missionName, missionName, worldName, missionTargets, missionValue, minCompletedTargets, isMasterMission, logicalOperatorIn);
 		}
 
-		public void RegisterMission(string missionName, string missionLanguageName, string worldName, MissionTarget[] missionTargets, int missionValue = 1, int minCompletedTargets = 0, bool isMasterMission = false, LogicalOperator logicalOperatorIn = LogicalOperator.AND)
+		public void RegisterMission(string missionName, string missionLanguageName, string worldName, MissionTarget[] missionTargets, int missionValue = 1, int minCompletedTargets = 0, bool isMasterMission = false, LogicalOperator logicalOperatorIn = LogicalOperator.AND, bool showIfOpportunityMissionsAreEnabled = false, int treasureChestReward = 0)
 		{
 			Mission mission = new Mission(missionName, missionLanguageName, missionValue, isMasterMission, logicalOperatorIn);
 

@@ -1,0 +1,8 @@
+namespace WB.Missions
+{
+	public enum LogicalOperator
+	{
+		AND,
+		OR
+	}
+}

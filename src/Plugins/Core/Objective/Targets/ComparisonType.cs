@@ -1,0 +1,9 @@
+public enum ComparisonType
+{
+	EQUAL,
+	NOT_EQUAL,
+	GREATER_THAN,
+	GREATER_THAN_OR_EQUAL,
+	LESS_THAN,
+	LESS_THAN_OR_EQUAL
+}
