@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Linq;
 using System.Collections.Generic;
 
-public class ZentaVel 
+public static class ZentaVel 
 {
 	public static T FindInChildrenByName<T>(GameObject parent, string name) where T : Component
 	{
@@ -10,7 +10,7 @@ public class ZentaVel
 		return obj == null ? null : obj.gameObject.GetComponent<T>();
 	}
 
-	public static GameObject FindChildByName(GameObject parent, string name)
+	public static GameObject FindChildByName(this GameObject parent, string name)
 	{
 		var obj = parent.transform.Find(name);
 

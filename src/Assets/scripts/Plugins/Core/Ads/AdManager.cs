@@ -41,11 +41,11 @@ public class AdManager : Singleton<AdManager>, IAdManager, IBannerAdManager
 
 		VarData<int> adImplementationIndexVar = new VarData<int>("AD_IMPLEMENTATION_INDEX", 0);
 		VarManager.Instance.RegisterVar<int>(adImplementationIndexVar);
-		SaveDataManager.Instance.RegisterVar(adImplementationIndexVar.name);
+		SaveDataManager.Instance.RegisterVar(adImplementationIndexVar.varName);
 
 		VarData<int> bannerAdImplementationIndexVar = new VarData<int>("BANNER_AD_IMPLEMENTATION_INDEX", 0);
 		VarManager.Instance.RegisterVar<int>(bannerAdImplementationIndexVar);
-		SaveDataManager.Instance.RegisterVar(bannerAdImplementationIndexVar.name);
+		SaveDataManager.Instance.RegisterVar(bannerAdImplementationIndexVar.varName);
 
 		id = "AdManager";
 

@@ -23,7 +23,7 @@ public class CrossPromotionManager : Singleton<CrossPromotionManager>, ICrossPro
 
 		VarData<int> crossPromotionIndexVar = new VarData<int>("CROSS_PROMOTION_IMPLEMENTATION_INDEX", 0);
 		VarManager.Instance.RegisterVar<int>(crossPromotionIndexVar);
-		SaveDataManager.Instance.RegisterVar(crossPromotionIndexVar.name);
+		SaveDataManager.Instance.RegisterVar(crossPromotionIndexVar.varName);
 
 		_events = new List<string>();
 

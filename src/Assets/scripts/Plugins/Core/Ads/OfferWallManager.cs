@@ -25,7 +25,7 @@ public class OfferWallManager : Singleton<OfferWallManager>, IOfferWallManager
 		
 		VarData<int> offerWallIndexVar = new VarData<int>("OFFER_WALL_IMPLEMENTATION_INDEX", 0);
 		VarManager.Instance.RegisterVar<int>(offerWallIndexVar);
-		SaveDataManager.Instance.RegisterVar(offerWallIndexVar.name);
+		SaveDataManager.Instance.RegisterVar(offerWallIndexVar.varName);
 		
 		_events = new List<string>();
 		

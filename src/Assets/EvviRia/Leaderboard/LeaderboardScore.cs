@@ -1,0 +1,4 @@
+public class LeaderboardScore {
+	public string leaderboardId;
+	public long score;
+}

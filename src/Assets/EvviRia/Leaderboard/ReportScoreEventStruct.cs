@@ -1,0 +1,5 @@
+public struct ReportScoreEventStruct {
+	public string eventName;
+	public string leaderBoardId;
+	public string scoreVarName;
+}

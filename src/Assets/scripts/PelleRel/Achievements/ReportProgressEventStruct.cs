@@ -1,0 +1,5 @@
+public struct ReportProgressEventStruct
+{
+	public string eventName;
+	public string achievementId;
+}

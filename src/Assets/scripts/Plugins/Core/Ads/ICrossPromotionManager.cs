@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public interface ICrossPromotionManager
+{
+	GameObject gameObject { get; }
+	Transform transform { get; }
+
+	void Initialize();
+
+	bool ShowCrossPromotion();
+}
