@@ -49,7 +49,21 @@ namespace UnityEngine {
 			get { return _parent == null ? _localScale : Vector3.Scale(_parent.lossyScale, _localScale); }
 		}
 
-		public Vector3 up { get { return rotation * Vector3.up; } }
+		public Vector3 up {
+			get { return rotation * Vector3.up; }
+			set {
+				Vector3 to = value.normalized;
+				Vector3 axis = Vector3.Cross(Vector3.up, to);
+				float dot = Mathf.Clamp(Vector3.Dot(Vector3.up, to), -1f, 1f);
+				if(axis.sqrMagnitude < 1e-12f) {
+					rotation = dot > 0 ? Quaternion.identity : Quaternion.AngleAxis(180f, Vector3.forward);
+				}
+				else {
+					rotation = Quaternion.AngleAxis((float)System.Math.Acos(dot) * Mathf.Rad2Deg, axis.normalized);
+				}
+			}
+		}
+
 		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
