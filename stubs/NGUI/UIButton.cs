@@ -7,21 +7,40 @@ public class UIWidgetContainer : MonoBehaviour {
 public class UIButtonColor : UIWidgetContainer {
 }
 
-/// <summary>A disabled button gets no touches: NGUI's camera sends OnPress/OnClick only to enabled buttons.</summary>
+/// <summary>
+/// As in NGUI, a button's enabled state is its collider's: NGUI's camera sends OnPress/OnClick only to objects
+/// with an enabled collider, so a host that sends them as a touch would skips a disabled one.
+/// </summary>
 public class UIButton : UIButtonColor {
-	[SerializeField] private bool mIsEnabled = true;
-
 	public bool isEnabled {
-		get { return enabled && mIsEnabled; }
-		set { mIsEnabled = value; }
+		get {
+			Collider col = collider;
+			return enabled && col != null && col.enabled;
+		}
+		set {
+			Collider col = collider;
+			if(col != null) {
+				col.enabled = value;
+			}
+			else {
+				enabled = value;
+			}
+		}
 	}
 }
 
+/// <summary>As UIButton: the enabled state is the collider's.</summary>
 public class UIImageButton : MonoBehaviour {
-	[SerializeField] private bool mIsEnabled = true;
-
 	public bool isEnabled {
-		get { return mIsEnabled; }
-		set { mIsEnabled = value; }
+		get {
+			Collider col = collider;
+			return col != null && col.enabled;
+		}
+		set {
+			Collider col = collider;
+			if(col != null) {
+				col.enabled = value;
+			}
+		}
 	}
 }
