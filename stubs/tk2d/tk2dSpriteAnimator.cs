@@ -165,8 +165,9 @@ public class tk2dSpriteAnimator : MonoBehaviour {
 		tk2dSpriteAnimationClip clip = _currentClip;
 		int count = _FrameCount(clip);
 		_clipTime += Time.deltaTime * _clipFps;
-		bool ended = clip.wrapMode == tk2dSpriteAnimationClip.WrapMode.Once && _clipTime >= count;
-		int reached = ended ? count - 1 : (int)_clipTime;
+		float frames = _clipTime + 0.0001f;	// against rounding: 30 steps of 1/3 frame make 10 frames
+		bool ended = clip.wrapMode == tk2dSpriteAnimationClip.WrapMode.Once && frames >= count;
+		int reached = ended ? count - 1 : (int)frames;
 		while(_lastFrame < reached) {
 			_lastFrame++;
 			_TriggerEvent(_lastFrame % count);
