@@ -392,14 +392,18 @@ namespace UnityEngine {
 			Dictionary<string, Contact> now = new Dictionary<string, Contact>();
 			for(int i = 0; i < all.Count; i++) {
 				Collider a = all[i];
-				for(int j = i + 1; j < all.Count; j++) {
+				Rigidbody ra = bodies[a];
+				if(ra == null) {
+					continue;
+				}
+				for(int j = 0; j < all.Count; j++) {
 					Collider b = all[j];
-					Rigidbody ra = bodies[a], rb = bodies[b];
-					if(ra == rb) {
+					Rigidbody rb = bodies[b];
+					if(ra == rb || (rb != null && j < i)) {
 						continue;
 					}
 					bool trigger = a.isTrigger || b.isTrigger;
-					if(!trigger && (ra == null || ra.isKinematic) && (rb == null || rb.isKinematic)) {
+					if(!trigger && ra.isKinematic && (rb == null || rb.isKinematic)) {
 						continue;
 					}
 					if(!_Meet(bounds[a], bounds[b], trigger ? -_EPSILON : _CONTACT_OFFSET)) {
