@@ -128,6 +128,14 @@ public class iTween : MonoBehaviour {
 		_Launch(target, args, "value", "to");
 	}
 
+	public static void AudioTo(GameObject target, Hashtable args) {
+		args = _Clean(args);
+		if(!args.Contains("easetype")) {
+			args["easetype"] = EaseType.linear;
+		}
+		_Launch(target, args, "audio", "to");
+	}
+
 	public static void Stop(GameObject target) {
 		foreach(iTween tween in target.GetComponents<iTween>()) {
 			tween._Dispose();
@@ -380,6 +388,16 @@ public class iTween : MonoBehaviour {
 				_from = transform.localScale;
 				_to = _Vector(_args, "amount", Vector3.zero);
 				break;
+			case "audioto":
+				AudioSource source = GetComponent<AudioSource>();
+				if(source == null) {
+					Debug.LogError("iTween Error: AudioTo requires an AudioSource.");
+					_Dispose();
+					return;
+				}
+				_from = new Vector2(source.volume, source.pitch);
+				_to = new Vector2(_args.Contains("volume") ? (float)_args["volume"] : source.volume, _args.Contains("pitch") ? (float)_args["pitch"] : source.pitch);
+				break;
 			default:
 				_from = _args["from"];
 				_to = _args["to"];
@@ -439,6 +457,14 @@ public class iTween : MonoBehaviour {
 				break;
 			case "shakescale":
 				transform.localScale = (Vector3)_from + _Shake();
+				break;
+			case "audioto":
+				AudioSource source = GetComponent<AudioSource>();
+				if(source != null) {
+					Vector2 v = (Vector2)_Current();
+					source.volume = v.x;
+					source.pitch = v.y;
+				}
 				break;
 			default:
 				_args["onupdateparams"] = _Current();
