@@ -99,6 +99,7 @@ namespace UnityEngine {
 	}
 
 	public class Behaviour : Component {
+		[SerializeField]
 		internal bool _enabled = true;
 
 		public bool enabled {

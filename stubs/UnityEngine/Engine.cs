@@ -34,6 +34,7 @@ namespace UnityEngine {
 		private static Dictionary<string, MethodInfo> _methods = new Dictionary<string, MethodInfo>();
 		private static Dictionary<string, Type> _types = new Dictionary<string, Type>();
 		private static int _buildingAsset;
+		private static int _loadingScene;
 		private static string _pendingScene;
 
 		/// <summary>Raised by Reset, so that stand-ins with static state start afresh.</summary>
@@ -193,13 +194,13 @@ namespace UnityEngine {
 		}
 
 		internal static void ComponentAdded(Component c) {
-			if(!c.gameObject._isAsset && c.gameObject.activeInHierarchy) {
+			if(!c.gameObject._isAsset && _loadingScene == 0 && c.gameObject.activeInHierarchy) {
 				_Awake(c);
 			}
 		}
 
 		internal static void ActivationChanged(GameObject go, bool active) {
-			if(go._isAsset) {
+			if(go._isAsset || _loadingScene > 0) {
 				return;
 			}
 			foreach(Component c in go._components.ToArray()) {
@@ -520,7 +521,20 @@ namespace UnityEngine {
 				Debug.LogError("Scene '" + name + "' couldn't be loaded: no GameContent.LoadScene");
 				return;
 			}
-			load.Invoke(null, new object[] { name });
+			List<GameObject> before = AllObjects();
+			_loadingScene++;
+			try {
+				load.Invoke(null, new object[] { name });
+			}
+			finally {
+				_loadingScene--;
+			}
+			// as in Unity, the scene's scripts wake once the whole scene is there, fields set
+			foreach(GameObject go in AllObjects()) {
+				if(go.transform._parent == null && !before.Contains(go)) {
+					_AwakeTree(go);
+				}
+			}
 		}
 
 		/// <summary>Asks for a scene to be loaded at the end of this frame, as LoadLevelAsync does.</summary>
