@@ -62,6 +62,11 @@ public static class Program {
 					Console.WriteLine("input error: no active object " + words[1]);
 					break;
 				}
+				// NGUI's camera sends touches only to buttons whose collider is on
+				if(button.GetComponent<Collider>() != null && !button.GetComponent<Collider>().enabled) {
+					Console.WriteLine("input error: " + words[1] + " is switched off");
+					break;
+				}
 				button.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 				Engine.Step();
 				break;

@@ -17,6 +17,12 @@ namespace Game.Tests {
 			Engine.Reset();
 		}
 
+		/// <summary>Starts the game as Unity does: scene "Preloader", then frames until the title screen.</summary>
+		protected void Boot() {
+			Engine.LoadScene("Preloader");
+			Engine.RunSeconds(3f);
+		}
+
 		public void Dispose() {
 			Engine.Reset();
 			try {

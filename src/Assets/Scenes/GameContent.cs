@@ -39,20 +39,90 @@ public static class GameContent
 
 	static void _BuildGame()
 	{
-		GameObject mainCamera = _Make("Main Camera", null);
+		GameObject cameraContainer = _Make("CameraContainer", null);
+		GameObject mainCamera = _Make("Main Camera", cameraContainer.transform);
 		mainCamera.tag = "MainCamera";
-		Camera camera = mainCamera.AddComponent<Camera>();
-		camera.orthographicSize = 20f;
+		mainCamera.AddComponent<Camera>().orthographicSize = 20f;
+		ZoomCamera zoomCamera = mainCamera.AddComponent<ZoomCamera>();
+		zoomCamera.mirrorCameras = new Camera[0];
 
 		GameObject gui = _Make("GUI", null);
-		_Make("GuiCamera", gui.transform).AddComponent<Camera>();
-		_Make("TopGUICamera", null).AddComponent<Camera>();
+		_Make("GuiCamera", gui.transform, typeof(Camera), typeof(UICamera));
+		_Make("TopGUICamera", null, typeof(Camera), typeof(UICamera));
+
+		GameObject parallax = _Make("BackgroundParallax", null);
+		GameObject parallaxCameras = _Make("ParallaxCameraContainer", parallax.transform);
+		_Make("CloudParallaxCameraBack1", parallaxCameras.transform, typeof(Camera));
+		_Make("CloudParallaxCameraBack2", parallaxCameras.transform, typeof(Camera));
+		_Make("CloudLayerBack1", _Make("CloudBack1", parallax.transform).transform);
+		_Make("CloudLayerBack2", _Make("CloudBack2", parallax.transform).transform);
 
 		GameObject gameWorld = _Make("GameWorld", null);
-		_Make("Floor", gameWorld.transform);
-		_Make("CameraContainer", null);
+		GameObject floor = _Make("Floor", gameWorld.transform, typeof(Floor));
+		floor.tag = "WorldSelect";
+		_Make("HouseContainer", floor.transform);
+		// the ground the tower stands on
+		BoxCollider ground = floor.AddComponent<BoxCollider>();
+		ground.center = new Vector3(0f, 7.1f, 5f);
+		ground.size = new Vector3(12f, 1f, 2f);
+		floor.layer = LayerMask.NameToLayer("Physical");
+		_Make("Top", gui.transform);
+		_Make("Center", gui.transform);
 
-		_Make("GameFlow", null).AddComponent<GameFlow>();
+		GameObject worldSelect = _Make("WorldSelect", gui.transform);
+		GameObject worldItemLists = _Make("WorldItemListContainer", worldSelect.transform, typeof(WorldItemListContainer));
+		worldItemLists.tag = "WorldSelect";
+		_Make("Container", worldItemLists.transform);
+		GameObject scoreBoards = _Make("ScoreBoardContainer", worldSelect.transform, typeof(WorldScoreBoardContainer));
+		scoreBoards.tag = "WorldSelect";
+		_Make("Container", scoreBoards.transform);
+		_Button("StartButton", worldSelect.transform, GameEvent.START_WORLD).tag = "WorldSelect";
+		_PopupButton("ShopButton", worldSelect.transform, "Menu").tag = "WorldSelect";
+		_Make("SettingButtons", worldSelect.transform).tag = "WorldSelect";
+
+		BrickManager brickManager = _Make("BrickManager", null).AddComponent<BrickManager>();
+		brickManager.objectPrefabs = new GameObject[_BRICK_SHAPES.Length];
+		for (int i = 0; i < _BRICK_SHAPES.Length; i++)
+		{
+			int brickNr = i;
+			brickManager.objectPrefabs[i] = Engine.BuildAsset(delegate { return _Brick(brickNr); });
+		}
+		zoomCamera.brickManager = brickManager;
+
+		GameObject gameFlow = _Make("GameFlow", null);
+		InputManager inputManager = _Make("InputManager", null).AddComponent<InputManager>();
+		inputManager.brickManager = brickManager;
+		inputManager.gameLogic = gameFlow.AddComponent<GameFlow>();
+		_Make("TouchControlManager", null, typeof(TouchControlManager));
+		_Make("PhysicsManager", null).AddComponent<PhysicsManager>().brickPhysicsMaterial = new PhysicMaterial();
+	}
+
+	// the seven bricks, in cells of one unit around the brick's centre: I, O, T, S, Z, J, L
+	static readonly float[][] _BRICK_SHAPES = new float[][]
+	{
+		new float[] { -1.5f, 0f, -0.5f, 0f, 0.5f, 0f, 1.5f, 0f },
+		new float[] { -0.5f, -0.5f, 0.5f, -0.5f, -0.5f, 0.5f, 0.5f, 0.5f },
+		new float[] { -1f, 0f, 0f, 0f, 1f, 0f, 0f, 1f },
+		new float[] { -1f, 0f, 0f, 0f, 0f, 1f, 1f, 1f },
+		new float[] { -1f, 1f, 0f, 1f, 0f, 0f, 1f, 0f },
+		new float[] { -1f, 1f, -1f, 0f, 0f, 0f, 1f, 0f },
+		new float[] { -1f, 0f, 0f, 0f, 1f, 0f, 1f, 1f },
+	};
+
+	static GameObject _Brick(int brickNr)
+	{
+		GameObject root = _Make("Brick" + brickNr, null, typeof(Rigidbody));
+		root.AddComponent<Brick>().brickNr = brickNr;
+		root.layer = LayerMask.NameToLayer("Physical");
+		GameObject colliders = _Make("Collider", root.transform);
+		float[] cells = _BRICK_SHAPES[brickNr];
+		for (int i = 0; i < cells.Length; i += 2)
+		{
+			GameObject cell = _Make("Block" + (i / 2), colliders.transform, typeof(BoxCollider), typeof(tk2dSprite));
+			cell.transform.localPosition = new Vector3(cells[i], cells[i + 1], 0f);
+			cell.layer = root.layer;
+		}
+		return root;
 	}
 
 	#endregion
@@ -61,7 +131,37 @@ public static class GameContent
 
 	static readonly Dictionary<string, Func<GameObject>> _prefabs = new Dictionary<string, Func<GameObject>>()
 	{
+		{ "Popup/PopupUI", _PopupUI },
+		{ "GUI/StartMessagePanel", _StartMessagePanel },
+		{ "Game/DangerLabel", _DangerLabel },
 	};
+
+	static GameObject _DangerLabel()
+	{
+		GameObject root = _Make("DangerLabel", null, typeof(DangerLabelBehaviour));
+		_Make("DangerMarker", root.transform, typeof(UISprite));
+		return root;
+	}
+
+	static GameObject _StartMessagePanel()
+	{
+		GameObject root = _Make("StartMessagePanel", null);
+		DriftingMessagePanel panel = root.AddComponent<DriftingMessagePanel>();
+		panel.content = _Make("Content", root.transform);
+		panel.message1Label = _Make("Message1", panel.content.transform).AddComponent<UILabel>();
+		panel.message2Label = _Make("Message2", panel.content.transform).AddComponent<UILabel>();
+		return root;
+	}
+
+	static GameObject _PopupUI()
+	{
+		GameObject root = _Make("PopupUI", null);
+		GameObject popupCamera = _Make("PopupCamera", root.transform, typeof(Camera), typeof(UICamera));
+		GameObject anchor = _Make("Anchor", popupCamera.transform, typeof(UIAnchor));
+		GameObject panel = _Make("Panel", anchor.transform, typeof(UIPanel));
+		_Make("PopupLayer", panel.transform);
+		return root;
+	}
 
 	public static GameObject LoadPrefab(string path)
 	{
@@ -89,6 +189,22 @@ public static class GameContent
 			go.AddComponent(type);
 		}
 		return go;
+	}
+
+	static GameObject _Button(string name, Transform parent, string eventName)
+	{
+		GameObject button = _Make(name, parent, typeof(BoxCollider), typeof(UIButton));
+		button.AddComponent<UIEventButton>().eventPicker.selected = eventName;
+		return button;
+	}
+
+	static GameObject _PopupButton(string name, Transform parent, string popupName)
+	{
+		GameObject button = _Make(name, parent, typeof(BoxCollider), typeof(UIButton));
+		UIButtonPopupOpen open = button.AddComponent<UIButtonPopupOpen>();
+		open.popupPicker = new PopupPicker();
+		open.popupPicker.selected = popupName;
+		return button;
 	}
 
 	#endregion
