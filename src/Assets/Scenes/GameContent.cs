@@ -95,6 +95,13 @@ public static class GameContent
 		inputManager.gameLogic = gameFlow.AddComponent<GameFlow>();
 		_Make("TouchControlManager", null, typeof(TouchControlManager));
 		_Make("PhysicsManager", null).AddComponent<PhysicsManager>().brickPhysicsMaterial = new PhysicMaterial();
+
+		_WorldSelectScene();
+		_RoundScene();
+		_MagicAndEnemyScene();
+		_ShopScene();
+		_TutorialScene();
+		_SocialScene();
 	}
 
 	// the seven bricks, in cells of one unit around the brick's centre: I, O, T, S, Z, J, L
@@ -129,12 +136,14 @@ public static class GameContent
 
 	#region Prefabs
 
-	static readonly Dictionary<string, Func<GameObject>> _prefabs = new Dictionary<string, Func<GameObject>>()
+	static Dictionary<string, Func<GameObject>> _prefabs;
+
+	static void _BootPrefabs()
 	{
-		{ "Popup/PopupUI", _PopupUI },
-		{ "GUI/StartMessagePanel", _StartMessagePanel },
-		{ "Game/DangerLabel", _DangerLabel },
-	};
+		_prefabs["Popup/PopupUI"] = _PopupUI;
+		_prefabs["GUI/StartMessagePanel"] = _StartMessagePanel;
+		_prefabs["Game/DangerLabel"] = _DangerLabel;
+	}
 
 	static GameObject _DangerLabel()
 	{
@@ -165,6 +174,17 @@ public static class GameContent
 
 	public static GameObject LoadPrefab(string path)
 	{
+		if (_prefabs == null)
+		{
+			_prefabs = new Dictionary<string, Func<GameObject>>();
+			_BootPrefabs();
+			_WorldSelectPrefabs();
+			_RoundPrefabs();
+			_MagicAndEnemyPrefabs();
+			_ShopPrefabs();
+			_TutorialPrefabs();
+			_SocialPrefabs();
+		}
 		Func<GameObject> build;
 		if (!_prefabs.TryGetValue(path, out build))
 		{
@@ -175,7 +195,85 @@ public static class GameContent
 
 	#endregion
 
+	#region World select and missions (scene objects, prefabs)
+
+	static void _WorldSelectScene()
+	{
+	}
+
+	static void _WorldSelectPrefabs()
+	{
+	}
+
+	#endregion
+
+	#region The round: bricks, HUD, roof, score summary, pause (scene objects, prefabs)
+
+	static void _RoundScene()
+	{
+	}
+
+	static void _RoundPrefabs()
+	{
+	}
+
+	#endregion
+
+	#region Magic, perks and enemies (scene objects, prefabs)
+
+	static void _MagicAndEnemyScene()
+	{
+	}
+
+	static void _MagicAndEnemyPrefabs()
+	{
+	}
+
+	#endregion
+
+	#region Shop, statistics and settings (scene objects, prefabs)
+
+	static void _ShopScene()
+	{
+	}
+
+	static void _ShopPrefabs()
+	{
+	}
+
+	#endregion
+
+	#region Tutorials (scene objects, prefabs)
+
+	static void _TutorialScene()
+	{
+	}
+
+	static void _TutorialPrefabs()
+	{
+	}
+
+	#endregion
+
+	#region Leaderboards, achievements, sharing, ads (scene objects, prefabs)
+
+	static void _SocialScene()
+	{
+	}
+
+	static void _SocialPrefabs()
+	{
+	}
+
+	#endregion
+
 	#region Helpers
+
+	/// <summary>An object the scene already holds, by name or path.</summary>
+	static Transform _Scene(string path)
+	{
+		return GameObject.Find(path).transform;
+	}
 
 	static GameObject _Make(string name, Transform parent, params Type[] components)
 	{
