@@ -197,12 +197,172 @@ public static class GameContent
 
 	#region World select and missions (scene objects, prefabs)
 
+	// where the menu objects sit off screen while they are hidden
+	static readonly Vector2 _HIDDEN = new Vector2(0f, -1000f);
+
 	static void _WorldSelectScene()
 	{
+		// the menu objects that MainStateController moves by label in MAIN; hidden on the title screen and in a round
+		foreach (string name in new string[] { "StartButton", "ShopButton", "SettingButtons", "ScoreBoardContainer" })
+		{
+			GameObject menuObject = _Scene("GUI/WorldSelect/" + name).gameObject;
+			menuObject.transform.localPosition = _HIDDEN;
+			_Movement(menuObject, "Show", Vector2.zero, 0f);
+			_Movement(menuObject, "ShowDelayed", Vector2.zero, 0.5f);
+			_Movement(menuObject, "Hide", _HIDDEN, 0f, "START", "INTRO");
+		}
+		// the mission lists: MissionUpdateStateController waits for "Show" when it comes from the menus
+		GameObject lists = _Scene("GUI/WorldSelect/WorldItemListContainer").gameObject;
+		lists.transform.localPosition = _HIDDEN;
+		_Movement(lists, "Show", Vector2.zero, 0f, "MAIN", "MISSION_UPDATE");
+		_Movement(lists, "Hide", _HIDDEN, 0f, "START", "INTRO");
+
+		GameObject navigation = _Make("WorldNavigation", _Scene("GUI/WorldSelect"), typeof(WorldNavigation));
+		foreach (string name in new string[] { "PrevButton", "NextButton" })
+		{
+			GameObject button = _Make(name, navigation.transform, typeof(BoxCollider), typeof(UIButton));
+			_Movement(button, "Show", Vector2.zero, 0f);
+			_Movement(button, "Hide", _HIDDEN, 0f);
+		}
+		GameObject pagination = _Make("WorldPagination", _Scene("GUI/WorldSelect"), typeof(UIWorldPagination));
+		for (int i = 0; i < 6; i++)
+		{
+			_Make("PageIndicatorWhite", pagination.transform).transform.localPosition = new Vector3(i * 20f, 0f, 0f);
+		}
+
+		// the banner that slides in when a mission is completed
+		GameObject notification = _Make("AchievementNotification", _Scene("GUI/Top"), typeof(AchievementNotification));
+		_Make("Label", notification.transform, typeof(UILabel));
+		_Make("Flash", notification.transform, typeof(UISprite), typeof(UISpriteAnimation));
+	}
+
+	static StateChangeMovement _Movement(GameObject go, string label, Vector2 target, float delay, params string[] states)
+	{
+		StateChangeMovement movement = go.AddComponent<StateChangeMovement>();
+		movement.label = label;
+		movement.targetPos = target;
+		movement.time = 0.5f;
+		movement.delay = delay;
+		movement.states = new StatePicker[states.Length];
+		for (int i = 0; i < states.Length; i++)
+		{
+			movement.states[i] = new StatePicker();
+			movement.states[i].selected = states[i];
+		}
+		movement.instantStates = new StatePicker[0];
+		return movement;
 	}
 
 	static void _WorldSelectPrefabs()
 	{
+		_prefabs["Popup/QualityPopup"] = _QualityPopup;
+		_prefabs["Game/Houses/Bungalow"] = delegate { return _House("Bungalow"); };
+		_prefabs["Game/Houses/Castle"] = delegate { return _House("Castle"); };
+		_prefabs["Game/Houses/PotOfGold"] = delegate { return _House("PotOfGold"); };
+		_prefabs["Game/Houses/Ruins"] = delegate { return _House("Ruins"); };
+		_prefabs["Game/Houses/Ministry"] = delegate { return _House("Ministry"); };
+		_prefabs["Game/Houses/CloudCastle"] = delegate { return _House("CloudCastle"); };
+		_prefabs["Menu/World/WorldItemList"] = _WorldItemList;
+		_prefabs["Menu/World/WorldScoreBoard"] = _WorldScoreBoard;
+		_prefabs["Menu/MissionItem"] = _MissionItem;
+		_prefabs["Menu/Diploma/Diploma"] = _Diploma;
+		_prefabs["Menu/Star"] = _Star;
+		_prefabs["Menu/StarParticleDiploma"] = delegate { return _Make("StarParticleDiploma", null, typeof(ParticleSystem)); };
+		_prefabs["Popup/LevelUpPopup"] = delegate { return _LevelUpPopup(typeof(LevelUpPopup)); };
+		_prefabs["Popup/LastLevelUpPopup"] = delegate { return _LevelUpPopup(typeof(LastLevelUpPopup)); };
+		_prefabs["Popup/FinalLevelUpPopup"] = delegate { return _LevelUpPopup(typeof(FinalLevelUpPopup)); };
+	}
+
+	// the first start's question: low or high quality
+	static GameObject _QualityPopup()
+	{
+		GameObject root = _Make("QualityPopup", null, typeof(QualityPopup));
+		_Make("LowButton", root.transform, typeof(BoxCollider), typeof(UIButton));
+		_Make("HighButton", root.transform, typeof(BoxCollider), typeof(UIButton));
+		return root;
+	}
+
+	// a world's house on the world select floor, with the lock that WorldRenderer breaks when the world unlocks
+	static GameObject _House(string name)
+	{
+		GameObject root = _Make(name, null);
+		_Make("Walls", root.transform, typeof(tk2dSprite));
+		GameObject houseLock = _Make("Lock", root.transform, typeof(tk2dSprite));
+		_Make("Body", houseLock.transform, typeof(tk2dSprite));
+		GameObject chain = _Make("Chain01", houseLock.transform);
+		_Make("ChainPart", chain.transform, typeof(tk2dSprite));
+		_Make("ChainPart", chain.transform, typeof(tk2dSprite));
+		return root;
+	}
+
+	// a world's list: its three missions and its diploma, or what unlocks it
+	static GameObject _WorldItemList()
+	{
+		GameObject root = _Make("WorldItemList", null, typeof(WorldItemList));
+		_Make("ScrollBackground", root.transform, typeof(UISprite));
+		GameObject panel = _Make("ListPanel", root.transform, typeof(UIPanel));
+		_Make("SubMenu", panel.transform, typeof(SubMenu), typeof(UIRelativeTable));
+		return root;
+	}
+
+	static GameObject _WorldScoreBoard()
+	{
+		GameObject root = _Make("WorldScoreBoard", null, typeof(BoxCollider), typeof(WorldScoreBoard));
+		_Make("HeightLabel", root.transform, typeof(UILabel), typeof(UIVarLabelOutput));
+		return root;
+	}
+
+	static GameObject _MissionItem()
+	{
+		GameObject root = _Make("MissionItem", null, typeof(MissionRenderer));
+		_Make("ItemName", root.transform, typeof(UILabel));
+		_Make("ItemSubLine", root.transform, typeof(UILabel));
+		_Make("background", root.transform, typeof(UISprite));
+		_Make("backgroundMaster", root.transform, typeof(UISprite));
+		_Make("IconCorrect", root.transform, typeof(UISprite), typeof(UISpriteAnimation));
+		_Make("IconIncorrect", root.transform, typeof(UISprite));
+		_Make("BtnSkip", root.transform, typeof(BoxCollider), typeof(UIButton));
+		return root;
+	}
+
+	static GameObject _Diploma()
+	{
+		GameObject root = _Make("Diploma", null, typeof(DiplomaRenderer));
+		_Make("Label", root.transform, typeof(UILabel));
+		_Make("Stars", root.transform);
+		_Make("BackgroundContainer", root.transform);
+		GameObject seal = _Make("Seal", root.transform, typeof(UISprite));
+		_Make("LevelCountLabel", seal.transform, typeof(UILabel));
+		return root;
+	}
+
+	static GameObject _Star()
+	{
+		GameObject root = _Make("Star", null);
+		_Make("Locked", root.transform, typeof(UISprite));
+		_Make("Unlocked", root.transform, typeof(UISprite));
+		root.AddComponent<Star>();
+		return root;
+	}
+
+	static GameObject _LevelUpPopup(Type popupClass)
+	{
+		GameObject root = _Make("LevelUpPopup", null);
+		foreach (string name in new string[] { "CongratulationsText", "WizardTitleLabel", "WizardTitleLabel2", "EarnedLabel", "MessageText" })
+		{
+			_Make(name, root.transform, typeof(UILabel));
+		}
+		GameObject seal = _Make("Seal", root.transform, typeof(UISprite));
+		_Make("LevelCountLabel", seal.transform, typeof(UILabel));
+		_Make("BackgroundContainer", _Make("Diploma", root.transform).transform);
+		_Make("StarContainer", root.transform);
+		_Make("SunRays", root.transform, typeof(SunRays));
+		_Make("StarParticle", root.transform, typeof(ParticleSystem));
+		_Make("NextButton", root.transform, typeof(BoxCollider), typeof(UIButton), typeof(UIDelegateButton));
+		_Make("CoinsValueLabel", _Make("Coins", root.transform).transform, typeof(UILabel));
+		_Make("LegendSilhouette", root.transform, typeof(UISprite));
+		root.AddComponent(popupClass);
+		return root;
 	}
 
 	#endregion

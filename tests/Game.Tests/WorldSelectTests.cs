@@ -1,0 +1,108 @@
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests {
+	public class WorldSelectTests : GameTest {
+		private static string _State() {
+			return Singleton<StateManager>.Instance.state;
+		}
+
+		private static string _Var(string name) {
+			return Singleton<VarManager>.Instance.GetVarGeneric(name).ToString();
+		}
+
+		private static void _Tap() {
+			FingerGestures.Tap(new Vector2(320, 480));
+			Engine.Step();
+		}
+
+		private static void _Swipe(FingerGestures.SwipeDirection direction) {
+			FingerGestures.Swipe(direction);
+			Engine.RunSeconds(1);
+		}
+
+		// a touch on an NGUI button, as the host gives it
+		private static void _Click(string name) {
+			GameObject button = GameObject.Find(name);
+			button.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+			button.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+			button.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+			Engine.Step();
+		}
+
+		// the first start's quality question answered, the controls tutorial done (as a returning player's save has it)
+		private void _BootReturningPlayer() {
+			Boot();
+			_Click("HighButton");
+			Singleton<VarManager>.Instance.SetVar<bool>("TUTORIAL_CONTROLS", true);
+		}
+
+		[Fact]
+		public void TapSwipeBothWaysAndStartAWorld() {
+			_BootReturningPlayer();
+			_Tap();
+			Assert.Equal("MAIN", _State());
+
+			_Swipe(FingerGestures.SwipeDirection.Left);
+			Assert.Equal("WORLD_2", _Var("SelectedWorld"));
+			Assert.Equal("CASTLE", _Var("SelectedHouse"));
+			Assert.Equal(1f, Singleton<WorldSelectManager>.Instance.worldIndex);
+			Assert.Equal(-40f, GameObject.Find("GameWorld/Floor/HouseContainer").transform.localPosition.x);
+
+			// WORLD_2 is locked: it can be seen, not started
+			_Click("StartButton");
+			Assert.Equal("MAIN", _State());
+
+			_Swipe(FingerGestures.SwipeDirection.Right);
+			Assert.Equal("WORLD_1", _Var("SelectedWorld"));
+			Assert.Equal("BUNGALOW", _Var("SelectedHouse"));
+			Assert.Equal(0f, Singleton<WorldSelectManager>.Instance.worldIndex);
+
+			_Click("StartButton");
+			Assert.Equal("INTRO", _State());
+			Assert.Empty(Engine.Errors);
+		}
+
+		[Fact]
+		public void TheFirstStartAsksForQualityOnceAndItsTapGoesToTheControlsTutorial() {
+			Boot();
+			Assert.Equal("SetQuality", Singleton<PopupManager>.Instance.topPopupName);
+			Assert.Equal("True", _Var("QUALITY_POPUP_SHOWN"));
+			_Tap();
+			Assert.Equal("START", _State());
+
+			_Click("LowButton");
+			Assert.Equal(0, Singleton<PopupManager>.Instance.openPopupCount);
+			Assert.Equal("False", _Var("HIGH_QUALITY"));
+			_Tap();
+			Assert.Equal("INTRO", _State());
+
+			Engine.Reset();
+			Boot();
+			Assert.Equal(0, Singleton<PopupManager>.Instance.openPopupCount);
+		}
+
+		[Fact]
+		public void ANewlyUnlockedWorldIsScrolledToAndItsUnlockShownOnce() {
+			_BootReturningPlayer();
+			int shown = 0;
+			Singleton<EventManager>.Instance.AddEventListener(GameEvent.WORLD_UNLOCK_SHOWN, delegate { shown++; });
+			Singleton<VarManager>.Instance.SetVar<int>("WORLD_1", 1);
+			Assert.False(Singleton<WorldManager>.Instance.GetWorldByName("WORLD_2").unlockShown);
+
+			_Tap();
+			Assert.Equal("WORLD_2", _Var("SelectedWorld"));
+			Engine.RunSeconds(3);
+			Assert.Equal(1, shown);
+			Assert.Equal("True", _Var("WORLD_2UnlockShown"));
+			Assert.Equal("MAIN", _State());
+
+			_Swipe(FingerGestures.SwipeDirection.Right);
+			_Swipe(FingerGestures.SwipeDirection.Left);
+			Assert.Equal(1, shown);
+			_Click("StartButton");
+			Assert.Equal("INTRO", _State());
+			Assert.Empty(Engine.Errors);
+		}
+	}
+}
