@@ -60,10 +60,12 @@ public static class GameContent
 		GameObject gameWorld = _Make("GameWorld", null);
 		GameObject floor = _Make("Floor", gameWorld.transform, typeof(Floor));
 		floor.tag = "WorldSelect";
+		floor.transform.localPosition = new Vector3(0f, 0f, 5f);
 		_Make("HouseContainer", floor.transform);
-		// the ground the tower stands on
+		// the ground the tower stands on: a platform that bricks are placed on
+		floor.AddComponent<PlatformCollider>();
 		BoxCollider ground = floor.AddComponent<BoxCollider>();
-		ground.center = new Vector3(0f, 7.1f, 5f);
+		ground.center = new Vector3(0f, 7.1f, 0f);
 		ground.size = new Vector3(12f, 1f, 2f);
 		floor.layer = LayerMask.NameToLayer("Physical");
 		_Make("Top", gui.transform);
@@ -118,7 +120,7 @@ public static class GameContent
 
 	static GameObject _Brick(int brickNr)
 	{
-		GameObject root = _Make("Brick" + brickNr, null, typeof(Rigidbody));
+		GameObject root = _Make("Brick" + brickNr, null, typeof(Rigidbody), typeof(BrickCollider));
 		root.AddComponent<Brick>().brickNr = brickNr;
 		root.layer = LayerMask.NameToLayer("Physical");
 		GameObject colliders = _Make("Collider", root.transform);
