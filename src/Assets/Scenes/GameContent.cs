@@ -385,10 +385,164 @@ public static class GameContent
 
 	static void _MagicAndEnemyScene()
 	{
+		Transform gui = _Scene("GUI");
+		BrickManager brickManager = _Scene("BrickManager").GetComponent<BrickManager>();
+
+		// PowerUpManager puts a picked power-up's button here
+		_Make("PowerupButtons", gui);
+
+		// the mana meter: UIManaMeter hands Mana to its ManaMeterController, which flashes on USE_DEPLETED_MANA
+		GameObject manaMeter = _Make("ManaMeterContainer", gui, typeof(UIManaMeter));
+		GameObject meter = _Make("ManaMeter", manaMeter.transform, typeof(ManaMeterController));
+		GameObject mask = _Make("ManaMask", meter.transform);
+		_Make("ManaFillContainer", _Make("ManaLevel", mask.transform).transform);
+		_Make("ManaLabel", mask.transform, typeof(UILabel));
+		_Make("BackgroundActive", meter.transform, typeof(UISprite));
+		_Make("BackgroundDepleted", meter.transform, typeof(UISprite));
+
+		// the perk buttons: undo the last placed brick, block a running enemy; each costs one Mana
+		GameObject boostButtons = _Make("BoostButtons", gui);
+		_PerkButton("UndoButton", boostButtons.transform, typeof(UndoPerk), brickManager);
+		_PerkButton("EnemyBlockerButton", boostButtons.transform, typeof(EnemyBlockerPerk), brickManager);
+
+		// the wizard floating beside the tower, and the container its casts start from
+		GameObject wizard = GameObject.Find("CharacterContainer");
+		if (wizard == null)
+		{
+			wizard = _Make("CharacterContainer", _Scene("GameWorld"));
+			wizard.AddComponent<FloatingCharacterPositioner>().brickManager = brickManager;
+			foreach (string part in new string[] { "Hat", "Mask", "Outfit", "Staff", "Swoosh" })
+			{
+				_Make(part, wizard.transform, typeof(tk2dSprite), typeof(tk2dSpriteAnimator));
+			}
+		}
+		wizard.AddComponent<CharacterCastEffects>();
+		_Make("Rays", _Make("CastEffectsContainer", wizard.transform).transform);
+	}
+
+	static void _PerkButton(string name, Transform parent, Type perkType, BrickManager brickManager)
+	{
+		GameObject button = _Make(name, parent, typeof(BoxCollider), typeof(UIButton));
+		_Make("Background", button.transform, typeof(UISprite));
+		Perk perk = (Perk)button.AddComponent(perkType);
+		perk.brickManager = brickManager;
+		perk.varPicker.selected = "Mana";
+		button.AddComponent<UIStackablePerkButton>().perk = perk;
 	}
 
 	static void _MagicAndEnemyPrefabs()
 	{
+		_prefabs["Game/Powerups/FloatingPowerUp"] = _FloatingPowerUp;
+		_prefabs["Game/PowerupTrailParticle"] = delegate { return _Make("PowerupTrailParticle", null, typeof(PowerupTrailParticle)); };
+		_prefabs["GUI/PowerUps/StabilizeButton"] = delegate { return _PowerUpButton("StabilizeButton"); };
+		_prefabs["GUI/PowerUps/GoldenBricksButton"] = delegate { return _PowerUpButton("GoldenBricksButton"); };
+		_prefabs["GUI/PowerUps/MiniBaseButton"] = delegate { return _PowerUpButton("MiniBaseButton"); };
+		_prefabs["GUI/PowerUps/LongBricksButton"] = delegate { return _PowerUpButton("LongBricksButton"); };
+		_prefabs["GUI/ManaFill"] = delegate { return _Make("ManaFill", null, typeof(UISprite)); };
+		_prefabs["GUI/GoldenMultiplier"] = _GoldenMultiplier;
+		_prefabs["Game/Lightning"] = _Lightning;
+		for (int level = 1; level <= 3; level++)
+		{
+			string name = "MiniBaseLevel" + level;
+			_prefabs["Game/Powerups/MiniBases/" + name] = delegate { return _MiniBase(name); };
+		}
+
+		_prefabs["Game/InGameEvents/SpeedUp"] = delegate { return _InGameEvent("SpeedUp", typeof(SpeedUp), "EnemySpeedUp"); };
+		_prefabs["Game/InGameEvents/IceAge"] = delegate { return _InGameEvent("IceAge", typeof(IceAge), "EnemyIce"); };
+		_prefabs["Game/InGameEvents/Obstacle"] = delegate { return _InGameEvent("Obstacle", typeof(Obstacle), "EnemyObstacle"); };
+		_prefabs["Game/InGameEvents/InvisibleBrick"] = delegate { return _InGameEvent("InvisibleBrick", typeof(InvisibleBrick), "EnemyInvisible"); };
+		_prefabs["Game/InGameEvents/LargeBrick"] = delegate { return _InGameEvent("LargeBrick", typeof(LargeBrick), "EnemyLarge"); };
+		_prefabs["Game/Enemy/EnemySpeedUp"] = delegate { return _Enemy("EnemySpeedUp", typeof(EnemySpeedUpController)); };
+		_prefabs["Game/Enemy/EnemyIce"] = delegate { return _Enemy("EnemyIce", typeof(EnemyIceController)); };
+		_prefabs["Game/Enemy/EnemyObstacle"] = delegate { return _Enemy("EnemyObstacle", typeof(EnemyObstacleController)); };
+		_prefabs["Game/Enemy/EnemyInvisible"] = delegate { return _Enemy("EnemyInvisible", typeof(EnemyInvisibleController)); };
+		_prefabs["Game/Enemy/EnemyLarge"] = delegate { return _Enemy("EnemyLarge", typeof(EnemyLargeController)); };
+		_prefabs["Game/Enemy/Bird"] = _Bird;
+		_prefabs["GUI/TextBubbleEnemy"] = _TextBubbleEnemy;
+	}
+
+	// the power-up that floats across the screen until it is tapped
+	static GameObject _FloatingPowerUp()
+	{
+		GameObject root = _Make("FloatingPowerUp", null, typeof(BoxCollider));
+		root.GetComponent<BoxCollider>().size = new Vector3(3f, 3f, 1f);
+		FloatingPowerUp floating = root.AddComponent<FloatingPowerUp>();
+		floating.graphicSun = _Make("Sun", root.transform, typeof(tk2dSprite));
+		floating.graphicRing = _Make("Ring", root.transform, typeof(tk2dSprite));
+		floating.graphicCircle = _Make("Circle", root.transform, typeof(tk2dSprite));
+		return root;
+	}
+
+	// a picked power-up's button: a release casts it
+	static GameObject _PowerUpButton(string name)
+	{
+		GameObject button = _Make(name, null, typeof(BoxCollider), typeof(UIButton), typeof(UIDelegateButton));
+		_Make("Background", button.transform, typeof(UISprite));
+		return button;
+	}
+
+	static GameObject _GoldenMultiplier()
+	{
+		GameObject root = _Make("GoldenMultiplier", null, typeof(GoldenMultiplier));
+		_Make("Label", root.transform, typeof(UILabel));
+		return root;
+	}
+
+	// the bolt between a caster and its target; an enemy's cast keeps the prefab's segments and widths
+	static GameObject _Lightning()
+	{
+		Lightning lightning = _Make("Lightning", null).AddComponent<Lightning>();
+		lightning.segments = 10;
+		lightning.range = 0.6f;
+		lightning.startWidth = 0.2f;
+		lightning.endWidth = 0.8f;
+		return lightning.gameObject;
+	}
+
+	// the tower piece: a platform beside the tower
+	static GameObject _MiniBase(string name)
+	{
+		GameObject root = _Make(name, null, typeof(MiniBaseController), typeof(Platform), typeof(PlatformCollider), typeof(BoxCollider));
+		root.GetComponent<BoxCollider>().size = new Vector3(4f, 1f, 2f);
+		root.layer = LayerMask.NameToLayer("Physical");
+		return root;
+	}
+
+	static GameObject _InGameEvent(string name, Type eventType, string enemyId)
+	{
+		GameObject root = _Make(name, null);
+		((InGameEvent)root.AddComponent(eventType)).varPicker.selected = enemyId;
+		return root;
+	}
+
+	// an enemy wizard: its clips are made up by the animator stand-in (no art), the cast clip raises its event halfway
+	static GameObject _Enemy(string name, Type controllerType)
+	{
+		GameObject root = _Make(name, null, typeof(tk2dSprite), typeof(tk2dSpriteAnimator));
+		root.AddComponent(controllerType);
+		_Make("CastEffect", root.transform, typeof(tk2dSprite));
+		return root;
+	}
+
+	static GameObject _Bird()
+	{
+		GameObject root = _Make("Bird", null, typeof(Rigidbody), typeof(BoxCollider), typeof(tk2dSprite), typeof(tk2dSpriteAnimator), typeof(BirdController));
+		root.layer = LayerMask.NameToLayer("Physical");
+		_Make("SweatDrops", root.transform, typeof(tk2dSprite));
+		return root;
+	}
+
+	// the bubble an enemy introduces itself with
+	static GameObject _TextBubbleEnemy()
+	{
+		GameObject root = _Make("TextBubbleEnemy", null, typeof(ObjectFollower));
+		TextBubble bubble = root.AddComponent<TextBubble>();
+		_Make("Background", root.transform, typeof(UISprite));
+		_Make("BottomItemsContainer", root.transform);
+		bubble.titleLabel = _Make("Title", root.transform).AddComponent<UILabel>();
+		bubble.textLabels = new UILabel[] { _Make("Text", root.transform).AddComponent<UILabel>() };
+		bubble.popinItems = new GameObject[0];
+		return root;
 	}
 
 	#endregion
