@@ -63,7 +63,7 @@ public static class GameContent
 		_Make("HouseContainer", floor.transform);
 		// the ground the tower stands on
 		BoxCollider ground = floor.AddComponent<BoxCollider>();
-		ground.center = new Vector3(0f, 7.1f, 5f);
+		ground.center = new Vector3(0f, 7.1f, 0f);
 		ground.size = new Vector3(12f, 1f, 2f);
 		floor.layer = LayerMask.NameToLayer("Physical");
 		_Make("Top", gui.transform);
@@ -120,6 +120,7 @@ public static class GameContent
 	{
 		GameObject root = _Make("Brick" + brickNr, null, typeof(Rigidbody));
 		root.AddComponent<Brick>().brickNr = brickNr;
+		root.AddComponent<BrickCollider>();
 		root.layer = LayerMask.NameToLayer("Physical");
 		GameObject colliders = _Make("Collider", root.transform);
 		float[] cells = _BRICK_SHAPES[brickNr];
@@ -211,10 +212,71 @@ public static class GameContent
 
 	static void _RoundScene()
 	{
+		// the ground is the tower's first platform: a brick that lands on it is placed
+		_Scene("GameWorld/Floor").gameObject.AddComponent<PlatformCollider>();
+		// the checkpoint line and its diamonds, moved up to the next checkpoint height
+		_Make("Checkpoint", _Scene("GameWorld"), typeof(Checkpoint));
 	}
 
 	static void _RoundPrefabs()
 	{
+		_prefabs["GUI/DriftingMessagePanel"] = delegate { return _MessagePanel("DriftingMessagePanel"); };
+		_prefabs["GUI/CheckpointMessagePanel"] = _CheckpointMessagePanel;
+		_prefabs["Game/CheckpointDiamond"] = delegate { return _Make("CheckpointDiamond", null, typeof(tk2dSprite)); };
+		_prefabs["GUI/BaskMessage"] = _BaskMessage;
+		foreach (string roof in new string[] { "RoofPointyRed", "RoofCastle", "RoofMinistry", "RoofRuins", "RoofPotOfGold", "RoofCloudCastle" })
+		{
+			string name = roof;
+			_prefabs["Game/Roofs/" + name] = delegate { return _Roof(name); };
+		}
+	}
+
+	static GameObject _MessagePanel(string name)
+	{
+		GameObject root = _Make(name, null);
+		DriftingMessagePanel panel = root.AddComponent<DriftingMessagePanel>();
+		panel.content = _Make("Content", root.transform);
+		panel.message1Label = _Make("Message1", panel.content.transform).AddComponent<UILabel>();
+		panel.message2Label = _Make("Message2", panel.content.transform).AddComponent<UILabel>();
+		return root;
+	}
+
+	// "TOWER LEVEL ONE!" with the checkpoint's coin reward counting up
+	static GameObject _CheckpointMessagePanel()
+	{
+		GameObject root = _MessagePanel("CheckpointMessagePanel");
+		_Make("CoinGenerator", root.transform.Find("Content"), typeof(CheckpointCoinGenerator), typeof(UILabel));
+		return root;
+	}
+
+	// the score summary: the coins earned, the height counting up and the button on to the next screen
+	static GameObject _BaskMessage()
+	{
+		GameObject root = _Make("BaskMessage", null);
+		GameObject content = _Make("Content", root.transform);
+		_Make("CoinsEarnedLabel", content.transform, typeof(UILabel));
+		_Make("TowerHeightLabel", content.transform, typeof(UILabel));
+		_Make("StarParticle", content.transform, typeof(ParticleSystem));
+		_Button("NextButton", content.transform, GameEvent.NEXT);
+		_Button("ShareButton", content.transform, MenuEvent.SHARE_REQUEST);
+		return root;
+	}
+
+	// the house's roof falls as the last brick: its box colliders take the first hit, its body rests on the tower
+	static GameObject _Roof(string name)
+	{
+		GameObject root = _Make(name, null, typeof(Rigidbody));
+		root.AddComponent<Roof>().brickNr = -1;
+		root.AddComponent<BrickCollider>();
+		root.layer = LayerMask.NameToLayer("Physical");
+		GameObject boxColliders = _Make("BoxColliders", root.transform, typeof(BoxCollider));
+		boxColliders.GetComponent<BoxCollider>().size = new Vector3(4f, 0.5f, 1f);
+		boxColliders.transform.localPosition = new Vector3(0f, -0.75f, 0f);
+		GameObject body = _Make("Collider", root.transform, typeof(BoxCollider), typeof(tk2dSprite));
+		body.GetComponent<BoxCollider>().size = new Vector3(4f, 2f, 1f);
+		boxColliders.layer = root.layer;
+		body.layer = root.layer;
+		return root;
 	}
 
 	#endregion
