@@ -122,7 +122,6 @@ public static class GameContent
 	{
 		GameObject root = _Make("Brick" + brickNr, null, typeof(Rigidbody), typeof(BrickCollider));
 		root.AddComponent<Brick>().brickNr = brickNr;
-		root.AddComponent<BrickCollider>();
 		root.layer = LayerMask.NameToLayer("Physical");
 		GameObject colliders = _Make("Collider", root.transform);
 		float[] cells = _BRICK_SHAPES[brickNr];
@@ -374,10 +373,14 @@ public static class GameContent
 
 	static void _RoundScene()
 	{
-		// the ground is the tower's first platform: a brick that lands on it is placed
-		_Scene("GameWorld/Floor").gameObject.AddComponent<PlatformCollider>();
 		// the checkpoint line and its diamonds, moved up to the next checkpoint height
 		_Make("Checkpoint", _Scene("GameWorld"), typeof(Checkpoint));
+		// the in-round HUD's pause button: it opens the "Pause" popup while the round runs
+		UIButtonPopupOpen pause = _PopupButton("PauseButton", _Make("HUD", _Scene("GUI")).transform, "Pause").GetComponent<UIButtonPopupOpen>();
+		pause.onlyInState = true;
+		pause.statePicker = new StatePicker();
+		pause.statePicker.selected = "GAME";
+		pause.onlyAsFirstPopup = true;
 	}
 
 	static void _RoundPrefabs()
@@ -386,6 +389,7 @@ public static class GameContent
 		_prefabs["GUI/CheckpointMessagePanel"] = _CheckpointMessagePanel;
 		_prefabs["Game/CheckpointDiamond"] = delegate { return _Make("CheckpointDiamond", null, typeof(tk2dSprite)); };
 		_prefabs["GUI/BaskMessage"] = _BaskMessage;
+		_prefabs["Popup/PausePopup"] = _PausePopup;
 		foreach (string roof in new string[] { "RoofPointyRed", "RoofCastle", "RoofMinistry", "RoofRuins", "RoofPotOfGold", "RoofCloudCastle" })
 		{
 			string name = roof;
@@ -419,8 +423,20 @@ public static class GameContent
 		_Make("CoinsEarnedLabel", content.transform, typeof(UILabel));
 		_Make("TowerHeightLabel", content.transform, typeof(UILabel));
 		_Make("StarParticle", content.transform, typeof(ParticleSystem));
-		_Button("NextButton", content.transform, GameEvent.NEXT);
-		_Button("ShareButton", content.transform, MenuEvent.SHARE_REQUEST);
+		_Button("BtnNext", content.transform, GameEvent.NEXT);
+		_Button("BtnShare", content.transform, MenuEvent.SHARE_REQUEST);
+		return root;
+	}
+
+	// the pause popup: the world's missions in a table on a scroll, and resume, restart and quit
+	static GameObject _PausePopup()
+	{
+		GameObject root = _Make("PausePopup", null, typeof(Pause));
+		_Make("ScrollBackground", root.transform, typeof(UISprite));
+		_Make("Table", root.transform, typeof(UIRelativeTable), typeof(SubMenu));
+		_Button("BtnResume", root.transform, GameEvent.BACK);
+		_Button("BtnRestart", root.transform, GameEvent.REQUEST_RESTART).GetComponent<UIEventButton>().promptToConfirm = true;
+		_Button("BtnQuit", root.transform, GameEvent.REQUEST_QUIT).GetComponent<UIEventButton>().promptToConfirm = true;
 		return root;
 	}
 
