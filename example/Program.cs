@@ -67,6 +67,9 @@ public static class Program {
 					Console.WriteLine("input error: " + words[1] + " is switched off");
 					break;
 				}
+				// as NGUI's camera does for a touch: press, release, then click
+				button.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+				button.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 				button.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 				Engine.Step();
 				break;

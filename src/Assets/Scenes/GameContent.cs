@@ -235,10 +235,152 @@ public static class GameContent
 
 	static void _ShopScene()
 	{
+		// the curtain that BasePopups close before they show and after they hide: "Show" covers the screen, "Hide" leaves it
+		GameObject curtain = _Make("ModalCurtainPopup", _Scene("GUI"));
+		curtain.transform.localPosition = new Vector3(0f, 1200f, 0f);
+		_Movement(curtain, "Show", 0f, 0.3f);
+		_Movement(curtain, "Hide", 1200f, 0.3f);
+		curtain.AddComponent<ModalCurtainPopup>();
 	}
 
 	static void _ShopPrefabs()
 	{
+		_prefabs["Popup/QualityPopup"] = _QualityPopup;
+		_prefabs["Popup/PromptPopup"] = _PromptPopup;
+		_prefabs["Popup/ShopPopup"] = _ShopPopup;
+		_prefabs["Menu/Shop/ShopListRenderer"] = _ShopList;
+		_prefabs["Menu/Shop/ShopSpacer"] = delegate { return _Make("ShopSpacer", null); };
+		_prefabs["Menu/Shop/ShopListItemUpgradable"] = delegate { return _ShopListItem("ShopListItemUpgradable", typeof(UpgradableShopListItemRenderer), 3); };
+		_prefabs["Menu/Shop/ShopListItemUpgradableMana"] = delegate { return _ShopListItem("ShopListItemUpgradableMana", typeof(UpgradableShopListItemRenderer), 6); };
+		_prefabs["Menu/Shop/ShopListItemSelectable"] = delegate { return _ShopListItem("ShopListItemSelectable", typeof(SelectableShopListItemRenderer), 0); };
+		// the wizard's clothes and staffs (Game/Wizard/<Part>s/<Part><Look>AnimationCollection): animation collections without art
+		_WizardLooks("Outfit", "Default Female Dutch Pro Leprechaun Smoking Legendary");
+		_WizardLooks("Hat", "PointyOrange Female Dutch Pro Leprechaun Smoking Graduation Legendary");
+		_WizardLooks("Mask", "Default Female Dutch Pro Leprechaun Smoking Legendary");
+		_WizardLooks("Staff", "Default Magician EyeOfTheFrog Ivory CandyCane OfTheFlash Large Tiny BlindMansStick Feathered");
+	}
+
+	static void _WizardLooks(string part, string looks)
+	{
+		foreach (string look in looks.Split(' '))
+		{
+			string name = part + look + "AnimationCollection";
+			_prefabs["Game/Wizard/" + part + "s/" + name] = delegate { return _Make(name, null, typeof(tk2dSpriteAnimation)); };
+		}
+	}
+
+	static void _Movement(GameObject go, string label, float y, float time)
+	{
+		StateChangeMovement movement = go.AddComponent<StateChangeMovement>();
+		movement.label = label;
+		movement.states = new StatePicker[0];
+		movement.instantStates = new StatePicker[0];
+		movement.targetPos = new Vector2(0f, y);
+		movement.time = time;
+	}
+
+	static GameObject _QualityPopup()
+	{
+		GameObject root = _Make("QualityPopup", null, typeof(QualityPopup));
+		_Make("LowButton", root.transform, typeof(BoxCollider), typeof(UIButton));
+		_Make("HighButton", root.transform, typeof(BoxCollider), typeof(UIButton));
+		return root;
+	}
+
+	// "Are you sure?": YES and NO answer the button that asked
+	static GameObject _PromptPopup()
+	{
+		GameObject root = _Make("PromptPopup", null, typeof(ModalPopup));
+		_Make("Label", root.transform, typeof(UILabel));
+		_Button("ButtonYes", root.transform, PopupEvent.YES);
+		_Button("ButtonNo", root.transform, PopupEvent.NO);
+		return root;
+	}
+
+	static GameObject _ShopPopup()
+	{
+		GameObject root = _Make("ShopPopup", null);
+		root.AddComponent<ShopPopup>().menuContent = _Make("MenuContent", root.transform);
+		_Button("BtnBack", root.transform, GameEvent.BACK);
+		GameObject context = _Make("Context", root.transform);
+		_Make("ItemNameLabel", _Make("HeaderContainer", context.transform).transform, typeof(UILabel));
+		_Make("DescriptionLabel", _Make("Content", context.transform).transform, typeof(UILabel), typeof(UITypingLabel));
+		GameObject buttons = _Make("Buttons", context.transform);
+		_BuyButton(_Make("BtnBuy", buttons.transform, typeof(BoxCollider), typeof(UIButton)));
+		_BuyButton(_Button("BtnUnbuyable", buttons.transform, EffectEvent.NOT_ENOUGH_COINS));
+		_Make("BtnEquip", buttons.transform, typeof(BoxCollider), typeof(UIButton));
+		_Make("BtnEquipped", buttons.transform);
+		_Make("BtnMaxedOut", buttons.transform);
+		_Make("BtnLocked", buttons.transform);
+		_UpgradeLevels(_Make("Levels3", context.transform), 3);
+		_UpgradeLevels(_Make("Levels6", context.transform), 6);
+		_Make("ItemBought", context.transform, typeof(BoughtHighlight));
+		// the wizard behind the counter, dressed as the player's wizard
+		GameObject wizard = _Make("Wizard", context.transform);
+		foreach (string part in new string[] { "Outfit", "Mask", "Hat", "Staff" })
+		{
+			GameObject partObject = _Make(part, wizard.transform);
+			partObject.AddComponent<tk2dSpriteAnimator>().Library = _Make("Library", partObject.transform).AddComponent<tk2dSpriteAnimation>();
+		}
+		wizard.AddComponent<CharacterAnimationController>();
+		wizard.AddComponent<CharacterWardrobe>();
+		wizard.AddComponent<CharacterStaff>();
+		return root;
+	}
+
+	static void _BuyButton(GameObject button)
+	{
+		button.AddComponent<UIBuyButton>().label = _Make("Label", button.transform).AddComponent<UILabel>();
+	}
+
+	static void _UpgradeLevels(GameObject levels, int count)
+	{
+		levels.AddComponent<UpgradeLevels>();
+		for (int i = 0; i < count; i++)
+		{
+			GameObject level = _Make("Level" + (i + 1), levels.transform, typeof(BoughtHighlight));
+			_Make("LevelOn", level.transform);
+			_Make("LevelOff", level.transform);
+			level.AddComponent<UpgradeLevel>();
+		}
+	}
+
+	// one of the shop's three columns: its title, its headers and the grid its items go in
+	static GameObject _ShopList()
+	{
+		GameObject root = _Make("ShopListRenderer", null, typeof(ShopListRenderer));
+		_Make("Title", root.transform, typeof(UILabel));
+		_Make("Grid", _Make("List", root.transform).transform, typeof(UIRelativeTable));
+		return root;
+	}
+
+	// an item of a shop column: press it to select it; levels: the marks of an upgrade (0: one mark, bought or not)
+	static GameObject _ShopListItem(string name, Type renderer, int levels)
+	{
+		GameObject root = _Make(name, null, typeof(BoxCollider), typeof(UIDelegateButton), renderer);
+		GameObject button = _Make("Button", root.transform);
+		_Make("Normal", button.transform);
+		_Make("Locked", button.transform);
+		GameObject selected = _Make("Selected", root.transform);
+		_Make("Normal", selected.transform);
+		_Make("Locked", selected.transform);
+		GameObject content = _Make("Content", root.transform);
+		_Make("IconContainer", content.transform);
+		GameObject flags = _Make("Flags", content.transform);
+		_Make("New", flags.transform);
+		_Make("Equipped", flags.transform);
+		if (levels > 0)
+		{
+			_UpgradeLevels(_Make("Levels", content.transform), levels);
+		}
+		else
+		{
+			GameObject level = _Make("Level", content.transform);
+			_Make("LevelOn", level.transform);
+			_Make("LevelOff", level.transform);
+			level.AddComponent<UpgradeLevel>();
+		}
+		return root;
 	}
 
 	#endregion
