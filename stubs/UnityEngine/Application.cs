@@ -46,7 +46,7 @@ namespace UnityEngine {
 		}
 
 		public static void Quit() {
-			Engine.Quit();
+			Engine._quitAtFrameEnd = true;
 		}
 	}
 }

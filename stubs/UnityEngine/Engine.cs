@@ -50,6 +50,8 @@ namespace UnityEngine {
 		public static List<Exception> Errors = new List<Exception>();
 		public static string loadedLevelName = "";
 		public static bool QuitRequested;
+		// Application.Quit: as in Unity, the frame runs to its end before OnApplicationQuit
+		internal static bool _quitAtFrameEnd;
 
 		#region registry
 		internal static void Register(GameObject go) {
@@ -618,6 +620,10 @@ namespace UnityEngine {
 				LoadScene(scene);
 				op._done = true;
 			}
+			if(_quitAtFrameEnd) {
+				_quitAtFrameEnd = false;
+				Quit();
+			}
 			if(FrameEnded != null) {
 				FrameEnded();
 			}
@@ -650,6 +656,7 @@ namespace UnityEngine {
 			Errors.Clear();
 			_pendingScene = null;
 			QuitRequested = false;
+			_quitAtFrameEnd = false;
 			loadedLevelName = "";
 			Time._time = 0;
 			Time._realtime = 0;
