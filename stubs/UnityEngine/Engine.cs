@@ -249,11 +249,12 @@ namespace UnityEngine {
 			if(obj is GameObject) {
 				GameObject go = (GameObject)obj;
 				bool active = go.activeInHierarchy;
-				foreach(Transform child in go.transform._children.ToArray()) {
-					DestroyNow(child.gameObject);
-				}
+				// as in Unity, a parent's OnDestroy comes before its children's: they are still there
 				foreach(Component c in go._components.ToArray()) {
 					_DestroyComponent(c, active);
+				}
+				foreach(Transform child in go.transform._children.ToArray()) {
+					DestroyNow(child.gameObject);
 				}
 				if(go.transform._parent != null) {
 					go.transform._parent._children.Remove(go.transform);
