@@ -97,7 +97,6 @@ public static class GameContent
 		inputManager.gameLogic = gameFlow.AddComponent<GameFlow>();
 		_Make("TouchControlManager", null, typeof(TouchControlManager));
 		_Make("PhysicsManager", null).AddComponent<PhysicsManager>().brickPhysicsMaterial = new PhysicMaterial();
-		_Curtain(gui.transform);
 
 		_WorldSelectScene();
 		_RoundScene();
@@ -237,15 +236,6 @@ public static class GameContent
 		GameObject notification = _Make("AchievementNotification", _Scene("GUI/Top"), typeof(AchievementNotification));
 		_Make("Label", notification.transform, typeof(UILabel));
 		_Make("Flash", notification.transform, typeof(UISprite), typeof(UISpriteAnimation));
-	}
-
-	// the curtain that closes over the screen behind a popup and between a round and the menus
-	static void _Curtain(Transform gui)
-	{
-		GameObject curtain = _Make("ModalCurtain", gui, typeof(ModalCurtainPopup));
-		curtain.transform.localPosition = _HIDDEN;
-		_Movement(curtain, "Show", Vector2.zero, 0f);
-		_Movement(curtain, "Hide", _HIDDEN, 0f);
 	}
 
 	static StateChangeMovement _Movement(GameObject go, string label, Vector2 target, float delay, params string[] states)
