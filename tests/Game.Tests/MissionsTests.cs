@@ -29,5 +29,93 @@ namespace Game.Tests {
 			Assert.True(reachCheckpoint.isCompleted());
 			Assert.Empty(Engine.Errors);
 		}
+
+		private static int _Int(string name) {
+			return Singleton<VarManager>.Instance.GetVar<int>(name);
+		}
+
+		private static List<string> _Events(params string[] types) {
+			List<string> seen = new List<string>();
+			foreach(string type in types) {
+				Singleton<EventManager>.Instance.AddEventListener(type, delegate(BaseEvent e) { seen.Add(e.type); });
+			}
+			return seen;
+		}
+
+		// as a round would: its checkpoint completes a mission; its end leads to the mission update
+		private static void _RoundReachingACheckpoint() {
+			WorldSelectTests._Click("StartButton");
+			Assert.Equal("INTRO", Singleton<StateManager>.Instance.state);
+			Singleton<VarManager>.Instance.SetVar<int>("Checkpoints", 1);
+			Singleton<StateManager>.Instance.ChangeState("MISSION_UPDATE", "MAIN");
+		}
+
+		[Fact]
+		public void AMissionDoneInARoundEarnsItsStarAndTheLevelsFifthStarUnlocksTheNextWorld() {
+			Boot();
+			WorldSelectTests._ReturningPlayer();
+			Singleton<VarManager>.Instance.SetVar<int>("WORLD_1BricksEarned", 4);
+			WorldSelectTests._Tap();
+			Assert.Equal("REACH_CHECKPOINT_LEVEL01", Singleton<VarManager>.Instance.GetVar<string>("WORLD_1ActiveMission2"));
+			List<string> seen = _Events(MissionEvent.COMPLETED, MissionEvent.STAR_EARNED, GameEvent.STAR_SHOWN,
+				GameEvent.WORLD_LEVEL_COMPLETED, GameEvent.LEVEL_UP_COMPLETED, GameEvent.WORLD_UNLOCK_SHOWN);
+
+			_RoundReachingACheckpoint();
+			Assert.Equal(1, _Int("MissionsCompleted"));
+			Engine.RunSeconds(1);
+			Assert.Equal("%REACH_CHECKPOINT%", GameObject.Find("AchievementNotification/Label").GetComponent<UILabel>().text);
+			Engine.RunSeconds(4);
+			Assert.Equal(5, _Int("WORLD_1BricksEarned"));
+			Assert.Equal(1, _Int("BricksEarned"));
+			Assert.Equal(1, _Int("WORLD_1"));
+			Assert.Equal(2500, _Int("Coins"));
+			Assert.Equal("LevelUp", Singleton<PopupManager>.Instance.topPopupName);
+
+			Engine.RunSeconds(3);
+			WorldSelectTests._Click("LevelUp/NextButton");
+			Engine.RunSeconds(10);
+			Assert.Equal("REACH_CHECKPOINT_NO_DROP_LEVEL01", Singleton<VarManager>.Instance.GetVar<string>("WORLD_1ActiveMission2"));
+			Assert.Equal("MAIN", Singleton<StateManager>.Instance.state);
+			Assert.Equal("WORLD_2", Singleton<VarManager>.Instance.GetVar<string>("SelectedWorld"));
+			Assert.Equal(new string[] { MissionEvent.COMPLETED, MissionEvent.STAR_EARNED, GameEvent.STAR_SHOWN,
+				GameEvent.WORLD_LEVEL_COMPLETED, GameEvent.LEVEL_UP_COMPLETED, GameEvent.WORLD_UNLOCK_SHOWN }, seen);
+			Assert.Empty(Engine.Errors);
+		}
+	
+		[Fact]
+		public void AMissionDoneBeforeTheGameWasLeftWaitsForTheNextStartsTap() {
+			Boot();
+			WorldSelectTests._ReturningPlayer();
+			Singleton<VarManager>.Instance.SetVar<int>("Checkpoints", 1);
+			Engine.Reset();
+			Boot();
+			Assert.True(Singleton<MissionManager>.Instance.hasMissionsToFinish);
+			WorldSelectTests._Tap();
+			Assert.Equal("MISSION_UPDATE", Singleton<StateManager>.Instance.state);
+			Engine.RunSeconds(6);
+			Assert.Equal("MAIN", Singleton<StateManager>.Instance.state);
+			Assert.Equal(1, _Int("WORLD_1BricksEarned"));
+		}
+
+		[Fact]
+		public void TheLastWorldsFirstLevelAndTheVeryLastLevelOpenTheirOwnPopups() {
+			foreach(int otherWorldsLevel in new int[] { 1, 2 }) {
+				Engine.Reset();
+				System.IO.File.Delete(System.IO.Path.Combine(dataPath, "SaveData.xml"));
+				Boot();
+				WorldSelectTests._ReturningPlayer();
+				for(int w = 1; w <= 4; w++) {
+					Singleton<VarManager>.Instance.SetVar<int>("WORLD_" + w, otherWorldsLevel);
+				}
+				Singleton<WorldManager>.Instance.SelectWorldByName("WORLD_5");
+				Singleton<VarManager>.Instance.SetVar<int>("WORLD_5", otherWorldsLevel - 1);
+				Singleton<VarManager>.Instance.SetVar<int>("WORLD_5BricksEarned", otherWorldsLevel == 1 ? 10 : 15);
+				Engine.RunSeconds(1);
+				Assert.Equal(otherWorldsLevel == 1 ? "LastLevelUp" : "FinalLevelUp", Singleton<PopupManager>.Instance.topPopupName);
+				Assert.Equal(otherWorldsLevel, _Int("WORLD_5"));
+				Assert.Equal(otherWorldsLevel == 1 ? 15000 : 25000, _Int("Coins"));
+			}
+			Assert.Empty(Engine.Errors);
+		}
 	}
 }

@@ -11,7 +11,7 @@ namespace Game.Tests {
 			return Singleton<VarManager>.Instance.GetVarGeneric(name).ToString();
 		}
 
-		private static void _Tap() {
+		internal static void _Tap() {
 			FingerGestures.Tap(new Vector2(320, 480));
 			Engine.Step();
 		}
@@ -22,7 +22,7 @@ namespace Game.Tests {
 		}
 
 		// a touch on an NGUI button, as the host gives it
-		private static void _Click(string name) {
+		internal static void _Click(string name) {
 			GameObject button = GameObject.Find(name);
 			button.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 			button.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
@@ -30,11 +30,17 @@ namespace Game.Tests {
 			Engine.Step();
 		}
 
-		// the first start's quality question answered, the controls tutorial done (as a returning player's save has it)
+		// the first start's quality question answered, the first tutorials done (as a returning player's save has it)
+		internal static void _ReturningPlayer() {
+			_Click("HighButton");
+			foreach(string tutorial in new string[] { "TUTORIAL_CONTROLS", "TUTORIAL_MANA", "TUTORIAL_MISSIONS" }) {
+				Singleton<VarManager>.Instance.SetVar<bool>(tutorial, true);
+			}
+		}
+
 		private void _BootReturningPlayer() {
 			Boot();
-			_Click("HighButton");
-			Singleton<VarManager>.Instance.SetVar<bool>("TUTORIAL_CONTROLS", true);
+			_ReturningPlayer();
 		}
 
 		[Fact]
