@@ -9,14 +9,14 @@ namespace Game.Tests {
 		}
 
 		// a touch on a button, as NGUI sends it: press, release, click
-		private static void _Touch(GameObject button) {
+		internal static void _Touch(GameObject button) {
 			button.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 			button.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 			button.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 			Engine.Step();
 		}
 
-		private static void _Touch(string name) {
+		internal static void _Touch(string name) {
 			_Touch(GameObject.Find(name));
 		}
 

@@ -413,12 +413,34 @@ public static class GameContent
 		_Movement(curtain, "Show", Vector2.zero, 0f);
 		_Movement(curtain, "Hide", new Vector2(0f, 1200f), 0f);
 		curtain.AddComponent<ModalCurtainPopup>();
+
+		// the settings on the world select menu: the statistics popup, music and sound on or off
+		Transform settings = _Scene("GUI/WorldSelect/SettingButtons");
+		_PopupButton("StatisticsButton", settings, "Statistics");
+		_Make("MusicButton", settings, typeof(BoxCollider), typeof(UIToggleButton)).AddComponent<UIVarToggleButton>().varPicker.selected = AudioManager.MUSIC_ON;
+		_Make("SoundButton", settings, typeof(BoxCollider), typeof(UIToggleButton)).AddComponent<UIVarToggleButton>().varPicker.selected = AudioManager.SFX_ON;
 	}
 
 	static void _ShopPrefabs()
 	{
 		_prefabs["Popup/PromptPopup"] = _PromptPopup;
 		_prefabs["Popup/ShopPopup"] = _ShopPopup;
+		_prefabs["Popup/StatisticsPopup"] = delegate { return _BackPopup("StatisticsPopup", typeof(StatisticsPopup)); };
+		_prefabs["Popup/LanguageSelectPopup"] = _LanguageSelectPopup;
+		_prefabs["Menu/SubMenuWithScrollbar"] = _SubMenuWithScrollbar;
+		foreach (string color in new string[] { "Red", "Green", "Blue" })
+		{
+			string name = color + "Divider";
+			_prefabs["Menu/Dividers/" + name] = delegate { return _Labelled(_Make(name, null, typeof(DividerRenderer)), "Label"); };
+		}
+		_prefabs["Menu/Language/ShopItemLanguage"] = delegate { return _SettingsRow("ShopItemLanguage", "LanguageButton", typeof(OpenLanguagePopupButton)); };
+		_prefabs["Menu/Settings/ShopItemQuality"] = _QualityRow;
+		_prefabs["Menu/DranoTro/ShopItemFacebook"] = delegate { return _WebPageRow("ShopItemFacebook", "FacebookButton", typeof(SocialMediaSupportButton), "LikedOnFacebook"); };
+		_prefabs["Menu/DranoTro/ShopItemTwitter"] = delegate { return _WebPageRow("ShopItemTwitter", "TwitterButton", typeof(SocialMediaSupportButton), "FollowedOnTwitter"); };
+		_prefabs["Menu/DranoTro/ShopItemRateUs"] = delegate { return _WebPageRow("ShopItemRateUs", "RateUsButton", typeof(RateUsButton), "RateUs"); };
+		_prefabs["Menu/DranoTro/ShopItemGameCenter"] = delegate { return _SettingsRow("ShopItemGameCenter", "GameCenterButton", typeof(OpenGameCenterButton)); };
+		_prefabs["Menu/Statistics/StatisticsItem"] = _StatisticsRow;
+		_prefabs["Menu/Statistics/ShopItemReset"] = _ResetRow;
 		_prefabs["Menu/Shop/ShopListRenderer"] = _ShopList;
 		_prefabs["Menu/Shop/ShopSpacer"] = delegate { return _Make("ShopSpacer", null); };
 		_prefabs["Menu/Shop/ShopListItemUpgradable"] = delegate { return _ShopListItem("ShopListItemUpgradable", typeof(UpgradableShopListItemRenderer), 3); };
@@ -438,6 +460,81 @@ public static class GameContent
 			string name = part + look + "AnimationCollection";
 			_prefabs["Game/Wizard/" + part + "s/" + name] = delegate { return _Make(name, null, typeof(tk2dSpriteAnimation)); };
 		}
+	}
+
+	// a popup closed by its back button
+	static GameObject _BackPopup(string name, Type popup)
+	{
+		GameObject root = _Make(name, null, popup);
+		_Button("BtnBack", root.transform, GameEvent.BACK);
+		return root;
+	}
+
+	static GameObject _LanguageSelectPopup()
+	{
+		GameObject root = _BackPopup("LanguageSelectPopup", typeof(LanguageSelectPopup));
+		foreach (string language in new string[] { "NL", "EN", "FR", "DE", "PT", "IT", "ES" })
+		{
+			_Make("Button" + language, root.transform, typeof(BoxCollider), typeof(UIButton), typeof(UIDelegateButton));
+		}
+		return root;
+	}
+
+	static GameObject _SubMenuWithScrollbar()
+	{
+		GameObject root = _Make("SubMenuWithScrollbar", null, typeof(UIScrollView));
+		_Make("Table", root.transform, typeof(UIRelativeTable));
+		return root;
+	}
+
+	static GameObject _Labelled(GameObject root, params string[] labels)
+	{
+		foreach (string label in labels)
+		{
+			_Make(label, root.transform, typeof(UILabel));
+		}
+		return root;
+	}
+
+	// a row of the statistics popup: its name and description, and its button
+	static GameObject _SettingsRow(string name, string buttonName, Type button)
+	{
+		GameObject root = _Labelled(_Make(name, null, typeof(ShopItemRenderer)), "ItemName", "ItemDescription");
+		_Make(buttonName, root.transform, typeof(BoxCollider), typeof(UIButton), button);
+		return root;
+	}
+
+	static GameObject _WebPageRow(string name, string buttonName, Type button, string varName)
+	{
+		GameObject root = _SettingsRow(name, buttonName, button);
+		root.GetComponentInChildren<OpenWebPageButton>().varPicker.selected = varName;
+		return root;
+	}
+
+	static GameObject _QualityRow()
+	{
+		GameObject root = _Labelled(_Make("ShopItemQuality", null, typeof(QualityShopItemRenderer)), "ItemName", "ItemDescription");
+		_Make("LowButton", root.transform, typeof(BoxCollider), typeof(UIButton));
+		_Make("HighButton", root.transform, typeof(BoxCollider), typeof(UIButton));
+		return root;
+	}
+
+	static GameObject _StatisticsRow()
+	{
+		GameObject root = _Labelled(_Make("StatisticsItem", null, typeof(BoxCollider), typeof(StatisticsItemRenderer)), "ItemName", "ItemDescription");
+		_Make("BackgroundDark", root.transform);
+		_Make("BackgroundLight", root.transform);
+		return root;
+	}
+
+	// resetting progress, once the prompt is answered yes
+	static GameObject _ResetRow()
+	{
+		GameObject root = _Labelled(_Make("ShopItemReset", null, typeof(ShopItemRenderer)), "ItemName", "ItemDescription");
+		UIEventButton reset = _Button("ResetButton", root.transform, GameEvent.RESET_STATS).GetComponent<UIEventButton>();
+		reset.promptToConfirm = true;
+		reset.promptId = "RESET";
+		return root;
 	}
 
 	// "Are you sure?": YES and NO answer the button that asked

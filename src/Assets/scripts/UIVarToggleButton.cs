@@ -32,7 +32,7 @@ public class UIVarToggleButton : UIVarOutput {
 	void handleButtonOnSelectedChange(UIToggleButton e)
 	{
 		_ignoreEvents = true;
-		Singleton<VarManager>.Instance.SetVar<int>(varPicker.selected, e.selected ? 1 : 0);
+		Singleton<VarManager>.Instance.SetVarGeneric(varPicker.selected, e.selected ? 1 : 0);
 		_ignoreEvents = false;
 	}
  
