@@ -97,7 +97,6 @@ public static class GameContent
 		inputManager.gameLogic = gameFlow.AddComponent<GameFlow>();
 		_Make("TouchControlManager", null, typeof(TouchControlManager));
 		_Make("PhysicsManager", null).AddComponent<PhysicsManager>().brickPhysicsMaterial = new PhysicMaterial();
-		_Curtain(gui.transform);
 
 		_WorldSelectScene();
 		_RoundScene();
@@ -239,15 +238,6 @@ public static class GameContent
 		_Make("Flash", notification.transform, typeof(UISprite), typeof(UISpriteAnimation));
 	}
 
-	// the curtain that closes over the screen behind a popup and between a round and the menus
-	static void _Curtain(Transform gui)
-	{
-		GameObject curtain = _Make("ModalCurtain", gui, typeof(ModalCurtainPopup));
-		curtain.transform.localPosition = _HIDDEN;
-		_Movement(curtain, "Show", Vector2.zero, 0f);
-		_Movement(curtain, "Hide", _HIDDEN, 0f);
-	}
-
 	static StateChangeMovement _Movement(GameObject go, string label, Vector2 target, float delay, params string[] states)
 	{
 		StateChangeMovement movement = go.AddComponent<StateChangeMovement>();
@@ -280,6 +270,8 @@ public static class GameContent
 		_prefabs["Menu/Diploma/Diploma"] = _Diploma;
 		_prefabs["Menu/Star"] = _Star;
 		_prefabs["Menu/StarParticleDiploma"] = delegate { return _Make("StarParticleDiploma", null, typeof(ParticleSystem)); };
+		// a ray of the sun rays behind the level-up diploma (SunRays; the score summary's SunRaysManager uses it too)
+		_prefabs["Game/SunRay"] = delegate { return _Make("SunRay", null, typeof(MeshFilter), typeof(RotationTween), typeof(SunRayGradient)); };
 		_prefabs["Popup/LevelUpPopup"] = delegate { return _LevelUpPopup(typeof(LevelUpPopup)); };
 		_prefabs["Popup/LastLevelUpPopup"] = delegate { return _LevelUpPopup(typeof(LastLevelUpPopup)); };
 		_prefabs["Popup/FinalLevelUpPopup"] = delegate { return _LevelUpPopup(typeof(FinalLevelUpPopup)); };
