@@ -1,4 +1,4 @@
-// Stand-in for the GameAnalytics Unity SDK (old GA.API v0.x): events are kept in order in GA.events, never sent.
+// Stand-in for the GameAnalytics Unity SDK (old GA.API v0.x): events are kept in order in GA.events and logged, never sent.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -23,17 +23,18 @@ public class GA : MonoBehaviour {
 
 	public class GA_Design {
 		public void NewEvent(string eventName) {
-			_Add("Design", eventName);
+			_Log(_Add("Design", eventName));
 		}
 
 		public void NewEvent(string eventName, float eventValue) {
-			_Add("Design", eventName).value = eventValue;
+			NewEvent(eventName, eventValue, Vector3.zero);
 		}
 
 		public void NewEvent(string eventName, float eventValue, Vector3 trackPosition) {
 			Event e = _Add("Design", eventName);
 			e.value = eventValue;
 			e.trackPosition = trackPosition;
+			_Log(e);
 		}
 	}
 
@@ -47,22 +48,24 @@ public class GA : MonoBehaviour {
 			e.currency = currency;
 			e.amount = amount;
 			e.trackPosition = trackPosition;
+			_Log(e);
 		}
 	}
 
 	public class GA_Quality {
 		public void NewEvent(string eventName) {
-			_Add("Quality", eventName);
+			_Log(_Add("Quality", eventName));
 		}
 
 		public void NewEvent(string eventName, string message) {
-			_Add("Quality", eventName).message = message;
+			NewEvent(eventName, message, Vector3.zero);
 		}
 
 		public void NewEvent(string eventName, string message, Vector3 trackPosition) {
 			Event e = _Add("Quality", eventName);
 			e.message = message;
 			e.trackPosition = trackPosition;
+			_Log(e);
 		}
 	}
 
@@ -80,6 +83,21 @@ public class GA : MonoBehaviour {
 		e.eventName = eventName;
 		events.Add(e);
 		return e;
+	}
+
+	/// <summary>Logs an event with its fields, as the SDK's debug log does.</summary>
+	private static void _Log(Event e) {
+		string text = "GA " + e.category + ": " + e.eventName;
+		if(e.currency != null) {
+			text += " " + e.amount + " " + e.currency;
+		}
+		else if(e.message != null) {
+			text += " (" + e.message + ")";
+		}
+		else if(e.category == "Design") {
+			text += " = " + e.value;
+		}
+		Debug.Log(text);
 	}
 
 	private static void _Reset() {

@@ -18,6 +18,7 @@ public static class EtceteraAndroid {
 
 	public static void askForReviewNow(string title, string message) {
 		reviewRequests.Add(title);
+		Debug.Log("EtceteraAndroid: review dialog \"" + title + "\": DontAskAgain, RemindMeLater, Rate");
 		EtceteraAndroidManager.AnswerReview();
 	}
 

@@ -1,4 +1,4 @@
-// Stand-in for Prime31's EtceteraAndroidManager (Etcetera, Android): the review dialog's events, raised on the next frame.
+// Stand-in for Prime31's EtceteraAndroidManager (Etcetera, Android): the review dialog, whose answer's event is raised on the next frame.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -15,13 +15,29 @@ public class EtceteraAndroidManager : MonoBehaviour {
 		Engine.Resetting += _Reset;
 	}
 
-	/// <summary>Nobody is there to press a button of the dialog: it answers "remind me later".</summary>
+	/// <summary>The review dialog: an object "ReviewDialog" whose buttons "DontAskAgain", "RemindMeLater" and "Rate"
+	/// answer a touch (OnClick) with their event on the next frame and close it.</summary>
 	internal static void AnswerReview() {
-		_answers.Add(delegate {
-			if(askForReviewRemindMeLaterEvent != null) {
-				askForReviewRemindMeLaterEvent();
-			}
-		});
+		GameObject dialog = new GameObject("ReviewDialog");
+		_AddButton(dialog, "DontAskAgain", delegate { if(askForReviewDontAskAgainEvent != null) askForReviewDontAskAgainEvent(); });
+		_AddButton(dialog, "RemindMeLater", delegate { if(askForReviewRemindMeLaterEvent != null) askForReviewRemindMeLaterEvent(); });
+		_AddButton(dialog, "Rate", delegate { if(askForReviewWillOpenMarketEvent != null) askForReviewWillOpenMarketEvent(); });
+	}
+
+	private static void _AddButton(GameObject dialog, string name, Action answer) {
+		GameObject button = new GameObject(name);
+		button.transform.parent = dialog.transform;
+		button.AddComponent<ReviewDialogButton>().answer = answer;
+	}
+
+	private class ReviewDialogButton : MonoBehaviour {
+		public Action answer;
+
+		private void OnClick() {
+			Debug.Log("EtceteraAndroid: review dialog answered " + name);
+			_answers.Add(answer);
+			Destroy(transform.parent.gameObject);
+		}
 	}
 
 	private static void _Answer() {

@@ -28,6 +28,14 @@ public class GPGManager : MonoBehaviour {
 		});
 	}
 
+	internal static void AnswerAuthenticationFailed(string error) {
+		_answers.Add(delegate {
+			if(authenticationFailedEvent != null) {
+				authenticationFailedEvent(error);
+			}
+		});
+	}
+
 	/// <summary>scores null: the load failed with error.</summary>
 	internal static void AnswerLoadScores(string leaderboardId, List<GPGScore> scores, string error) {
 		_answers.Add(delegate {

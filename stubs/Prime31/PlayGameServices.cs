@@ -5,11 +5,15 @@ using UnityEngine;
 public static class PlayGameServices {
 	public const string PLAYER_ID = "local-player";
 	public const string NOT_SIGNED_IN = "not signed in";
+	public const string SIGN_IN_CANCELLED = "SIGN_IN_CANCELLED";
 
 	/// <summary>Every score submitted while signed in, in order: leaderboard id and score.</summary>
 	public static List<KeyValuePair<string, long>> submittedScores = new List<KeyValuePair<string, long>>();
 	/// <summary>Every achievement unlocked while signed in, in order.</summary>
 	public static List<string> unlockedAchievements = new List<string>();
+
+	/// <summary>The player turns the sign-in down: authenticate fails and nobody is signed in.</summary>
+	public static bool signInRefused;
 
 	private static bool _signedIn;
 
@@ -18,6 +22,10 @@ public static class PlayGameServices {
 	}
 
 	public static void authenticate() {
+		if(signInRefused) {
+			GPGManager.AnswerAuthenticationFailed(SIGN_IN_CANCELLED);
+			return;
+		}
 		_signedIn = true;
 		GPGManager.AnswerAuthentication(PLAYER_ID);
 	}
@@ -65,6 +73,7 @@ public static class PlayGameServices {
 				scores[0].formattedScore = submitted.Value.ToString();
 			}
 		}
+		Debug.Log("PlayGameServices: scores of " + leaderboardId + ": " + (scores.Count > 0 ? scores[0].displayName + " " + scores[0].formattedScore : "none"));
 		GPGManager.AnswerLoadScores(leaderboardId, scores, null);
 	}
 
@@ -101,6 +110,7 @@ public static class PlayGameServices {
 
 	private static void _Reset() {
 		_signedIn = false;
+		signInRefused = false;
 		submittedScores.Clear();
 		unlockedAchievements.Clear();
 	}

@@ -421,10 +421,48 @@ public static class GameContent
 
 	static void _SocialScene()
 	{
+		// the friends' best heights beside the tower in the endless world
+		_Make("FriendScores", _Scene("GameWorld"), typeof(InGameFriendScores));
 	}
 
 	static void _SocialPrefabs()
 	{
+		_prefabs["Menu/Leaderboard/Leaderboard"] = delegate { return _Make("Leaderboard", null, typeof(LeaderboardRenderer)); };
+		_prefabs["Menu/Leaderboard/LeaderboardItem"] = _LeaderboardItem;
+		_prefabs["Menu/Leaderboard/GameCenterButton"] = _GameCenterButton;
+		_prefabs["Game/FriendScoreMarker"] = _FriendScoreMarker;
+	}
+
+	// one row of the endless world's leaderboard
+	static GameObject _LeaderboardItem()
+	{
+		GameObject root = _Make("LeaderboardItem", null, typeof(LeaderboardItemRenderer));
+		foreach (string name in new string[] { "PlayerName", "Score", "Rank" })
+		{
+			_Make(name, root.transform, typeof(UILabel));
+		}
+		foreach (string name in new string[] { "Medal", "BackgroundLight", "BackgroundDark" })
+		{
+			_Make(name, root.transform, typeof(UISprite));
+		}
+		return root;
+	}
+
+	// the leaderboard's button to Play Game Services, or the label that asks to sign in
+	static GameObject _GameCenterButton()
+	{
+		GameObject root = _Make("GameCenterButton", null, typeof(GameCenterButtonRenderer));
+		_Make("BtnGameCenter", root.transform, typeof(BoxCollider), typeof(UIButton));
+		_Make("AuthenticationLabel", root.transform, typeof(UILabel), typeof(UILanguageLabel));
+		return root;
+	}
+
+	static GameObject _FriendScoreMarker()
+	{
+		GameObject root = _Make("FriendScoreMarker", null, typeof(FriendScoreMarker));
+		_Make("ScoreLabel", root.transform, typeof(UILabel));
+		_Make("NameLabel", root.transform, typeof(UILabel));
+		return root;
 	}
 
 	#endregion
