@@ -247,10 +247,57 @@ public static class GameContent
 
 	static void _TutorialScene()
 	{
+		// the tutorial panels open here
+		_Make("CenterTutorialGUI", _Scene("GUI"));
+		// the HUD parts that the tutorials show as they explain them
+		foreach (string name in new string[] { "Flags", "ManaMeterContainer", "BoostButtons" })
+		{
+			_TutorialShowMovement(_Make(name, _Scene("GUI/Top")));
+		}
+	}
+
+	static void _TutorialShowMovement(GameObject go)
+	{
+		StateChangeMovement movement = go.AddComponent<StateChangeMovement>();
+		movement.label = "Show";
+		movement.states = new StatePicker[0];
+		movement.instantStates = new StatePicker[0];
 	}
 
 	static void _TutorialPrefabs()
 	{
+		_prefabs["Game/Tutorials/TutorialPanel"] = _TutorialPanel;
+		_prefabs["Game/Tutorials/TutorialWizard"] = _TutorialWizard;
+		_prefabs["Game/Lightning"] = delegate { return _Make("Lightning", null, typeof(Lightning)); };
+	}
+
+	// a text bubble: the text and instructions, and "tap to continue" once it is open
+	static GameObject _TutorialPanel()
+	{
+		GameObject root = _Make("TutorialPanel", null);
+		TextBubble bubble = root.AddComponent<TextBubble>();
+		bubble.backgroundMinWidth = 40f;
+		bubble.backgroundMinHeight = 40f;
+		_Make("Background", root.transform, typeof(UISprite)).GetComponent<UISprite>().width = 400;
+		_Make("BottomItemsContainer", root.transform);
+		_Make("TapToContinueLabel", root.transform, typeof(UILabel));
+		bubble.textLabels = new UILabel[] { _Make("Text", root.transform).AddComponent<UILabel>(), _Make("Instructions", root.transform).AddComponent<UILabel>() };
+		bubble.popinItems = new GameObject[0];
+		return root;
+	}
+
+	// the master wizard: his outfit, mask, hat and staff animate together; spells start from his cast effects
+	static GameObject _TutorialWizard()
+	{
+		GameObject root = _Make("TutorialWizard", null);
+		foreach (string name in new string[] { "Outfit", "Mask", "Hat", "Staff" })
+		{
+			_Make(name, root.transform, typeof(tk2dSprite), typeof(tk2dSpriteAnimator));
+		}
+		_Make("Swoosh", root.transform, typeof(tk2dSprite), typeof(tk2dSpriteAnimator)).SetActive(false);
+		_Make("CastEffectsContainer", root.transform);
+		root.AddComponent<TutorialWizardAnimator>();
+		return root;
 	}
 
 	#endregion
