@@ -97,7 +97,6 @@ public static class GameContent
 		inputManager.gameLogic = gameFlow.AddComponent<GameFlow>();
 		_Make("TouchControlManager", null, typeof(TouchControlManager));
 		_Make("PhysicsManager", null).AddComponent<PhysicsManager>().brickPhysicsMaterial = new PhysicMaterial();
-		_Curtain(gui.transform);
 
 		_WorldSelectScene();
 		_RoundScene();
@@ -239,15 +238,6 @@ public static class GameContent
 		_Make("Flash", notification.transform, typeof(UISprite), typeof(UISpriteAnimation));
 	}
 
-	// the curtain that closes over the screen behind a popup and between a round and the menus
-	static void _Curtain(Transform gui)
-	{
-		GameObject curtain = _Make("ModalCurtain", gui, typeof(ModalCurtainPopup));
-		curtain.transform.localPosition = _HIDDEN;
-		_Movement(curtain, "Show", Vector2.zero, 0f);
-		_Movement(curtain, "Hide", _HIDDEN, 0f);
-	}
-
 	static StateChangeMovement _Movement(GameObject go, string label, Vector2 target, float delay, params string[] states)
 	{
 		StateChangeMovement movement = go.AddComponent<StateChangeMovement>();
@@ -280,6 +270,8 @@ public static class GameContent
 		_prefabs["Menu/Diploma/Diploma"] = _Diploma;
 		_prefabs["Menu/Star"] = _Star;
 		_prefabs["Menu/StarParticleDiploma"] = delegate { return _Make("StarParticleDiploma", null, typeof(ParticleSystem)); };
+		// a ray of the sun rays behind the level-up diploma (SunRays; the score summary's SunRaysManager uses it too)
+		_prefabs["Game/SunRay"] = delegate { return _Make("SunRay", null, typeof(MeshFilter), typeof(RotationTween), typeof(SunRayGradient)); };
 		_prefabs["Popup/LevelUpPopup"] = delegate { return _LevelUpPopup(typeof(LevelUpPopup)); };
 		_prefabs["Popup/LastLevelUpPopup"] = delegate { return _LevelUpPopup(typeof(LastLevelUpPopup)); };
 		_prefabs["Popup/FinalLevelUpPopup"] = delegate { return _LevelUpPopup(typeof(FinalLevelUpPopup)); };
@@ -491,12 +483,34 @@ public static class GameContent
 		_Movement(curtain, "Show", Vector2.zero, 0f);
 		_Movement(curtain, "Hide", new Vector2(0f, 1200f), 0f);
 		curtain.AddComponent<ModalCurtainPopup>();
+
+		// the settings on the world select menu: the statistics popup, music and sound on or off
+		Transform settings = _Scene("GUI/WorldSelect/SettingButtons");
+		_PopupButton("StatisticsButton", settings, "Statistics");
+		_Make("MusicButton", settings, typeof(BoxCollider), typeof(UIToggleButton)).AddComponent<UIVarToggleButton>().varPicker.selected = AudioManager.MUSIC_ON;
+		_Make("SoundButton", settings, typeof(BoxCollider), typeof(UIToggleButton)).AddComponent<UIVarToggleButton>().varPicker.selected = AudioManager.SFX_ON;
 	}
 
 	static void _ShopPrefabs()
 	{
 		_prefabs["Popup/PromptPopup"] = _PromptPopup;
 		_prefabs["Popup/ShopPopup"] = _ShopPopup;
+		_prefabs["Popup/StatisticsPopup"] = delegate { return _BackPopup("StatisticsPopup", typeof(StatisticsPopup)); };
+		_prefabs["Popup/LanguageSelectPopup"] = _LanguageSelectPopup;
+		_prefabs["Menu/SubMenuWithScrollbar"] = _SubMenuWithScrollbar;
+		foreach (string color in new string[] { "Red", "Green", "Blue" })
+		{
+			string name = color + "Divider";
+			_prefabs["Menu/Dividers/" + name] = delegate { return _Labelled(_Make(name, null, typeof(DividerRenderer)), "Label"); };
+		}
+		_prefabs["Menu/Language/ShopItemLanguage"] = delegate { return _SettingsRow("ShopItemLanguage", "LanguageButton", typeof(OpenLanguagePopupButton)); };
+		_prefabs["Menu/Settings/ShopItemQuality"] = _QualityRow;
+		_prefabs["Menu/DranoTro/ShopItemFacebook"] = delegate { return _WebPageRow("ShopItemFacebook", "FacebookButton", typeof(SocialMediaSupportButton), "LikedOnFacebook"); };
+		_prefabs["Menu/DranoTro/ShopItemTwitter"] = delegate { return _WebPageRow("ShopItemTwitter", "TwitterButton", typeof(SocialMediaSupportButton), "FollowedOnTwitter"); };
+		_prefabs["Menu/DranoTro/ShopItemRateUs"] = delegate { return _WebPageRow("ShopItemRateUs", "RateUsButton", typeof(RateUsButton), "RateUs"); };
+		_prefabs["Menu/DranoTro/ShopItemGameCenter"] = delegate { return _SettingsRow("ShopItemGameCenter", "GameCenterButton", typeof(OpenGameCenterButton)); };
+		_prefabs["Menu/Statistics/StatisticsItem"] = _StatisticsRow;
+		_prefabs["Menu/Statistics/ShopItemReset"] = _ResetRow;
 		_prefabs["Menu/Shop/ShopListRenderer"] = _ShopList;
 		_prefabs["Menu/Shop/ShopSpacer"] = delegate { return _Make("ShopSpacer", null); };
 		_prefabs["Menu/Shop/ShopListItemUpgradable"] = delegate { return _ShopListItem("ShopListItemUpgradable", typeof(UpgradableShopListItemRenderer), 3); };
@@ -516,6 +530,81 @@ public static class GameContent
 			string name = part + look + "AnimationCollection";
 			_prefabs["Game/Wizard/" + part + "s/" + name] = delegate { return _Make(name, null, typeof(tk2dSpriteAnimation)); };
 		}
+	}
+
+	// a popup closed by its back button
+	static GameObject _BackPopup(string name, Type popup)
+	{
+		GameObject root = _Make(name, null, popup);
+		_Button("BtnBack", root.transform, GameEvent.BACK);
+		return root;
+	}
+
+	static GameObject _LanguageSelectPopup()
+	{
+		GameObject root = _BackPopup("LanguageSelectPopup", typeof(LanguageSelectPopup));
+		foreach (string language in new string[] { "NL", "EN", "FR", "DE", "PT", "IT", "ES" })
+		{
+			_Make("Button" + language, root.transform, typeof(BoxCollider), typeof(UIButton), typeof(UIDelegateButton));
+		}
+		return root;
+	}
+
+	static GameObject _SubMenuWithScrollbar()
+	{
+		GameObject root = _Make("SubMenuWithScrollbar", null, typeof(UIScrollView));
+		_Make("Table", root.transform, typeof(UIRelativeTable));
+		return root;
+	}
+
+	static GameObject _Labelled(GameObject root, params string[] labels)
+	{
+		foreach (string label in labels)
+		{
+			_Make(label, root.transform, typeof(UILabel));
+		}
+		return root;
+	}
+
+	// a row of the statistics popup: its name and description, and its button
+	static GameObject _SettingsRow(string name, string buttonName, Type button)
+	{
+		GameObject root = _Labelled(_Make(name, null, typeof(ShopItemRenderer)), "ItemName", "ItemDescription");
+		_Make(buttonName, root.transform, typeof(BoxCollider), typeof(UIButton), button);
+		return root;
+	}
+
+	static GameObject _WebPageRow(string name, string buttonName, Type button, string varName)
+	{
+		GameObject root = _SettingsRow(name, buttonName, button);
+		root.GetComponentInChildren<OpenWebPageButton>().varPicker.selected = varName;
+		return root;
+	}
+
+	static GameObject _QualityRow()
+	{
+		GameObject root = _Labelled(_Make("ShopItemQuality", null, typeof(QualityShopItemRenderer)), "ItemName", "ItemDescription");
+		_Make("LowButton", root.transform, typeof(BoxCollider), typeof(UIButton));
+		_Make("HighButton", root.transform, typeof(BoxCollider), typeof(UIButton));
+		return root;
+	}
+
+	static GameObject _StatisticsRow()
+	{
+		GameObject root = _Labelled(_Make("StatisticsItem", null, typeof(BoxCollider), typeof(StatisticsItemRenderer)), "ItemName", "ItemDescription");
+		_Make("BackgroundDark", root.transform);
+		_Make("BackgroundLight", root.transform);
+		return root;
+	}
+
+	// resetting progress, once the prompt is answered yes
+	static GameObject _ResetRow()
+	{
+		GameObject root = _Labelled(_Make("ShopItemReset", null, typeof(ShopItemRenderer)), "ItemName", "ItemDescription");
+		UIEventButton reset = _Button("ResetButton", root.transform, GameEvent.RESET_STATS).GetComponent<UIEventButton>();
+		reset.promptToConfirm = true;
+		reset.promptId = "RESET";
+		return root;
 	}
 
 	// "Are you sure?": YES and NO answer the button that asked
@@ -620,10 +709,57 @@ public static class GameContent
 
 	static void _TutorialScene()
 	{
+		// the tutorial panels open here
+		_Make("CenterTutorialGUI", _Scene("GUI"));
+		// the HUD parts that the tutorials show as they explain them
+		foreach (string name in new string[] { "Flags", "ManaMeterContainer", "BoostButtons" })
+		{
+			_TutorialShowMovement(_Make(name, _Scene("GUI/Top")));
+		}
+	}
+
+	static void _TutorialShowMovement(GameObject go)
+	{
+		StateChangeMovement movement = go.AddComponent<StateChangeMovement>();
+		movement.label = "Show";
+		movement.states = new StatePicker[0];
+		movement.instantStates = new StatePicker[0];
 	}
 
 	static void _TutorialPrefabs()
 	{
+		_prefabs["Game/Tutorials/TutorialPanel"] = _TutorialPanel;
+		_prefabs["Game/Tutorials/TutorialWizard"] = _TutorialWizard;
+		_prefabs["Game/Lightning"] = delegate { return _Make("Lightning", null, typeof(Lightning)); };
+	}
+
+	// a text bubble: the text and instructions, and "tap to continue" once it is open
+	static GameObject _TutorialPanel()
+	{
+		GameObject root = _Make("TutorialPanel", null);
+		TextBubble bubble = root.AddComponent<TextBubble>();
+		bubble.backgroundMinWidth = 40f;
+		bubble.backgroundMinHeight = 40f;
+		_Make("Background", root.transform, typeof(UISprite)).GetComponent<UISprite>().width = 400;
+		_Make("BottomItemsContainer", root.transform);
+		_Make("TapToContinueLabel", root.transform, typeof(UILabel));
+		bubble.textLabels = new UILabel[] { _Make("Text", root.transform).AddComponent<UILabel>(), _Make("Instructions", root.transform).AddComponent<UILabel>() };
+		bubble.popinItems = new GameObject[0];
+		return root;
+	}
+
+	// the master wizard: his outfit, mask, hat and staff animate together; spells start from his cast effects
+	static GameObject _TutorialWizard()
+	{
+		GameObject root = _Make("TutorialWizard", null);
+		foreach (string name in new string[] { "Outfit", "Mask", "Hat", "Staff" })
+		{
+			_Make(name, root.transform, typeof(tk2dSprite), typeof(tk2dSpriteAnimator));
+		}
+		_Make("Swoosh", root.transform, typeof(tk2dSprite), typeof(tk2dSpriteAnimator)).SetActive(false);
+		_Make("CastEffectsContainer", root.transform);
+		root.AddComponent<TutorialWizardAnimator>();
+		return root;
 	}
 
 	#endregion
@@ -632,10 +768,48 @@ public static class GameContent
 
 	static void _SocialScene()
 	{
+		// the friends' best heights beside the tower in the endless world
+		_Make("FriendScores", _Scene("GameWorld"), typeof(InGameFriendScores));
 	}
 
 	static void _SocialPrefabs()
 	{
+		_prefabs["Menu/Leaderboard/Leaderboard"] = delegate { return _Make("Leaderboard", null, typeof(LeaderboardRenderer)); };
+		_prefabs["Menu/Leaderboard/LeaderboardItem"] = _LeaderboardItem;
+		_prefabs["Menu/Leaderboard/GameCenterButton"] = _GameCenterButton;
+		_prefabs["Game/FriendScoreMarker"] = _FriendScoreMarker;
+	}
+
+	// one row of the endless world's leaderboard
+	static GameObject _LeaderboardItem()
+	{
+		GameObject root = _Make("LeaderboardItem", null, typeof(LeaderboardItemRenderer));
+		foreach (string name in new string[] { "PlayerName", "Score", "Rank" })
+		{
+			_Make(name, root.transform, typeof(UILabel));
+		}
+		foreach (string name in new string[] { "Medal", "BackgroundLight", "BackgroundDark" })
+		{
+			_Make(name, root.transform, typeof(UISprite));
+		}
+		return root;
+	}
+
+	// the leaderboard's button to Play Game Services, or the label that asks to sign in
+	static GameObject _GameCenterButton()
+	{
+		GameObject root = _Make("GameCenterButton", null, typeof(GameCenterButtonRenderer));
+		_Make("BtnGameCenter", root.transform, typeof(BoxCollider), typeof(UIButton));
+		_Make("AuthenticationLabel", root.transform, typeof(UILabel), typeof(UILanguageLabel));
+		return root;
+	}
+
+	static GameObject _FriendScoreMarker()
+	{
+		GameObject root = _Make("FriendScoreMarker", null, typeof(FriendScoreMarker));
+		_Make("ScoreLabel", root.transform, typeof(UILabel));
+		_Make("NameLabel", root.transform, typeof(UILabel));
+		return root;
 	}
 
 	#endregion
