@@ -104,6 +104,7 @@ public static class GameContent
 		_ShopScene();
 		_TutorialScene();
 		_SocialScene();
+		_ShareScene();
 	}
 
 	// the seven bricks, in cells of one unit around the brick's centre: I, O, T, S, Z, J, L
@@ -186,6 +187,7 @@ public static class GameContent
 			_ShopPrefabs();
 			_TutorialPrefabs();
 			_SocialPrefabs();
+			_SharePrefabs();
 		}
 		Func<GameObject> build;
 		if (!_prefabs.TryGetValue(path, out build))
@@ -732,6 +734,18 @@ public static class GameContent
 		_Make("ScoreLabel", root.transform, typeof(UILabel));
 		_Make("NameLabel", root.transform, typeof(UILabel));
 		return root;
+	}
+
+	#endregion
+
+	#region Sharing the tower (scene objects, prefabs)
+
+	static void _ShareScene()
+	{
+	}
+
+	static void _SharePrefabs()
+	{
 	}
 
 	#endregion
