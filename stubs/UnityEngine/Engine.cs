@@ -50,6 +50,8 @@ namespace UnityEngine {
 		public static List<Exception> Errors = new List<Exception>();
 		public static string loadedLevelName = "";
 		public static bool QuitRequested;
+		// Application.Quit: as in Unity, the frame runs to its end before OnApplicationQuit
+		internal static bool _quitAtFrameEnd;
 
 		#region registry
 		internal static void Register(GameObject go) {
@@ -249,11 +251,12 @@ namespace UnityEngine {
 			if(obj is GameObject) {
 				GameObject go = (GameObject)obj;
 				bool active = go.activeInHierarchy;
-				foreach(Transform child in go.transform._children.ToArray()) {
-					DestroyNow(child.gameObject);
-				}
+				// as in Unity, a parent's OnDestroy comes before its children's: they are still there
 				foreach(Component c in go._components.ToArray()) {
 					_DestroyComponent(c, active);
+				}
+				foreach(Transform child in go.transform._children.ToArray()) {
+					DestroyNow(child.gameObject);
 				}
 				if(go.transform._parent != null) {
 					go.transform._parent._children.Remove(go.transform);
@@ -618,6 +621,10 @@ namespace UnityEngine {
 				LoadScene(scene);
 				op._done = true;
 			}
+			if(_quitAtFrameEnd) {
+				_quitAtFrameEnd = false;
+				Quit();
+			}
 			if(FrameEnded != null) {
 				FrameEnded();
 			}
@@ -650,6 +657,7 @@ namespace UnityEngine {
 			Errors.Clear();
 			_pendingScene = null;
 			QuitRequested = false;
+			_quitAtFrameEnd = false;
 			loadedLevelName = "";
 			Time._time = 0;
 			Time._realtime = 0;

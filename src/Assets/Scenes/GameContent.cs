@@ -104,6 +104,7 @@ public static class GameContent
 		_ShopScene();
 		_TutorialScene();
 		_SocialScene();
+		_ShareScene();
 	}
 
 	// the seven bricks, in cells of one unit around the brick's centre: I, O, T, S, Z, J, L
@@ -186,6 +187,7 @@ public static class GameContent
 			_ShopPrefabs();
 			_TutorialPrefabs();
 			_SocialPrefabs();
+			_SharePrefabs();
 		}
 		Func<GameObject> build;
 		if (!_prefabs.TryGetValue(path, out build))
@@ -270,6 +272,8 @@ public static class GameContent
 		_prefabs["Menu/Diploma/Diploma"] = _Diploma;
 		_prefabs["Menu/Star"] = _Star;
 		_prefabs["Menu/StarParticleDiploma"] = delegate { return _Make("StarParticleDiploma", null, typeof(ParticleSystem)); };
+		// a ray of the sun rays behind the level-up diploma (SunRays; the score summary's SunRaysManager uses it too)
+		_prefabs["Game/SunRay"] = delegate { return _Make("SunRay", null, typeof(MeshFilter), typeof(RotationTween), typeof(SunRayGradient)); };
 		_prefabs["Popup/LevelUpPopup"] = delegate { return _LevelUpPopup(typeof(LevelUpPopup)); };
 		_prefabs["Popup/LastLevelUpPopup"] = delegate { return _LevelUpPopup(typeof(LastLevelUpPopup)); };
 		_prefabs["Popup/FinalLevelUpPopup"] = delegate { return _LevelUpPopup(typeof(FinalLevelUpPopup)); };
@@ -373,10 +377,88 @@ public static class GameContent
 
 	static void _RoundScene()
 	{
+		// the checkpoint line and its diamonds, moved up to the next checkpoint height
+		_Make("Checkpoint", _Scene("GameWorld"), typeof(Checkpoint));
+		// the in-round HUD's pause button: it opens the "Pause" popup while the round runs
+		UIButtonPopupOpen pause = _PopupButton("PauseButton", _Make("HUD", _Scene("GUI")).transform, "Pause").GetComponent<UIButtonPopupOpen>();
+		pause.onlyInState = true;
+		pause.statePicker = new StatePicker();
+		pause.statePicker.selected = "GAME";
+		pause.onlyAsFirstPopup = true;
 	}
 
 	static void _RoundPrefabs()
 	{
+		_prefabs["GUI/DriftingMessagePanel"] = delegate { return _MessagePanel("DriftingMessagePanel"); };
+		_prefabs["GUI/CheckpointMessagePanel"] = _CheckpointMessagePanel;
+		_prefabs["Game/CheckpointDiamond"] = delegate { return _Make("CheckpointDiamond", null, typeof(tk2dSprite)); };
+		_prefabs["GUI/BaskMessage"] = _BaskMessage;
+		_prefabs["Popup/PausePopup"] = _PausePopup;
+		foreach (string roof in new string[] { "RoofPointyRed", "RoofCastle", "RoofMinistry", "RoofRuins", "RoofPotOfGold", "RoofCloudCastle" })
+		{
+			string name = roof;
+			_prefabs["Game/Roofs/" + name] = delegate { return _Roof(name); };
+		}
+	}
+
+	static GameObject _MessagePanel(string name)
+	{
+		GameObject root = _Make(name, null);
+		DriftingMessagePanel panel = root.AddComponent<DriftingMessagePanel>();
+		panel.content = _Make("Content", root.transform);
+		panel.message1Label = _Make("Message1", panel.content.transform).AddComponent<UILabel>();
+		panel.message2Label = _Make("Message2", panel.content.transform).AddComponent<UILabel>();
+		return root;
+	}
+
+	// "TOWER LEVEL ONE!" with the checkpoint's coin reward counting up
+	static GameObject _CheckpointMessagePanel()
+	{
+		GameObject root = _MessagePanel("CheckpointMessagePanel");
+		_Make("CoinGenerator", root.transform.Find("Content"), typeof(CheckpointCoinGenerator), typeof(UILabel));
+		return root;
+	}
+
+	// the score summary: the coins earned, the height counting up and the button on to the next screen
+	static GameObject _BaskMessage()
+	{
+		GameObject root = _Make("BaskMessage", null);
+		GameObject content = _Make("Content", root.transform);
+		_Make("CoinsEarnedLabel", content.transform, typeof(UILabel));
+		_Make("TowerHeightLabel", content.transform, typeof(UILabel));
+		_Make("StarParticle", content.transform, typeof(ParticleSystem));
+		_Button("BtnNext", content.transform, GameEvent.NEXT);
+		_Button("BtnShare", content.transform, MenuEvent.SHARE_REQUEST);
+		return root;
+	}
+
+	// the pause popup: the world's missions in a table on a scroll, and resume, restart and quit
+	static GameObject _PausePopup()
+	{
+		GameObject root = _Make("PausePopup", null, typeof(Pause));
+		_Make("ScrollBackground", root.transform, typeof(UISprite));
+		_Make("Table", root.transform, typeof(UIRelativeTable), typeof(SubMenu));
+		_Button("BtnResume", root.transform, GameEvent.BACK);
+		_Button("BtnRestart", root.transform, GameEvent.REQUEST_RESTART).GetComponent<UIEventButton>().promptToConfirm = true;
+		_Button("BtnQuit", root.transform, GameEvent.REQUEST_QUIT).GetComponent<UIEventButton>().promptToConfirm = true;
+		return root;
+	}
+
+	// the house's roof falls as the last brick: its box colliders take the first hit, its body rests on the tower
+	static GameObject _Roof(string name)
+	{
+		GameObject root = _Make(name, null, typeof(Rigidbody));
+		root.AddComponent<Roof>().brickNr = -1;
+		root.AddComponent<BrickCollider>();
+		root.layer = LayerMask.NameToLayer("Physical");
+		GameObject boxColliders = _Make("BoxColliders", root.transform, typeof(BoxCollider));
+		boxColliders.GetComponent<BoxCollider>().size = new Vector3(4f, 0.5f, 1f);
+		boxColliders.transform.localPosition = new Vector3(0f, -0.75f, 0f);
+		GameObject body = _Make("Collider", root.transform, typeof(BoxCollider), typeof(tk2dSprite));
+		body.GetComponent<BoxCollider>().size = new Vector3(4f, 2f, 1f);
+		boxColliders.layer = root.layer;
+		body.layer = root.layer;
+		return root;
 	}
 
 	#endregion
@@ -551,10 +633,230 @@ public static class GameContent
 
 	static void _ShopScene()
 	{
+		// the curtain that BasePopups close before they show and after they hide: "Show" covers the screen, "Hide" leaves it
+		GameObject curtain = _Make("ModalCurtainPopup", _Scene("GUI"));
+		curtain.transform.localPosition = new Vector3(0f, 1200f, 0f);
+		_Movement(curtain, "Show", Vector2.zero, 0f);
+		_Movement(curtain, "Hide", new Vector2(0f, 1200f), 0f);
+		curtain.AddComponent<ModalCurtainPopup>();
+
+		// the settings on the world select menu: the statistics popup, music and sound on or off
+		Transform settings = _Scene("GUI/WorldSelect/SettingButtons");
+		_PopupButton("StatisticsButton", settings, "Statistics");
+		_Make("MusicButton", settings, typeof(BoxCollider), typeof(UIToggleButton)).AddComponent<UIVarToggleButton>().varPicker.selected = AudioManager.MUSIC_ON;
+		_Make("SoundButton", settings, typeof(BoxCollider), typeof(UIToggleButton)).AddComponent<UIVarToggleButton>().varPicker.selected = AudioManager.SFX_ON;
 	}
 
 	static void _ShopPrefabs()
 	{
+		_prefabs["Popup/PromptPopup"] = _PromptPopup;
+		_prefabs["Popup/ShopPopup"] = _ShopPopup;
+		_prefabs["Popup/StatisticsPopup"] = delegate { return _BackPopup("StatisticsPopup", typeof(StatisticsPopup)); };
+		_prefabs["Popup/LanguageSelectPopup"] = _LanguageSelectPopup;
+		_prefabs["Menu/SubMenuWithScrollbar"] = _SubMenuWithScrollbar;
+		foreach (string color in new string[] { "Red", "Green", "Blue" })
+		{
+			string name = color + "Divider";
+			_prefabs["Menu/Dividers/" + name] = delegate { return _Labelled(_Make(name, null, typeof(DividerRenderer)), "Label"); };
+		}
+		_prefabs["Menu/Language/ShopItemLanguage"] = delegate { return _SettingsRow("ShopItemLanguage", "LanguageButton", typeof(OpenLanguagePopupButton)); };
+		_prefabs["Menu/Settings/ShopItemQuality"] = _QualityRow;
+		_prefabs["Menu/DranoTro/ShopItemFacebook"] = delegate { return _WebPageRow("ShopItemFacebook", "FacebookButton", typeof(SocialMediaSupportButton), "LikedOnFacebook"); };
+		_prefabs["Menu/DranoTro/ShopItemTwitter"] = delegate { return _WebPageRow("ShopItemTwitter", "TwitterButton", typeof(SocialMediaSupportButton), "FollowedOnTwitter"); };
+		_prefabs["Menu/DranoTro/ShopItemRateUs"] = delegate { return _WebPageRow("ShopItemRateUs", "RateUsButton", typeof(RateUsButton), "RateUs"); };
+		_prefabs["Menu/DranoTro/ShopItemGameCenter"] = delegate { return _SettingsRow("ShopItemGameCenter", "GameCenterButton", typeof(OpenGameCenterButton)); };
+		_prefabs["Menu/Statistics/StatisticsItem"] = _StatisticsRow;
+		_prefabs["Menu/Statistics/ShopItemReset"] = _ResetRow;
+		_prefabs["Menu/Shop/ShopListRenderer"] = _ShopList;
+		_prefabs["Menu/Shop/ShopSpacer"] = delegate { return _Make("ShopSpacer", null); };
+		_prefabs["Menu/Shop/ShopListItemUpgradable"] = delegate { return _ShopListItem("ShopListItemUpgradable", typeof(UpgradableShopListItemRenderer), 3); };
+		_prefabs["Menu/Shop/ShopListItemUpgradableMana"] = delegate { return _ShopListItem("ShopListItemUpgradableMana", typeof(UpgradableShopListItemRenderer), 6); };
+		_prefabs["Menu/Shop/ShopListItemSelectable"] = delegate { return _ShopListItem("ShopListItemSelectable", typeof(SelectableShopListItemRenderer), 0); };
+		// the wizard's clothes and staffs (Game/Wizard/<Part>s/<Part><Look>AnimationCollection): animation collections without art
+		_WizardLooks("Outfit", "Default Female Dutch Pro Leprechaun Smoking Legendary");
+		_WizardLooks("Hat", "PointyOrange Female Dutch Pro Leprechaun Smoking Graduation Legendary");
+		_WizardLooks("Mask", "Default Female Dutch Pro Leprechaun Smoking Legendary");
+		_WizardLooks("Staff", "Default Magician EyeOfTheFrog Ivory CandyCane OfTheFlash Large Tiny BlindMansStick Feathered");
+	}
+
+	static void _WizardLooks(string part, string looks)
+	{
+		foreach (string look in looks.Split(' '))
+		{
+			string name = part + look + "AnimationCollection";
+			_prefabs["Game/Wizard/" + part + "s/" + name] = delegate { return _Make(name, null, typeof(tk2dSpriteAnimation)); };
+		}
+	}
+
+	// a popup closed by its back button
+	static GameObject _BackPopup(string name, Type popup)
+	{
+		GameObject root = _Make(name, null, popup);
+		_Button("BtnBack", root.transform, GameEvent.BACK);
+		return root;
+	}
+
+	static GameObject _LanguageSelectPopup()
+	{
+		GameObject root = _BackPopup("LanguageSelectPopup", typeof(LanguageSelectPopup));
+		foreach (string language in new string[] { "NL", "EN", "FR", "DE", "PT", "IT", "ES" })
+		{
+			_Make("Button" + language, root.transform, typeof(BoxCollider), typeof(UIButton), typeof(UIDelegateButton));
+		}
+		return root;
+	}
+
+	static GameObject _SubMenuWithScrollbar()
+	{
+		GameObject root = _Make("SubMenuWithScrollbar", null, typeof(UIScrollView));
+		_Make("Table", root.transform, typeof(UIRelativeTable));
+		return root;
+	}
+
+	static GameObject _Labelled(GameObject root, params string[] labels)
+	{
+		foreach (string label in labels)
+		{
+			_Make(label, root.transform, typeof(UILabel));
+		}
+		return root;
+	}
+
+	// a row of the statistics popup: its name and description, and its button
+	static GameObject _SettingsRow(string name, string buttonName, Type button)
+	{
+		GameObject root = _Labelled(_Make(name, null, typeof(ShopItemRenderer)), "ItemName", "ItemDescription");
+		_Make(buttonName, root.transform, typeof(BoxCollider), typeof(UIButton), button);
+		return root;
+	}
+
+	static GameObject _WebPageRow(string name, string buttonName, Type button, string varName)
+	{
+		GameObject root = _SettingsRow(name, buttonName, button);
+		root.GetComponentInChildren<OpenWebPageButton>().varPicker.selected = varName;
+		return root;
+	}
+
+	static GameObject _QualityRow()
+	{
+		GameObject root = _Labelled(_Make("ShopItemQuality", null, typeof(QualityShopItemRenderer)), "ItemName", "ItemDescription");
+		_Make("LowButton", root.transform, typeof(BoxCollider), typeof(UIButton));
+		_Make("HighButton", root.transform, typeof(BoxCollider), typeof(UIButton));
+		return root;
+	}
+
+	static GameObject _StatisticsRow()
+	{
+		GameObject root = _Labelled(_Make("StatisticsItem", null, typeof(BoxCollider), typeof(StatisticsItemRenderer)), "ItemName", "ItemDescription");
+		_Make("BackgroundDark", root.transform);
+		_Make("BackgroundLight", root.transform);
+		return root;
+	}
+
+	// resetting progress, once the prompt is answered yes
+	static GameObject _ResetRow()
+	{
+		GameObject root = _Labelled(_Make("ShopItemReset", null, typeof(ShopItemRenderer)), "ItemName", "ItemDescription");
+		UIEventButton reset = _Button("ResetButton", root.transform, GameEvent.RESET_STATS).GetComponent<UIEventButton>();
+		reset.promptToConfirm = true;
+		reset.promptId = "RESET";
+		return root;
+	}
+
+	// "Are you sure?": YES and NO answer the button that asked
+	static GameObject _PromptPopup()
+	{
+		GameObject root = _Make("PromptPopup", null, typeof(ModalPopup));
+		_Make("Label", root.transform, typeof(UILabel));
+		_Button("ButtonYes", root.transform, PopupEvent.YES);
+		_Button("ButtonNo", root.transform, PopupEvent.NO);
+		return root;
+	}
+
+	static GameObject _ShopPopup()
+	{
+		GameObject root = _Make("ShopPopup", null);
+		root.AddComponent<ShopPopup>().menuContent = _Make("MenuContent", root.transform);
+		_Button("BtnBack", root.transform, GameEvent.BACK);
+		GameObject context = _Make("Context", root.transform);
+		_Make("ItemNameLabel", _Make("HeaderContainer", context.transform).transform, typeof(UILabel));
+		_Make("DescriptionLabel", _Make("Content", context.transform).transform, typeof(UILabel), typeof(UITypingLabel));
+		GameObject buttons = _Make("Buttons", context.transform);
+		_BuyButton(_Make("BtnBuy", buttons.transform, typeof(BoxCollider), typeof(UIButton)));
+		_BuyButton(_Button("BtnUnbuyable", buttons.transform, EffectEvent.NOT_ENOUGH_COINS));
+		_Make("BtnEquip", buttons.transform, typeof(BoxCollider), typeof(UIButton));
+		_Make("BtnEquipped", buttons.transform);
+		_Make("BtnMaxedOut", buttons.transform);
+		_Make("BtnLocked", buttons.transform);
+		_UpgradeLevels(_Make("Levels3", context.transform), 3);
+		_UpgradeLevels(_Make("Levels6", context.transform), 6);
+		_Make("ItemBought", context.transform, typeof(BoughtHighlight));
+		// the wizard behind the counter, dressed as the player's wizard
+		GameObject wizard = _Make("Wizard", context.transform);
+		foreach (string part in new string[] { "Outfit", "Mask", "Hat", "Staff" })
+		{
+			GameObject partObject = _Make(part, wizard.transform);
+			partObject.AddComponent<tk2dSpriteAnimator>().Library = _Make("Library", partObject.transform).AddComponent<tk2dSpriteAnimation>();
+		}
+		wizard.AddComponent<CharacterAnimationController>();
+		wizard.AddComponent<CharacterWardrobe>();
+		wizard.AddComponent<CharacterStaff>();
+		return root;
+	}
+
+	static void _BuyButton(GameObject button)
+	{
+		button.AddComponent<UIBuyButton>().label = _Make("Label", button.transform).AddComponent<UILabel>();
+	}
+
+	static void _UpgradeLevels(GameObject levels, int count)
+	{
+		levels.AddComponent<UpgradeLevels>();
+		for (int i = 0; i < count; i++)
+		{
+			GameObject level = _Make("Level" + (i + 1), levels.transform, typeof(BoughtHighlight));
+			_Make("LevelOn", level.transform);
+			_Make("LevelOff", level.transform);
+			level.AddComponent<UpgradeLevel>();
+		}
+	}
+
+	// one of the shop's three columns: its title, its headers and the grid its items go in
+	static GameObject _ShopList()
+	{
+		GameObject root = _Make("ShopListRenderer", null, typeof(ShopListRenderer));
+		_Make("Title", root.transform, typeof(UILabel));
+		_Make("Grid", _Make("List", root.transform).transform, typeof(UIRelativeTable));
+		return root;
+	}
+
+	// an item of a shop column: press it to select it; levels: the marks of an upgrade (0: one mark, bought or not)
+	static GameObject _ShopListItem(string name, Type renderer, int levels)
+	{
+		GameObject root = _Make(name, null, typeof(BoxCollider), typeof(UIDelegateButton), renderer);
+		GameObject button = _Make("Button", root.transform);
+		_Make("Normal", button.transform);
+		_Make("Locked", button.transform);
+		GameObject selected = _Make("Selected", root.transform);
+		_Make("Normal", selected.transform);
+		_Make("Locked", selected.transform);
+		GameObject content = _Make("Content", root.transform);
+		_Make("IconContainer", content.transform);
+		GameObject flags = _Make("Flags", content.transform);
+		_Make("New", flags.transform);
+		_Make("Equipped", flags.transform);
+		if (levels > 0)
+		{
+			_UpgradeLevels(_Make("Levels", content.transform), levels);
+		}
+		else
+		{
+			GameObject level = _Make("Level", content.transform);
+			_Make("LevelOn", level.transform);
+			_Make("LevelOff", level.transform);
+			level.AddComponent<UpgradeLevel>();
+		}
+		return root;
 	}
 
 	#endregion
@@ -563,10 +865,57 @@ public static class GameContent
 
 	static void _TutorialScene()
 	{
+		// the tutorial panels open here
+		_Make("CenterTutorialGUI", _Scene("GUI"));
+		// the HUD parts that the tutorials show as they explain them
+		foreach (string name in new string[] { "Flags", "ManaMeterContainer", "BoostButtons" })
+		{
+			_TutorialShowMovement(_Make(name, _Scene("GUI/Top")));
+		}
+	}
+
+	static void _TutorialShowMovement(GameObject go)
+	{
+		StateChangeMovement movement = go.AddComponent<StateChangeMovement>();
+		movement.label = "Show";
+		movement.states = new StatePicker[0];
+		movement.instantStates = new StatePicker[0];
 	}
 
 	static void _TutorialPrefabs()
 	{
+		_prefabs["Game/Tutorials/TutorialPanel"] = _TutorialPanel;
+		_prefabs["Game/Tutorials/TutorialWizard"] = _TutorialWizard;
+		_prefabs["Game/Lightning"] = delegate { return _Make("Lightning", null, typeof(Lightning)); };
+	}
+
+	// a text bubble: the text and instructions, and "tap to continue" once it is open
+	static GameObject _TutorialPanel()
+	{
+		GameObject root = _Make("TutorialPanel", null);
+		TextBubble bubble = root.AddComponent<TextBubble>();
+		bubble.backgroundMinWidth = 40f;
+		bubble.backgroundMinHeight = 40f;
+		_Make("Background", root.transform, typeof(UISprite)).GetComponent<UISprite>().width = 400;
+		_Make("BottomItemsContainer", root.transform);
+		_Make("TapToContinueLabel", root.transform, typeof(UILabel));
+		bubble.textLabels = new UILabel[] { _Make("Text", root.transform).AddComponent<UILabel>(), _Make("Instructions", root.transform).AddComponent<UILabel>() };
+		bubble.popinItems = new GameObject[0];
+		return root;
+	}
+
+	// the master wizard: his outfit, mask, hat and staff animate together; spells start from his cast effects
+	static GameObject _TutorialWizard()
+	{
+		GameObject root = _Make("TutorialWizard", null);
+		foreach (string name in new string[] { "Outfit", "Mask", "Hat", "Staff" })
+		{
+			_Make(name, root.transform, typeof(tk2dSprite), typeof(tk2dSpriteAnimator));
+		}
+		_Make("Swoosh", root.transform, typeof(tk2dSprite), typeof(tk2dSpriteAnimator)).SetActive(false);
+		_Make("CastEffectsContainer", root.transform);
+		root.AddComponent<TutorialWizardAnimator>();
+		return root;
 	}
 
 	#endregion
@@ -575,9 +924,59 @@ public static class GameContent
 
 	static void _SocialScene()
 	{
+		// the friends' best heights beside the tower in the endless world
+		_Make("FriendScores", _Scene("GameWorld"), typeof(InGameFriendScores));
 	}
 
 	static void _SocialPrefabs()
+	{
+		_prefabs["Menu/Leaderboard/Leaderboard"] = delegate { return _Make("Leaderboard", null, typeof(LeaderboardRenderer)); };
+		_prefabs["Menu/Leaderboard/LeaderboardItem"] = _LeaderboardItem;
+		_prefabs["Menu/Leaderboard/GameCenterButton"] = _GameCenterButton;
+		_prefabs["Game/FriendScoreMarker"] = _FriendScoreMarker;
+	}
+
+	// one row of the endless world's leaderboard
+	static GameObject _LeaderboardItem()
+	{
+		GameObject root = _Make("LeaderboardItem", null, typeof(LeaderboardItemRenderer));
+		foreach (string name in new string[] { "PlayerName", "Score", "Rank" })
+		{
+			_Make(name, root.transform, typeof(UILabel));
+		}
+		foreach (string name in new string[] { "Medal", "BackgroundLight", "BackgroundDark" })
+		{
+			_Make(name, root.transform, typeof(UISprite));
+		}
+		return root;
+	}
+
+	// the leaderboard's button to Play Game Services, or the label that asks to sign in
+	static GameObject _GameCenterButton()
+	{
+		GameObject root = _Make("GameCenterButton", null, typeof(GameCenterButtonRenderer));
+		_Make("BtnGameCenter", root.transform, typeof(BoxCollider), typeof(UIButton));
+		_Make("AuthenticationLabel", root.transform, typeof(UILabel), typeof(UILanguageLabel));
+		return root;
+	}
+
+	static GameObject _FriendScoreMarker()
+	{
+		GameObject root = _Make("FriendScoreMarker", null, typeof(FriendScoreMarker));
+		_Make("ScoreLabel", root.transform, typeof(UILabel));
+		_Make("NameLabel", root.transform, typeof(UILabel));
+		return root;
+	}
+
+	#endregion
+
+	#region Sharing the tower (scene objects, prefabs)
+
+	static void _ShareScene()
+	{
+	}
+
+	static void _SharePrefabs()
 	{
 	}
 
