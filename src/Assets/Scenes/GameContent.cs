@@ -121,7 +121,7 @@ public static class GameContent
 
 	static GameObject _Brick(int brickNr)
 	{
-		GameObject root = _Make("Brick" + brickNr, null, typeof(Rigidbody), typeof(BrickCollider));
+		GameObject root = _Make("Brick" + brickNr, null, typeof(Rigidbody), typeof(BrickCollider), typeof(tk2dSprite), typeof(tk2dSpriteAnimator));
 		root.AddComponent<Brick>().brickNr = brickNr;
 		root.layer = LayerMask.NameToLayer("Physical");
 		GameObject colliders = _Make("Collider", root.transform);
@@ -492,11 +492,12 @@ public static class GameContent
 		if (wizard == null)
 		{
 			wizard = _Make("CharacterContainer", _Scene("GameWorld"));
-			wizard.AddComponent<FloatingCharacterPositioner>().brickManager = brickManager;
 			foreach (string part in new string[] { "Hat", "Mask", "Outfit", "Staff", "Swoosh" })
 			{
 				_Make(part, wizard.transform, typeof(tk2dSprite), typeof(tk2dSpriteAnimator));
 			}
+			wizard.AddComponent<FloatingCharacterPositioner>().brickManager = brickManager;
+			wizard.AddComponent<CharacterAnimator>();
 		}
 		wizard.AddComponent<CharacterCastEffects>();
 		_Make("Rays", _Make("CastEffectsContainer", wizard.transform).transform);
