@@ -65,6 +65,8 @@ namespace Game.Tests {
 			_Drag(0, -100);
 			Engine.RunSeconds(16f);
 			Assert.Equal("INTRO", _State());
+			// the tutorial's health is off: the fallen brick cost no life
+			Assert.Equal(Singleton<SettingsManager>.Instance.startHealth, Singleton<VarManager>.Instance.GetVar<int>("Health"));
 			_Tap();
 			_Tap();
 			Engine.RunSeconds(3f);

@@ -711,26 +711,19 @@ public static class GameContent
 	{
 		// the tutorial panels open here
 		_Make("CenterTutorialGUI", _Scene("GUI"));
-		// the HUD parts that the tutorials show as they explain them
-		foreach (string name in new string[] { "Flags", "ManaMeterContainer", "BoostButtons" })
-		{
-			_TutorialShowMovement(_Make(name, _Scene("GUI/Top")));
-		}
-	}
-
-	static void _TutorialShowMovement(GameObject go)
-	{
-		StateChangeMovement movement = go.AddComponent<StateChangeMovement>();
-		movement.label = "Show";
-		movement.states = new StatePicker[0];
-		movement.instantStates = new StatePicker[0];
+		// the health flags, that the controls tutorial shows as it explains them
+		_Make("Flags", _Scene("GUI/Top"));
 	}
 
 	static void _TutorialPrefabs()
 	{
 		_prefabs["Game/Tutorials/TutorialPanel"] = _TutorialPanel;
 		_prefabs["Game/Tutorials/TutorialWizard"] = _TutorialWizard;
-		_prefabs["Game/Lightning"] = delegate { return _Make("Lightning", null, typeof(Lightning)); };
+		if (!_prefabs.ContainsKey("Game/Lightning"))
+		{
+			// until the magic region defines the bolt: the wizard's spells need its Lightning
+			_prefabs["Game/Lightning"] = delegate { return _Make("Lightning", null, typeof(Lightning)); };
+		}
 	}
 
 	// a text bubble: the text and instructions, and "tap to continue" once it is open
