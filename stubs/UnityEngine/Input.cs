@@ -4,7 +4,11 @@ using System.Collections.Generic;
 namespace UnityEngine {
 	public enum KeyCode {
 		Space = 32,
-		Escape = 27
+		Escape = 27,
+		UpArrow = 273,
+		DownArrow = 274,
+		RightArrow = 275,
+		LeftArrow = 276
 	}
 
 	public sealed class Input {
@@ -31,9 +35,19 @@ namespace UnityEngine {
 			return _up.Contains(key);
 		}
 
+		/// <summary>An axis the host set, else the arrow keys down in this frame, as Unity's default input settings map them.</summary>
 		public static float GetAxisRaw(string axisName) {
 			float value;
-			return _axes.TryGetValue(axisName, out value) ? value : 0f;
+			if(_axes.TryGetValue(axisName, out value)) {
+				return value;
+			}
+			if(axisName == "Horizontal") {
+				return (_down.Contains(KeyCode.RightArrow) ? 1f : 0f) - (_down.Contains(KeyCode.LeftArrow) ? 1f : 0f);
+			}
+			if(axisName == "Vertical") {
+				return (_down.Contains(KeyCode.UpArrow) ? 1f : 0f) - (_down.Contains(KeyCode.DownArrow) ? 1f : 0f);
+			}
+			return 0f;
 		}
 
 		/// <summary>Host: the key goes down in the next frame (cleared at its end).</summary>

@@ -18,6 +18,12 @@ namespace Game.Tests {
 			Engine.RunSeconds(1f);
 		}
 
+		// one frame of an arrow key, as the host gives it: InputManager reads it through the axes
+		private static void _Key(KeyCode key) {
+			Input.SetKeyDown(key);
+			Engine.RunSeconds(1f);
+		}
+
 		private static Brick _Brick() {
 			return Singleton<BrickManager>.Instance.currentBrick;
 		}
@@ -49,9 +55,9 @@ namespace Game.Tests {
 			Engine.RunSeconds(5f);
 			Assert.Equal(spawned, _Brick().transform.position);
 			_Drag(-100, 0);
-			_Drag(100, 0);
+			_Key(KeyCode.RightArrow);
 			_Tap();
-			_Tap();
+			_Key(KeyCode.UpArrow);
 			Assert.Equal(2, Singleton<VarManager>.Instance.GetVar<int>("Rotates"));
 			Engine.RunSeconds(5f);
 			Assert.Equal(spawned.y, _Brick().transform.position.y);
