@@ -79,6 +79,11 @@ public static class Program {
 			case "state":
 				Console.WriteLine("state = " + Singleton<StateManager>.Instance.state);
 				break;
+			case "brick":
+				// the falling brick as the player sees it: its shape, its state (NORMAL, GOLDEN, ICE, STABILIZE), its size
+				Brick brick = Singleton<BrickManager>.Instance.currentBrick;
+				Console.WriteLine("brick = " + (brick == null ? "none" : brick.name + " " + brick.state + (brick.large ? " large" : "") + (brick.tiny ? " tiny" : "")));
+				break;
 			default:
 				Console.WriteLine("input error: unknown command " + words[0]);
 				break;
