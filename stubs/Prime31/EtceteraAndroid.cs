@@ -32,6 +32,7 @@ public static class EtceteraAndroid {
 			return false;
 		}
 		savedImages.Add(title);
+		Debug.Log("EtceteraAndroid: saved " + pathToPhoto + " to the gallery as " + title);
 		return true;
 	}
 

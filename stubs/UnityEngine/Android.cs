@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.AndroidJavaObject and AndroidJavaClass (Unity 4): no device; every call is recorded
-// and answers a default (a new stand-in object where an AndroidJavaObject is asked for).
+// and answers a default (a new stand-in object where an AndroidJavaObject is asked for, the member's name for a string).
 using System;
 using System.Collections.Generic;
 
@@ -29,11 +29,15 @@ namespace UnityEngine {
 				parts[i] = args[i] == null ? "null" : args[i].ToString();
 			}
 			Calls.Add(_className + "." + member + "(" + string.Join(", ", parts) + ")");
+			Debug.Log("AndroidJava: " + Calls[Calls.Count - 1]);
 		}
 
 		private T _Answer<T>(string member) {
 			if(typeof(T) == typeof(AndroidJavaObject)) {
 				return (T)(object)new AndroidJavaObject(_className + "." + member, true);
+			}
+			if(typeof(T) == typeof(string)) {
+				return (T)(object)(_className + "." + member);
 			}
 			return default(T);
 		}

@@ -813,10 +813,32 @@ public static class GameContent
 
 	static void _ShareScene()
 	{
+		// the cameras whose views the score summary's screenshot holds: the tower and the clouds behind it
+		foreach (string path in new string[] { "CameraContainer/Main Camera", "BackgroundParallax/ParallaxCameraContainer/CloudParallaxCameraBack1", "BackgroundParallax/ParallaxCameraContainer/CloudParallaxCameraBack2" })
+		{
+			_Scene(path).gameObject.AddComponent<ScreenshotCamera>();
+		}
 	}
 
 	static void _SharePrefabs()
 	{
+		_prefabs["Popup/SharePopup"] = _SharePopup;
+		_prefabs["GUI/CameraFlash"] = delegate { return _Make("CameraFlash", null, typeof(Renderer), typeof(MeshFilter), typeof(CameraFlash)); };
+	}
+
+	// the screenshot in its frame; save to the camera roll, share, close; Facebook and Twitter (hidden by the popup)
+	static GameObject _SharePopup()
+	{
+		GameObject root = _Make("SharePopup", null, typeof(SharePopup));
+		GameObject screenshot = _Make("ScreenshotContainer", root.transform);
+		_Make("ScreenshotFrame", screenshot.transform, typeof(UISprite));
+		_Make("Screenshot", screenshot.transform, typeof(Renderer), typeof(MeshFilter));
+		_Make("Label", _Button("CRButton", root.transform, MenuEvent.CAMERA_ROLL).transform, typeof(UILabel));
+		_Button("ShareButton", root.transform, MenuEvent.SHARE_GENERAL);
+		_Button("FBButton", root.transform, MenuEvent.SHARE_FACEBOOK);
+		_Button("TwitterButton", root.transform, MenuEvent.SHARE_TWITTER);
+		_Make("NoButton", root.transform, typeof(BoxCollider), typeof(UIButton));
+		return root;
 	}
 
 	#endregion
