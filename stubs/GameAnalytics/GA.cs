@@ -23,7 +23,7 @@ public class GA : MonoBehaviour {
 
 	public class GA_Design {
 		public void NewEvent(string eventName) {
-			_Log(_Add("Design", eventName));
+			_Log(_Add("Design", eventName), "");
 		}
 
 		public void NewEvent(string eventName, float eventValue) {
@@ -34,7 +34,7 @@ public class GA : MonoBehaviour {
 			Event e = _Add("Design", eventName);
 			e.value = eventValue;
 			e.trackPosition = trackPosition;
-			_Log(e);
+			_Log(e, " = " + eventValue);
 		}
 	}
 
@@ -48,13 +48,13 @@ public class GA : MonoBehaviour {
 			e.currency = currency;
 			e.amount = amount;
 			e.trackPosition = trackPosition;
-			_Log(e);
+			_Log(e, " " + amount + " " + currency);
 		}
 	}
 
 	public class GA_Quality {
 		public void NewEvent(string eventName) {
-			_Log(_Add("Quality", eventName));
+			_Log(_Add("Quality", eventName), "");
 		}
 
 		public void NewEvent(string eventName, string message) {
@@ -65,7 +65,7 @@ public class GA : MonoBehaviour {
 			Event e = _Add("Quality", eventName);
 			e.message = message;
 			e.trackPosition = trackPosition;
-			_Log(e);
+			_Log(e, " (" + message + ")");
 		}
 	}
 
@@ -85,19 +85,9 @@ public class GA : MonoBehaviour {
 		return e;
 	}
 
-	/// <summary>Logs an event with its fields, as the SDK's debug log does.</summary>
-	private static void _Log(Event e) {
-		string text = "GA " + e.category + ": " + e.eventName;
-		if(e.currency != null) {
-			text += " " + e.amount + " " + e.currency;
-		}
-		else if(e.message != null) {
-			text += " (" + e.message + ")";
-		}
-		else if(e.category == "Design") {
-			text += " = " + e.value;
-		}
-		Debug.Log(text);
+	/// <summary>Logs an event with what was given with it, as the SDK's debug log does.</summary>
+	private static void _Log(Event e, string given) {
+		Debug.Log("GA " + e.category + ": " + e.eventName + given);
 	}
 
 	private static void _Reset() {
