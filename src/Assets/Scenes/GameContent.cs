@@ -390,6 +390,9 @@ public static class GameContent
 		_prefabs["GUI/DriftingMessagePanel"] = delegate { return _MessagePanel("DriftingMessagePanel"); };
 		_prefabs["GUI/CheckpointMessagePanel"] = _CheckpointMessagePanel;
 		_prefabs["Game/CheckpointDiamond"] = delegate { return _Make("CheckpointDiamond", null, typeof(tk2dSprite)); };
+		// the sun rays behind the third checkpoint: turning rays, each a gradient on a quad
+		_prefabs["Game/SunRays"] = delegate { return _Make("SunRays", null, typeof(SunRays)); };
+		_prefabs["Game/SunRay"] = delegate { return _Make("SunRay", null, typeof(MeshFilter), typeof(RotationTween), typeof(SunRayGradient)); };
 		_prefabs["GUI/BaskMessage"] = _BaskMessage;
 		_prefabs["Popup/PausePopup"] = _PausePopup;
 		foreach (string roof in new string[] { "RoofPointyRed", "RoofCastle", "RoofMinistry", "RoofRuins", "RoofPotOfGold", "RoofCloudCastle" })
