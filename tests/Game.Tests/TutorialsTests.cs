@@ -88,5 +88,40 @@ namespace Game.Tests {
 			Assert.Equal("MAIN", _State());
 			Assert.NotEqual("TUTORIAL_CONTROLS", Singleton<TutorialsManager>.Instance.currentTutorial.id);
 		}
+
+		[Fact]
+		public void WorldTutorialUnlocksItsPowerUpOnceThePlayerCastsIt() {
+			Boot();
+			_Click("HighButton");
+			// a save where the controls are learnt and WORLD_1 has reached level 1: WORLD_2 is open
+			Singleton<VarManager>.Instance.SetVar<bool>("TUTORIAL_CONTROLS", true);
+			Singleton<VarManager>.Instance.SetVar<int>("WORLD_1", 1);
+			_Tap();
+			Engine.RunSeconds(5f);
+			Assert.Equal("WORLD_2", Singleton<VarManager>.Instance.GetVar<string>("SelectedWorld"));
+			_Click("StartButton");
+			Engine.RunSeconds(3f);
+			Assert.Equal("TUTORIAL_PETRIFY_MAGIC", Singleton<TutorialsManager>.Instance.currentTutorial.id);
+			Assert.Equal(-1, Singleton<VarManager>.Instance.GetVar<int>("UpgradableStabilize"));
+			_Tap();
+
+			// the power-up floats by until the player taps it, then waits to be cast from its button
+			Engine.RunSeconds(3f);
+			GameObject floating = GameObject.Find("floatingPowerUpButton");
+			FingerGestures.Tap(Camera.main.WorldToScreenPoint(floating.transform.position));
+			Engine.RunSeconds(3f);
+			float floatingY = _Brick().transform.position.y;
+			Engine.RunSeconds(3f);
+			Assert.Equal(floatingY, _Brick().transform.position.y);
+			_Click("StabilizeButton(Clone)");
+			Engine.RunSeconds(3f);
+			_Tap();
+			Engine.RunSeconds(15f);
+
+			Assert.Equal("GAME", _State());
+			Assert.Equal(0, Singleton<VarManager>.Instance.GetVar<int>("UpgradableStabilize"));
+			Assert.True(Singleton<VarManager>.Instance.GetVar<bool>("TUTORIAL_PETRIFY_MAGIC"));
+			Assert.Empty(Engine.Errors);
+		}
 	}
 }

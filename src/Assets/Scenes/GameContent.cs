@@ -880,11 +880,6 @@ public static class GameContent
 		_prefabs["Game/Tutorials/TutorialPanel"] = _TutorialPanel;
 		_prefabs["Game/Tutorials/TutorialWizard"] = _TutorialWizard;
 		_prefabs["Game/FireworksParticle"] = delegate { return _Make("FireworksParticle", null, typeof(ParticleSystem)); };
-		if (!_prefabs.ContainsKey("Game/Lightning"))
-		{
-			// until the magic region defines the bolt: the wizard's spells need its Lightning
-			_prefabs["Game/Lightning"] = delegate { return _Make("Lightning", null, typeof(Lightning)); };
-		}
 	}
 
 	// a text bubble: the text and instructions, and "tap to continue" once it is open
