@@ -1,4 +1,4 @@
-// Stand-in for Prime31's PlayGameServices (Android): a local player signed in by authenticate, scores and achievements kept here, no network.
+// Stand-in for Prime31's PlayGameServices (Android): a local player signed in by authenticate (unless the sign-in is refused), scores and achievements kept here, no network.
 using System.Collections.Generic;
 using UnityEngine;
 
