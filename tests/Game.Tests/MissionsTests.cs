@@ -42,37 +42,49 @@ namespace Game.Tests {
 			return seen;
 		}
 
-		// as a round would: its checkpoint completes a mission; its end leads to the mission update
+		// a round as a player plays it: bricks sent straight down up to the first checkpoint, then pushed past the
+		// tower (a tap goes past an enemy's word) until the summary, whose Next button leads on once it is read
 		private static void _RoundReachingACheckpoint() {
-			WorldSelectTests._Click("StartButton");
-			Assert.Equal("INTRO", Singleton<StateManager>.Instance.state);
-			Singleton<VarManager>.Instance.SetVar<int>("Checkpoints", 1);
-			Singleton<StateManager>.Instance.ChangeState("MISSION_UPDATE", "MAIN");
+			RoundTests.Touch("StartButton");
+			for(int i = 0; i < 60 && _Int("Checkpoints") < 1; i++) {
+				RoundTests.Drag(0, -300);
+				Engine.RunSeconds(1);
+			}
+			Assert.Equal(1, _Int("MissionsCompleted"));
+			Engine.RunSeconds(1);
+			Assert.Equal("%REACH_CHECKPOINT%", GameObject.Find("AchievementNotification/Label").GetComponent<UILabel>().text);
+			for(int i = 0; i < 200 && Singleton<StateManager>.Instance.state != "BASK"; i++) {
+				WorldSelectTests._Tap();
+				RoundTests.Drag(800, 0);
+				RoundTests.Drag(0, -300);
+				Engine.RunSeconds(1);
+			}
+			Engine.RunSeconds(3);
+			RoundTests.Touch("BtnNext");
+			Engine.RunSeconds(1);
 		}
 
 		[Fact]
 		public void AMissionDoneInARoundEarnsItsStarAndTheLevelsFifthStarUnlocksTheNextWorld() {
+			RoundTests.ReturningPlayer(dataPath, "WORLD_1BricksEarned:int:4");
 			Boot();
-			WorldSelectTests._ReturningPlayer();
-			Singleton<VarManager>.Instance.SetVar<int>("WORLD_1BricksEarned", 4);
 			WorldSelectTests._Tap();
 			Assert.Equal("REACH_CHECKPOINT_LEVEL01", Singleton<VarManager>.Instance.GetVar<string>("WORLD_1ActiveMission2"));
 			List<string> seen = _Events(MissionEvent.COMPLETED, MissionEvent.STAR_EARNED, GameEvent.STAR_SHOWN,
 				GameEvent.WORLD_LEVEL_COMPLETED, GameEvent.LEVEL_UP_COMPLETED, GameEvent.WORLD_UNLOCK_SHOWN);
 
 			_RoundReachingACheckpoint();
-			Assert.Equal(1, _Int("MissionsCompleted"));
-			Engine.RunSeconds(1);
-			Assert.Equal("%REACH_CHECKPOINT%", GameObject.Find("AchievementNotification/Label").GetComponent<UILabel>().text);
-			Engine.RunSeconds(4);
+			Assert.Equal("MISSION_UPDATE", Singleton<StateManager>.Instance.state);
+			int coins = _Int("Coins");
+			Engine.RunSeconds(6);
 			Assert.Equal(5, _Int("WORLD_1BricksEarned"));
 			Assert.Equal(1, _Int("BricksEarned"));
 			Assert.Equal(1, _Int("WORLD_1"));
-			Assert.Equal(2500, _Int("Coins"));
+			Assert.Equal(coins + 2500, _Int("Coins"));
 			Assert.Equal("LevelUp", Singleton<PopupManager>.Instance.topPopupName);
 
 			Engine.RunSeconds(3);
-			WorldSelectTests._Click("LevelUp/NextButton");
+			RoundTests.Touch("LevelUp/NextButton");
 			Engine.RunSeconds(10);
 			Assert.Equal("REACH_CHECKPOINT_NO_DROP_LEVEL01", Singleton<VarManager>.Instance.GetVar<string>("WORLD_1ActiveMission2"));
 			Assert.Equal("MAIN", Singleton<StateManager>.Instance.state);
@@ -84,8 +96,8 @@ namespace Game.Tests {
 	
 		[Fact]
 		public void AMissionDoneBeforeTheGameWasLeftWaitsForTheNextStartsTap() {
+			RoundTests.ReturningPlayer(dataPath, "");
 			Boot();
-			WorldSelectTests._ReturningPlayer();
 			Singleton<VarManager>.Instance.SetVar<int>("Checkpoints", 1);
 			Engine.Reset();
 			Boot();
@@ -101,9 +113,8 @@ namespace Game.Tests {
 		public void TheLastWorldsFirstLevelAndTheVeryLastLevelOpenTheirOwnPopups() {
 			foreach(int otherWorldsLevel in new int[] { 1, 2 }) {
 				Engine.Reset();
-				System.IO.File.Delete(System.IO.Path.Combine(dataPath, "SaveData.xml"));
+				RoundTests.ReturningPlayer(dataPath, "");
 				Boot();
-				WorldSelectTests._ReturningPlayer();
 				for(int w = 1; w <= 4; w++) {
 					Singleton<VarManager>.Instance.SetVar<int>("WORLD_" + w, otherWorldsLevel);
 				}

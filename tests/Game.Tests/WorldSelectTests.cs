@@ -23,29 +23,13 @@ namespace Game.Tests {
 
 		// a touch on an NGUI button, as the host gives it
 		internal static void _Click(string name) {
-			GameObject button = GameObject.Find(name);
-			button.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
-			button.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
-			button.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-			Engine.Step();
-		}
-
-		// the first start's quality question answered, the first tutorials done (as a returning player's save has it)
-		internal static void _ReturningPlayer() {
-			_Click("HighButton");
-			foreach(string tutorial in new string[] { "TUTORIAL_CONTROLS", "TUTORIAL_MANA", "TUTORIAL_MISSIONS" }) {
-				Singleton<VarManager>.Instance.SetVar<bool>(tutorial, true);
-			}
-		}
-
-		private void _BootReturningPlayer() {
-			Boot();
-			_ReturningPlayer();
+			RoundTests.Touch(name);
 		}
 
 		[Fact]
 		public void TapSwipeBothWaysAndStartAWorld() {
-			_BootReturningPlayer();
+			RoundTests.ReturningPlayer(dataPath, "");
+			Boot();
 			_Tap();
 			Assert.Equal("MAIN", _State());
 
@@ -56,7 +40,7 @@ namespace Game.Tests {
 			Assert.Equal(-40f, GameObject.Find("GameWorld/Floor/HouseContainer").transform.localPosition.x);
 
 			// WORLD_2 is locked: it can be seen, not started
-			_Click("StartButton");
+			RoundTests.Touch("StartButton");
 			Assert.Equal("MAIN", _State());
 
 			_Swipe(FingerGestures.SwipeDirection.Right);
@@ -64,7 +48,7 @@ namespace Game.Tests {
 			Assert.Equal("BUNGALOW", _Var("SelectedHouse"));
 			Assert.Equal(0f, Singleton<WorldSelectManager>.Instance.worldIndex);
 
-			_Click("StartButton");
+			RoundTests.Touch("StartButton");
 			Assert.Equal("INTRO", _State());
 			Assert.Empty(Engine.Errors);
 		}
@@ -77,7 +61,7 @@ namespace Game.Tests {
 			_Tap();
 			Assert.Equal("START", _State());
 
-			_Click("LowButton");
+			RoundTests.Touch("LowButton");
 			Assert.Equal(0, Singleton<PopupManager>.Instance.openPopupCount);
 			Assert.Equal("False", _Var("HIGH_QUALITY"));
 			_Tap();
@@ -90,10 +74,11 @@ namespace Game.Tests {
 
 		[Fact]
 		public void ANewlyUnlockedWorldIsScrolledToAndItsUnlockShownOnce() {
-			_BootReturningPlayer();
+			// WORLD_1's first level done: WORLD_2 unlocked, its unlock not yet shown
+			RoundTests.ReturningPlayer(dataPath, "WORLD_1:int:1");
+			Boot();
 			int shown = 0;
 			Singleton<EventManager>.Instance.AddEventListener(GameEvent.WORLD_UNLOCK_SHOWN, delegate { shown++; });
-			Singleton<VarManager>.Instance.SetVar<int>("WORLD_1", 1);
 			Assert.False(Singleton<WorldManager>.Instance.GetWorldByName("WORLD_2").unlockShown);
 
 			_Tap();
@@ -106,7 +91,7 @@ namespace Game.Tests {
 			_Swipe(FingerGestures.SwipeDirection.Right);
 			_Swipe(FingerGestures.SwipeDirection.Left);
 			Assert.Equal(1, shown);
-			_Click("StartButton");
+			RoundTests.Touch("StartButton");
 			Assert.Equal("INTRO", _State());
 			Assert.Empty(Engine.Errors);
 		}
