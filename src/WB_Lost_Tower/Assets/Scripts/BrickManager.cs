@@ -366,7 +366,8 @@ public class BrickManager : Singleton<BrickManager>
 
 	private void _DropBrick(Brick brick)
 	{
-		if(brick == _currentBrick)
+		bool wasCurrent = brick == _currentBrick;
+		if(wasCurrent)
 		{
 			_currentBrick = null;
 		}
@@ -374,8 +375,11 @@ public class BrickManager : Singleton<BrickManager>
 
 		if(brick == _roof)
 		{
-			// A roof that misses still ends the round
-			Singleton<EventManager>.Instance.DispatchEvent(new GameEvent(GameEvent.ROOF_PLACED, brick));
+			// A roof that misses still ends the round; one that was placed has ended it already
+			if(wasCurrent)
+			{
+				Singleton<EventManager>.Instance.DispatchEvent(new GameEvent(GameEvent.ROOF_PLACED, brick));
+			}
 		}
 		else
 		{
