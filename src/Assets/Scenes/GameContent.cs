@@ -272,8 +272,6 @@ public static class GameContent
 		_prefabs["Menu/Diploma/Diploma"] = _Diploma;
 		_prefabs["Menu/Star"] = _Star;
 		_prefabs["Menu/StarParticleDiploma"] = delegate { return _Make("StarParticleDiploma", null, typeof(ParticleSystem)); };
-		// a ray of the sun rays behind the level-up diploma (SunRays; the score summary's SunRaysManager uses it too)
-		_prefabs["Game/SunRay"] = delegate { return _Make("SunRay", null, typeof(MeshFilter), typeof(RotationTween), typeof(SunRayGradient)); };
 		_prefabs["Popup/LevelUpPopup"] = delegate { return _LevelUpPopup(typeof(LevelUpPopup)); };
 		_prefabs["Popup/LastLevelUpPopup"] = delegate { return _LevelUpPopup(typeof(LastLevelUpPopup)); };
 		_prefabs["Popup/FinalLevelUpPopup"] = delegate { return _LevelUpPopup(typeof(FinalLevelUpPopup)); };
@@ -392,6 +390,9 @@ public static class GameContent
 		_prefabs["GUI/DriftingMessagePanel"] = delegate { return _MessagePanel("DriftingMessagePanel"); };
 		_prefabs["GUI/CheckpointMessagePanel"] = _CheckpointMessagePanel;
 		_prefabs["Game/CheckpointDiamond"] = delegate { return _Make("CheckpointDiamond", null, typeof(tk2dSprite)); };
+		// the sun rays behind the third checkpoint: turning rays, each a gradient on a quad
+		_prefabs["Game/SunRays"] = delegate { return _Make("SunRays", null, typeof(SunRays)); };
+		_prefabs["Game/SunRay"] = delegate { return _Make("SunRay", null, typeof(MeshFilter), typeof(RotationTween), typeof(SunRayGradient)); };
 		_prefabs["GUI/BaskMessage"] = _BaskMessage;
 		_prefabs["Popup/PausePopup"] = _PausePopup;
 		foreach (string roof in new string[] { "RoofPointyRed", "RoofCastle", "RoofMinistry", "RoofRuins", "RoofPotOfGold", "RoofCloudCastle" })
@@ -876,11 +877,7 @@ public static class GameContent
 	{
 		_prefabs["Game/Tutorials/TutorialPanel"] = _TutorialPanel;
 		_prefabs["Game/Tutorials/TutorialWizard"] = _TutorialWizard;
-		if (!_prefabs.ContainsKey("Game/Lightning"))
-		{
-			// until the magic region defines the bolt: the wizard's spells need its Lightning
-			_prefabs["Game/Lightning"] = delegate { return _Make("Lightning", null, typeof(Lightning)); };
-		}
+		_prefabs["Game/FireworksParticle"] = delegate { return _Make("FireworksParticle", null, typeof(ParticleSystem)); };
 	}
 
 	// a text bubble: the text and instructions, and "tap to continue" once it is open
@@ -968,10 +965,32 @@ public static class GameContent
 
 	static void _ShareScene()
 	{
+		// the cameras whose views the score summary's screenshot holds: the tower and the clouds behind it
+		foreach (string path in new string[] { "CameraContainer/Main Camera", "BackgroundParallax/ParallaxCameraContainer/CloudParallaxCameraBack1", "BackgroundParallax/ParallaxCameraContainer/CloudParallaxCameraBack2" })
+		{
+			_Scene(path).gameObject.AddComponent<ScreenshotCamera>();
+		}
 	}
 
 	static void _SharePrefabs()
 	{
+		_prefabs["Popup/SharePopup"] = _SharePopup;
+		_prefabs["GUI/CameraFlash"] = delegate { return _Make("CameraFlash", null, typeof(Renderer), typeof(MeshFilter), typeof(CameraFlash)); };
+	}
+
+	// the screenshot in its frame; save to the camera roll, share, close; Facebook and Twitter (hidden by the popup)
+	static GameObject _SharePopup()
+	{
+		GameObject root = _Make("SharePopup", null, typeof(SharePopup));
+		GameObject screenshot = _Make("ScreenshotContainer", root.transform);
+		_Make("ScreenshotFrame", screenshot.transform, typeof(UISprite));
+		_Make("Screenshot", screenshot.transform, typeof(Renderer), typeof(MeshFilter));
+		_Make("Label", _Button("CRButton", root.transform, MenuEvent.CAMERA_ROLL).transform, typeof(UILabel));
+		_Button("ShareButton", root.transform, MenuEvent.SHARE_GENERAL);
+		_Button("FBButton", root.transform, MenuEvent.SHARE_FACEBOOK);
+		_Button("TwitterButton", root.transform, MenuEvent.SHARE_TWITTER);
+		_Make("NoButton", root.transform, typeof(BoxCollider), typeof(UIButton));
+		return root;
 	}
 
 	#endregion
