@@ -1,6 +1,5 @@
 // Stand-in for Prime31's AdMob plug-in (iOS/Android): no ad is ever available; requests fail on the next frame through its events.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 public enum AdMobBanner {
@@ -17,15 +16,12 @@ public static class AdMob {
 	public static event Action<string> failedToReceiveAdEvent;
 	public static event Action<string> interstitialFailedToReceiveAdEvent;
 
-	private static List<Action> _answers = new List<Action>();
-
 	static AdMob() {
-		Engine.FrameStarting += _Answer;
 		Engine.Resetting += _Reset;
 	}
 
 	public static void requestInterstital(string androidAdUnitId, string iosAdUnitId) {
-		_answers.Add(delegate {
+		Engine.NextFrame(delegate {
 			if(interstitialFailedToReceiveAdEvent != null) {
 				interstitialFailedToReceiveAdEvent(NO_FILL);
 			}
@@ -40,7 +36,7 @@ public static class AdMob {
 	}
 
 	public static void createBanner(string androidAdUnitId, string iosAdUnitId, AdMobBanner type, AdMobLocation placement) {
-		_answers.Add(delegate {
+		Engine.NextFrame(delegate {
 			if(failedToReceiveAdEvent != null) {
 				failedToReceiveAdEvent(NO_FILL);
 			}
@@ -50,16 +46,7 @@ public static class AdMob {
 	public static void destroyBanner() {
 	}
 
-	private static void _Answer() {
-		List<Action> answers = new List<Action>(_answers);
-		_answers.Clear();
-		foreach(Action answer in answers) {
-			answer();
-		}
-	}
-
 	private static void _Reset() {
-		_answers.Clear();
 		failedToReceiveAdEvent = null;
 		interstitialFailedToReceiveAdEvent = null;
 	}

@@ -1,6 +1,5 @@
 // Stand-in for Prime31's EtceteraAndroidManager (Etcetera, Android): the review dialog, whose answer's event is raised on the next frame.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 public class EtceteraAndroidManager : MonoBehaviour {
@@ -8,10 +7,7 @@ public class EtceteraAndroidManager : MonoBehaviour {
 	public static event Action askForReviewRemindMeLaterEvent;
 	public static event Action askForReviewWillOpenMarketEvent;
 
-	private static List<Action> _answers = new List<Action>();
-
 	static EtceteraAndroidManager() {
-		Engine.FrameStarting += _Answer;
 		Engine.Resetting += _Reset;
 	}
 
@@ -35,21 +31,12 @@ public class EtceteraAndroidManager : MonoBehaviour {
 
 		private void OnClick() {
 			Debug.Log("EtceteraAndroid: review dialog answered " + name);
-			_answers.Add(answer);
+			Engine.NextFrame(answer);
 			Destroy(transform.parent.gameObject);
 		}
 	}
 
-	private static void _Answer() {
-		List<Action> answers = new List<Action>(_answers);
-		_answers.Clear();
-		foreach(Action answer in answers) {
-			answer();
-		}
-	}
-
 	private static void _Reset() {
-		_answers.Clear();
 		askForReviewDontAskAgainEvent = null;
 		askForReviewRemindMeLaterEvent = null;
 		askForReviewWillOpenMarketEvent = null;

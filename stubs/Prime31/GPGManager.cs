@@ -13,15 +13,12 @@ public class GPGManager : MonoBehaviour {
 	public static event Action<string, bool> unlockAchievementSucceededEvent;
 	public static event Action<string, string> unlockAchievementFailedEvent;
 
-	private static List<Action> _answers = new List<Action>();
-
 	static GPGManager() {
-		Engine.FrameStarting += _Answer;
 		Engine.Resetting += _Reset;
 	}
 
 	internal static void AnswerAuthentication(string playerId) {
-		_answers.Add(delegate {
+		Engine.NextFrame(delegate {
 			if(authenticationSucceededEvent != null) {
 				authenticationSucceededEvent(playerId);
 			}
@@ -29,7 +26,7 @@ public class GPGManager : MonoBehaviour {
 	}
 
 	internal static void AnswerAuthenticationFailed(string error) {
-		_answers.Add(delegate {
+		Engine.NextFrame(delegate {
 			if(authenticationFailedEvent != null) {
 				authenticationFailedEvent(error);
 			}
@@ -38,7 +35,7 @@ public class GPGManager : MonoBehaviour {
 
 	/// <summary>scores null: the load failed with error.</summary>
 	internal static void AnswerLoadScores(string leaderboardId, List<GPGScore> scores, string error) {
-		_answers.Add(delegate {
+		Engine.NextFrame(delegate {
 			if(scores != null && loadScoresSucceededEvent != null) {
 				loadScoresSucceededEvent(scores);
 			}
@@ -50,7 +47,7 @@ public class GPGManager : MonoBehaviour {
 
 	/// <summary>error null: the score was submitted.</summary>
 	internal static void AnswerSubmitScore(string leaderboardId, string error) {
-		_answers.Add(delegate {
+		Engine.NextFrame(delegate {
 			if(error == null && submitScoreSucceededEvent != null) {
 				submitScoreSucceededEvent(leaderboardId, new Dictionary<string, object>());
 			}
@@ -62,7 +59,7 @@ public class GPGManager : MonoBehaviour {
 
 	/// <summary>error null: the achievement is unlocked.</summary>
 	internal static void AnswerUnlockAchievement(string achievementId, bool firstTime, string error) {
-		_answers.Add(delegate {
+		Engine.NextFrame(delegate {
 			if(error == null && unlockAchievementSucceededEvent != null) {
 				unlockAchievementSucceededEvent(achievementId, firstTime);
 			}
@@ -72,16 +69,7 @@ public class GPGManager : MonoBehaviour {
 		});
 	}
 
-	private static void _Answer() {
-		List<Action> answers = new List<Action>(_answers);
-		_answers.Clear();
-		foreach(Action answer in answers) {
-			answer();
-		}
-	}
-
 	private static void _Reset() {
-		_answers.Clear();
 		authenticationSucceededEvent = null;
 		authenticationFailedEvent = null;
 		loadScoresSucceededEvent = null;

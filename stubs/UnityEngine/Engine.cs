@@ -36,6 +36,7 @@ namespace UnityEngine {
 		private static int _buildingAsset;
 		private static int _loadingScene;
 		private static string _pendingScene;
+		private static List<Action> _nextFrame = new List<Action>();
 
 		/// <summary>Raised by Reset, so that stand-ins with static state start afresh.</summary>
 		public static event Action Resetting;
@@ -509,6 +510,11 @@ namespace UnityEngine {
 		}
 		#endregion
 
+		/// <summary>Runs an action at the start of the next frame: how the plug-ins' stand-ins answer a call, as the services do, later.</summary>
+		public static void NextFrame(Action action) {
+			_nextFrame.Add(action);
+		}
+
 		#region scenes and the frame loop
 		/// <summary>Loads a scene that GameContent defines: every object not kept with DontDestroyOnLoad goes first.</summary>
 		public static void LoadScene(string name) {
@@ -598,6 +604,11 @@ namespace UnityEngine {
 			if(FrameStarting != null) {
 				FrameStarting();
 			}
+			List<Action> answers = new List<Action>(_nextFrame);
+			_nextFrame.Clear();
+			foreach(Action answer in answers) {
+				answer();
+			}
 			_RunStarts();
 			_Broadcast("FixedUpdate");
 			if(PhysicsStep != null) {
@@ -654,6 +665,7 @@ namespace UnityEngine {
 			_invokes.Clear();
 			_routines.Clear();
 			_toDestroy.Clear();
+			_nextFrame.Clear();
 			Errors.Clear();
 			_pendingScene = null;
 			QuitRequested = false;
