@@ -39,7 +39,7 @@ namespace Game.Tests {
 			List<object> banners = _Events(GameEvent.BANNER_AD_SHOWN);
 			WorldSelectTests._Click("ShopButton");
 			Engine.RunSeconds(1f);
-			Assert.Single(banners);
+			Assert.Equal(new object[] { "AdMob" }, banners.ToArray());
 			Assert.Empty(Engine.Errors);
 		}
 

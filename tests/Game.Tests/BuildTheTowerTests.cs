@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 namespace Game.Tests {
-	/// <summary>J6: bricks spawn, fall and are placed on the floor and on each other; the tower's Height rises; a brick that misses is dropped and costs a life.</summary>
+	/// <summary>J6: bricks spawn, fall and are placed on the floor and on each other; the tower's Height rises; a brick that misses is discarded and costs a life.</summary>
 	public class BuildTheTowerTests : GameTest {
 		readonly List<string> _events = new List<string>();
 
@@ -29,7 +29,7 @@ namespace Game.Tests {
 			FingerGestures.Tap(new Vector2(320, 480));
 			Engine.RunSeconds(2f);
 			Assert.Equal("MAIN", Singleton<StateManager>.Instance.state);
-			foreach(string type in new string[] { GameEvent.BRICK_SPAWNED, GameEvent.BRICK_PLACED, GameEvent.BRICK_DROPPED }) {
+			foreach(string type in new string[] { GameEvent.BRICK_SPAWNED, GameEvent.BRICK_PLACED, GameEvent.BRICK_DISCARDED }) {
 				Singleton<EventManager>.Instance.AddEventListener(type, _Record);
 			}
 
@@ -57,13 +57,13 @@ namespace Game.Tests {
 			Assert.True(Singleton<VarManager>.Instance.GetVar<float>("Height") > height + 0.5f);
 			Assert.Equal(3, Singleton<VarManager>.Instance.GetVar<int>("Health"));
 
-			// the third is steered off the floor with the right button: it misses and is dropped
+			// the third is steered off the floor with the right button: it misses and is discarded
 			InputManager input = (InputManager)UnityEngine.Object.FindObjectOfType(typeof(InputManager));
 			input.moveRightStart();
 			Engine.RunSeconds(1.5f);
 			input.moveRightStop();
 			Assert.Equal(8f, BrickManager.Instance.currentBrick.transform.position.x);
-			_RunUntil(GameEvent.BRICK_DROPPED, 1);
+			_RunUntil(GameEvent.BRICK_DISCARDED, 1);
 			Engine.RunFrames(3);
 			Assert.Equal(2, Singleton<VarManager>.Instance.GetVar<int>("Health"));
 			Assert.Equal(4, _events.FindAll(delegate(string e) { return e == GameEvent.BRICK_SPAWNED; }).Count);

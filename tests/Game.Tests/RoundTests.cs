@@ -80,6 +80,7 @@ namespace Game.Tests {
 					Drag(0, -300);
 					Engine.RunSeconds(1f);
 				}
+				Assert.Equal(new int[] { 1, 3 - lost }, new int[] { _vars.GetVar<int>("BricksInTower"), _vars.GetVar<int>("Health") });
 			}
 			Engine.RunSeconds(2f);
 			Assert.Equal("PLACE_ROOF", Singleton<StateManager>.Instance.state);

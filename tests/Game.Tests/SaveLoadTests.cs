@@ -79,6 +79,7 @@ namespace Game.Tests {
 				Assert.Equal(before[i], _vars.GetVarGeneric(names[i]));
 			}
 			Assert.Equal(missions, _ActiveMissions());
+			Assert.Equal("", _vars.GetVar<string>("RESTORED_SAVE_DATA_WORLD_UNLOCK"));
 			Assert.Empty(Engine.Errors);
 		}
 

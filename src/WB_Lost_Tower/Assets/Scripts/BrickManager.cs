@@ -383,7 +383,7 @@ public class BrickManager : Singleton<BrickManager>
 		}
 		else
 		{
-			Singleton<EventManager>.Instance.DispatchEvent(new GameEvent(GameEvent.BRICK_DROPPED, brick));
+			Singleton<EventManager>.Instance.DispatchEvent(new GameEvent(brick.placed ? GameEvent.BRICK_DROPPED : GameEvent.BRICK_DISCARDED, brick));
 		}
 		Destroy(brick.gameObject);
 	}

@@ -43,6 +43,8 @@ public class SaveFile {
 			element.SetAttribute("name", pair.Key);
 			element.SetAttribute("type", SaveFile._TypeName(pair.Value));
 			element.InnerText = SaveFile._ToString(pair.Value);
+			// "" as <Var/>: the indented file would fill an empty text with whitespace
+			element.IsEmpty = element.InnerText.Length == 0;
 			root.AppendChild(element);
 		}
 

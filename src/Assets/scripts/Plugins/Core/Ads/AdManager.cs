@@ -183,9 +183,9 @@ public class AdManager : Singleton<AdManager>, IAdManager, IBannerAdManager
 
 						//Dispatch an event if the ad was shown or failed
 						if(bannerAdShown)
-							EventManager.Instance.DispatchEvent(new GameEvent(GameEvent.BANNER_AD_SHOWN, _implementations[implementationIndex].id));
+							EventManager.Instance.DispatchEvent(new GameEvent(GameEvent.BANNER_AD_SHOWN, _bannerImplementations[implementationIndex].id));
 						else
-							EventManager.Instance.DispatchEvent(new GameEvent(GameEvent.BANNER_AD_FAILED, _implementations[implementationIndex].id));
+							EventManager.Instance.DispatchEvent(new GameEvent(GameEvent.BANNER_AD_FAILED, _bannerImplementations[implementationIndex].id));
 
 						implementationIndex++;
 

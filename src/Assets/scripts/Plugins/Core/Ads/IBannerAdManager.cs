@@ -2,6 +2,7 @@ using UnityEngine;
 
 public interface IBannerAdManager
 {
+	string id { get; }
 	GameObject gameObject { get; }
 	Transform transform { get; }
 
