@@ -9,9 +9,9 @@ namespace Game.Tests {
 			get { return Singleton<VarManager>.Instance; }
 		}
 
-		// a returning player who has the petrify magic and has met the first enemy: title screen, main menu, START_WORLD
-		private void _StartRound(bool powerupAtStart) {
-			RoundTests.ReturningPlayer(dataPath, "UpgradableStabilize:int:0 EnemyLarge_End_Count_Total:float:1");
+		// a returning player who has that magic and has met the first enemy: title screen, main menu, START_WORLD
+		private void _StartRound(bool powerupAtStart, string magic) {
+			RoundTests.ReturningPlayer(dataPath, magic + " EnemyLarge_End_Count_Total:float:1");
 			Boot();
 			// the Ivory staff's perk: a power-up at the round's start
 			_vars.SetVar<bool>("PowerupAtStart", powerupAtStart);
@@ -20,6 +20,8 @@ namespace Game.Tests {
 			RoundTests.Touch("StartButton");
 		}
 
+		private const string _PETRIFY = "UpgradableStabilize:int:0";
+
 		private static void _DropBrick() {
 			RoundTests.Drag(0, -300);
 			Engine.RunSeconds(0.3f);
@@ -27,7 +29,7 @@ namespace Game.Tests {
 
 		[Fact]
 		public void APowerUpTakenFromTheSkyIsCastOnTheBrickForOneMana() {
-			_StartRound(false);
+			_StartRound(false, _PETRIFY);
 			GameObject floating;
 			for(int i = 0; (floating = GameObject.Find("floatingPowerUpButton")) == null; i++) {
 				Assert.True(i < 200 && _vars.GetVar<int>("BricksInTower") < 20, "no power-up after 20 bricks");
@@ -54,7 +56,7 @@ namespace Game.Tests {
 
 		[Fact]
 		public void WithoutManaThePowerUpIsRefusedAndItsButtonKept() {
-			_StartRound(true);
+			_StartRound(true, _PETRIFY);
 			Engine.RunFrames(2);
 			List<string> depleted = new List<string>();
 			Singleton<EventManager>.Instance.AddEventListener(GameEvent.USE_DEPLETED_MANA, delegate(BaseEvent evt) { depleted.Add(evt.type); });
@@ -68,8 +70,19 @@ namespace Game.Tests {
 		}
 
 		[Fact]
+		public void TheTowerPieceAtItsLastLevelGrowsItsPlantAndLetsTheBrickFall() {
+			_StartRound(true, "UpgradableMiniBase:int:3 TUTORIAL_TOWER_PIECE_MAGIC:bool:True");
+			Engine.RunFrames(2);
+			RoundTests.Touch("PowerupButtons/MiniBaseButton(Clone)");
+			Engine.RunSeconds(5f);
+			Assert.Equal(2.5f, GameObject.Find("MiniBasePlant(Clone)/Right").transform.localPosition.x);
+			Assert.False(BrickManager.Instance.currentBrick.floating);
+			Assert.Empty(Engine.Errors);
+		}
+
+		[Fact]
 		public void UndoTakesTheLastPlacedBrickAwayForOneMana() {
-			_StartRound(false);
+			_StartRound(false, _PETRIFY);
 			List<Brick> placed = new List<Brick>();
 			Singleton<EventManager>.Instance.AddEventListener(GameEvent.BRICK_PLACED, delegate(BaseEvent evt) { placed.Add((Brick)evt.data); });
 			while(placed.Count < 3) {
@@ -84,6 +97,9 @@ namespace Game.Tests {
 			Assert.Equal(1, _vars.GetVar<int>("UndoUsed"));
 			Assert.Equal(2, _vars.GetVar<int>("Mana"));
 			Assert.Equal(1, _vars.GetVar<int>("ManaUsed"));
+			// the placed bricks' coins rise and are gone
+			Engine.RunSeconds(1f);
+			Assert.Null(GameObject.Find("Coin(Clone)"));
 			Assert.Empty(Engine.Errors);
 		}
 	}

@@ -21,6 +21,11 @@ namespace Game.Tests {
 			Engine.RunSeconds(1);
 		}
 
+		// the text of a list item's label
+		private static string _Text(Component item) {
+			return item.GetComponentInChildren<UILabel>().text;
+		}
+
 		// a touch on an NGUI button, as the host gives it
 		internal static void _Click(string name) {
 			RoundTests.Touch(name);
@@ -39,7 +44,10 @@ namespace Game.Tests {
 			Assert.Equal(1f, Singleton<WorldSelectManager>.Instance.worldIndex);
 			Assert.Equal(-40f, GameObject.Find("GameWorld/Floor/HouseContainer").transform.localPosition.x);
 
-			// WORLD_2 is locked: it can be seen, not started
+			// WORLD_2 is locked: it can be seen, not started; its list's title and text say so
+			Transform list = Object.FindObjectOfType<ColoredTextItemRenderer>().transform.parent;
+			Assert.Equal(LanguageManager.Gets("WORLD_LOCKED"), _Text(list.GetComponentInChildren<WorldTitleRenderer>()));
+			Assert.Equal("Complete " + LanguageManager.Gets("WORLD_1") + " to unlock " + LanguageManager.Gets("WORLD_2") + ".", _Text(list.GetComponentInChildren<ColoredTextItemRenderer>()));
 			RoundTests.Touch("StartButton");
 			Assert.Equal("MAIN", _State());
 
@@ -51,6 +59,17 @@ namespace Game.Tests {
 			RoundTests.Touch("StartButton");
 			Assert.Equal("INTRO", _State());
 			Assert.Empty(Engine.Errors);
+		}
+
+		[Fact]
+		public void AWorldWhoseMissionsAreAllDoneSaysSoUnderItsTitle() {
+			// below mission level 1 every mission counts as done
+			RoundTests.ReturningPlayer(dataPath, "MissionLevel:int:0");
+			Boot();
+			_Tap();
+			WorldTitleRenderer title = Object.FindObjectOfType<WorldTitleRenderer>();
+			Assert.Equal("World 1 : " + LanguageManager.Gets("WORLD_1"), _Text(title));
+			Assert.Equal("You have completed " + LanguageManager.Gets("WORLD_1") + ".", _Text(title.transform.parent.GetComponentInChildren<TextItemRenderer>()));
 		}
 
 		[Fact]

@@ -271,6 +271,10 @@ public static class GameContent
 		_prefabs["Menu/MissionItem"] = _MissionItem;
 		_prefabs["Menu/Diploma/Diploma"] = _Diploma;
 		_prefabs["Menu/Star"] = _Star;
+		// the world's title, the text of a world with no missions left, and the locked or unlocked world's text
+		_prefabs["Menu/Dividers/RedLargeDivider"] = delegate { return _LabelItem("RedLargeDivider", typeof(WorldTitleRenderer)); };
+		_prefabs["Menu/Text/TextItem"] = delegate { return _LabelItem("TextItem", typeof(TextItemRenderer)); };
+		_prefabs["Menu/Text/ColoredTextItem"] = delegate { return _LabelItem("ColoredTextItem", typeof(ColoredTextItemRenderer)); };
 		_prefabs["Menu/StarParticleDiploma"] = delegate { return _Make("StarParticleDiploma", null, typeof(ParticleSystem)); };
 		_prefabs["Popup/LevelUpPopup"] = delegate { return _LevelUpPopup(typeof(LevelUpPopup)); };
 		_prefabs["Popup/LastLevelUpPopup"] = delegate { return _LevelUpPopup(typeof(LastLevelUpPopup)); };
@@ -394,6 +398,8 @@ public static class GameContent
 		_prefabs["Game/SunRays"] = delegate { return _Make("SunRays", null, typeof(SunRays)); };
 		_prefabs["Game/SunRay"] = delegate { return _Make("SunRay", null, typeof(MeshFilter), typeof(RotationTween), typeof(SunRayGradient)); };
 		_prefabs["GUI/BaskMessage"] = _BaskMessage;
+		// a coin of a placed brick: it rises, and its tween's end removes it
+		_prefabs["Game/Coin"] = delegate { return _Make("Coin", null, typeof(Coin)); };
 		_prefabs["Popup/PausePopup"] = _PausePopup;
 		foreach (string roof in new string[] { "RoofPointyRed", "RoofCastle", "RoofMinistry", "RoofRuins", "RoofPotOfGold", "RoofCloudCastle" })
 		{
@@ -530,6 +536,7 @@ public static class GameContent
 			string name = "MiniBaseLevel" + level;
 			_prefabs["Game/Powerups/MiniBases/" + name] = delegate { return _MiniBase(name); };
 		}
+		_prefabs["Game/Powerups/MiniBasePlant"] = _MiniBasePlant;
 
 		_prefabs["Game/InGameEvents/SpeedUp"] = delegate { return _InGameEvent("SpeedUp", typeof(SpeedUp), "EnemySpeedUp"); };
 		_prefabs["Game/InGameEvents/IceAge"] = delegate { return _InGameEvent("IceAge", typeof(IceAge), "EnemyIce"); };
@@ -589,6 +596,18 @@ public static class GameContent
 		GameObject root = _Make(name, null, typeof(MiniBaseController), typeof(Platform), typeof(PlatformCollider), typeof(BoxCollider));
 		root.GetComponent<BoxCollider>().size = new Vector3(4f, 1f, 2f);
 		root.layer = LayerMask.NameToLayer("Physical");
+		return root;
+	}
+
+	// the tower piece's top at the last level: it grows up its vine from the platform and widens; bricks rest on it
+	static GameObject _MiniBasePlant()
+	{
+		GameObject root = _Make("MiniBasePlant", null, typeof(BoxCollider));
+		root.GetComponent<BoxCollider>().size = new Vector3(6f, 1f, 2f);
+		root.layer = LayerMask.NameToLayer("Physical");
+		_Make("Left", root.transform, typeof(tk2dSprite));
+		_Make("Right", root.transform, typeof(tk2dSprite));
+		_Make("Center", root.transform, typeof(tk2dTiledSprite));
 		return root;
 	}
 
@@ -659,7 +678,7 @@ public static class GameContent
 		foreach (string color in new string[] { "Red", "Green", "Blue" })
 		{
 			string name = color + "Divider";
-			_prefabs["Menu/Dividers/" + name] = delegate { return _Labelled(_Make(name, null, typeof(DividerRenderer)), "Label"); };
+			_prefabs["Menu/Dividers/" + name] = delegate { return _LabelItem(name, typeof(DividerRenderer)); };
 		}
 		_prefabs["Menu/Language/ShopItemLanguage"] = delegate { return _SettingsRow("ShopItemLanguage", "LanguageButton", typeof(OpenLanguagePopupButton)); };
 		_prefabs["Menu/Settings/ShopItemQuality"] = _QualityRow;
@@ -724,11 +743,25 @@ public static class GameContent
 		return root;
 	}
 
-	// a row of the statistics popup: its name and description, and its button
+	// an object whose component writes its text into its child "Label"
+	static GameObject _LabelItem(string name, Type renderer)
+	{
+		return _Labelled(_Make(name, null, renderer), "Label");
+	}
+
+	// a row of the statistics popup: its name, description and icon, and its button
 	static GameObject _SettingsRow(string name, string buttonName, Type button)
 	{
-		GameObject root = _Labelled(_Make(name, null, typeof(ShopItemRenderer)), "ItemName", "ItemDescription");
+		GameObject root = _IconRow(name);
 		_Make(buttonName, root.transform, typeof(BoxCollider), typeof(UIButton), button);
+		return root;
+	}
+
+	// a row's labels and the container that ShopItemRenderer puts the row's icon in
+	static GameObject _IconRow(string name)
+	{
+		GameObject root = _Labelled(_Make(name, null, typeof(ShopItemRenderer)), "ItemName", "ItemDescription");
+		_Make("IconContainer", root.transform);
 		return root;
 	}
 
@@ -758,7 +791,7 @@ public static class GameContent
 	// resetting progress, once the prompt is answered yes
 	static GameObject _ResetRow()
 	{
-		GameObject root = _Labelled(_Make("ShopItemReset", null, typeof(ShopItemRenderer)), "ItemName", "ItemDescription");
+		GameObject root = _IconRow("ShopItemReset");
 		UIEventButton reset = _Button("ResetButton", root.transform, GameEvent.RESET_STATS).GetComponent<UIEventButton>();
 		reset.promptToConfirm = true;
 		reset.promptId = "RESET";
@@ -925,6 +958,8 @@ public static class GameContent
 		_prefabs["Menu/Leaderboard/LeaderboardItem"] = _LeaderboardItem;
 		_prefabs["Menu/Leaderboard/GameCenterButton"] = _GameCenterButton;
 		_prefabs["Game/FriendScoreMarker"] = _FriendScoreMarker;
+		// "Loading highscores..." while the endless world's scores load
+		_prefabs["Menu/Leaderboard/LeaderboardSpinner"] = delegate { return _LabelItem("LeaderboardSpinner", typeof(LeaderboardSpinnerRenderer)); };
 	}
 
 	// one row of the endless world's leaderboard
