@@ -11,8 +11,6 @@ public class GA : MonoBehaviour {
 		public float value;
 		public string currency;
 		public int amount;
-		public string message;
-		public Vector3 trackPosition;
 	}
 
 	public class GA_API {
@@ -33,7 +31,6 @@ public class GA : MonoBehaviour {
 		public void NewEvent(string eventName, float eventValue, Vector3 trackPosition) {
 			Event e = _Add("Design", eventName);
 			e.value = eventValue;
-			e.trackPosition = trackPosition;
 			_Log(e, " = " + eventValue);
 		}
 	}
@@ -47,7 +44,6 @@ public class GA : MonoBehaviour {
 			Event e = _Add("Business", eventName);
 			e.currency = currency;
 			e.amount = amount;
-			e.trackPosition = trackPosition;
 			_Log(e, " " + amount + " " + currency);
 		}
 	}
@@ -62,10 +58,7 @@ public class GA : MonoBehaviour {
 		}
 
 		public void NewEvent(string eventName, string message, Vector3 trackPosition) {
-			Event e = _Add("Quality", eventName);
-			e.message = message;
-			e.trackPosition = trackPosition;
-			_Log(e, " (" + message + ")");
+			_Log(_Add("Quality", eventName), " (" + message + ")");
 		}
 	}
 

@@ -1,14 +1,8 @@
 // Stand-in for NGUI 3.x panels and scrolling (UIPanel, UIScrollView, UIDragScrollView, UIGrid, UIProgressBar): state only, no clipping or dragging.
 using UnityEngine;
 
-public class UIPanel : UIRect {
-	[SerializeField] private float mAlpha = 1f;
+public class UIPanel : MonoBehaviour {
 	[SerializeField] private Vector4 mClipRange = Vector4.zero;
-
-	public override float alpha {
-		get { return mAlpha; }
-		set { mAlpha = value; }
-	}
 
 	/// <summary>The clip area: centre (x, y) and size (z, w).</summary>
 	public Vector4 baseClipRegion {

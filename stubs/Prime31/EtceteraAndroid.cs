@@ -6,11 +6,8 @@ using UnityEngine;
 public static class EtceteraAndroid {
 	/// <summary>Titles of the review dialogs asked for, in order.</summary>
 	public static List<string> reviewRequests = new List<string>();
-	public static int reviewPageOpenings;
 	/// <summary>Names of the images saved to the gallery, in order.</summary>
 	public static List<string> savedImages = new List<string>();
-	/// <summary>Addresses opened in the web view, in order.</summary>
-	public static List<string> webViews = new List<string>();
 
 	static EtceteraAndroid() {
 		Engine.Resetting += _Reset;
@@ -23,7 +20,6 @@ public static class EtceteraAndroid {
 	}
 
 	public static void openReviewPageInPlayStore() {
-		reviewPageOpenings++;
 	}
 
 	/// <summary>True when there is an image file at that path.</summary>
@@ -37,13 +33,10 @@ public static class EtceteraAndroid {
 	}
 
 	public static void showWebView(string url) {
-		webViews.Add(url);
 	}
 
 	private static void _Reset() {
 		reviewRequests.Clear();
-		reviewPageOpenings = 0;
 		savedImages.Clear();
-		webViews.Clear();
 	}
 }

@@ -24,33 +24,16 @@ namespace UnityEngine {
 			}
 		}
 
-		public string tag {
-			get { return _gameObject.tag; }
-			set { _gameObject.tag = value; }
-		}
-
 		public bool CompareTag(string t) {
 			return _gameObject.tag == t;
-		}
-
-		public Component GetComponent(Type type) {
-			return _gameObject.GetComponent(type);
 		}
 
 		public T GetComponent<T>() where T : class {
 			return _gameObject.GetComponent<T>();
 		}
 
-		public Component GetComponent(string type) {
-			return _gameObject.GetComponent(type);
-		}
-
 		public T[] GetComponents<T>() where T : class {
 			return _gameObject.GetComponents<T>();
-		}
-
-		public Component[] GetComponents(Type type) {
-			return _gameObject.GetComponents(type);
 		}
 
 		public T GetComponentInChildren<T>() where T : class {
@@ -65,16 +48,8 @@ namespace UnityEngine {
 			return _gameObject.GetComponentsInChildren<T>(includeInactive);
 		}
 
-		public T GetComponentInParent<T>() where T : class {
-			return _gameObject.GetComponentInParent<T>();
-		}
-
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
 			_gameObject.SendMessage(methodName, value, options);
-		}
-
-		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
-			_gameObject.BroadcastMessage(methodName, parameter, options);
 		}
 
 		public Rigidbody rigidbody {
@@ -112,15 +87,9 @@ namespace UnityEngine {
 				Engine.EnabledChanged(this);
 			}
 		}
-
-		public bool isActiveAndEnabled {
-			get { return _enabled && _gameObject != null && _gameObject.activeInHierarchy; }
-		}
 	}
 
 	public class MonoBehaviour : Behaviour {
-		public bool useGUILayout = true;
-
 		public void Invoke(string methodName, float time) {
 			Engine.AddInvoke(this, methodName, time, -1f);
 		}
@@ -137,10 +106,6 @@ namespace UnityEngine {
 			Engine.CancelInvoke(this, methodName);
 		}
 
-		public bool IsInvoking(string methodName) {
-			return Engine.IsInvoking(this, methodName);
-		}
-
 		public Coroutine StartCoroutine(IEnumerator routine) {
 			return Engine.StartCoroutine(this, routine, null);
 		}
@@ -154,16 +119,8 @@ namespace UnityEngine {
 			return Engine.StartCoroutine(this, (IEnumerator)routine, methodName);
 		}
 
-		public void StopCoroutine(string methodName) {
-			Engine.StopCoroutines(this, methodName);
-		}
-
 		public void StopAllCoroutines() {
 			Engine.StopCoroutines(this, null);
-		}
-
-		public static void print(object message) {
-			Debug.Log(message);
 		}
 	}
 
@@ -183,8 +140,5 @@ namespace UnityEngine {
 	}
 
 	public sealed class WaitForEndOfFrame : YieldInstruction {
-	}
-
-	public sealed class WaitForFixedUpdate : YieldInstruction {
 	}
 }

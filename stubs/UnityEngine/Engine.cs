@@ -49,7 +49,6 @@ namespace UnityEngine {
 
 		/// <summary>Every exception that a script threw; Unity logs them and goes on, and so does this.</summary>
 		public static List<Exception> Errors = new List<Exception>();
-		public static string loadedLevelName = "";
 		public static bool QuitRequested;
 		// Application.Quit: as in Unity, the frame runs to its end before OnApplicationQuit
 		internal static bool _quitAtFrameEnd;
@@ -296,10 +295,6 @@ namespace UnityEngine {
 			_invokes.RemoveAll(i => i.target == (object)target && (method == null || i.method == method));
 		}
 
-		internal static bool IsInvoking(MonoBehaviour target, string method) {
-			return _invokes.Exists(i => i.target == (object)target && i.method == method);
-		}
-
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator body, string name) {
 			Routine r = new Routine { owner = owner, body = body, name = name };
 			if(body == null) {
@@ -523,7 +518,6 @@ namespace UnityEngine {
 					DestroyNow(go);
 				}
 			}
-			loadedLevelName = name;
 			Type content = FindType("GameContent");
 			MethodInfo load = content == null ? null : content.GetMethod("LoadScene", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
 			if(load == null) {
@@ -670,7 +664,6 @@ namespace UnityEngine {
 			_pendingScene = null;
 			QuitRequested = false;
 			_quitAtFrameEnd = false;
-			loadedLevelName = "";
 			Time._time = 0;
 			Time._realtime = 0;
 			Time._frameCount = 0;
@@ -694,6 +687,5 @@ namespace UnityEngine {
 			get { return _done ? 1f : 0.9f; }
 		}
 
-		public bool allowSceneActivation = true;
 	}
 }

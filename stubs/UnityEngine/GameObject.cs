@@ -24,12 +24,6 @@ namespace UnityEngine {
 			Engine.Register(this);
 		}
 
-		public GameObject(string name, params Type[] components) : this(name) {
-			foreach(Type t in components) {
-				AddComponent(t);
-			}
-		}
-
 		public Transform transform {
 			get { return _transform; }
 		}
@@ -65,10 +59,6 @@ namespace UnityEngine {
 			}
 		}
 
-		public bool CompareTag(string t) {
-			return tag == t;
-		}
-
 		public Component AddComponent(Type type) {
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c._gameObject = this;
@@ -80,10 +70,6 @@ namespace UnityEngine {
 
 		public T AddComponent<T>() where T : Component {
 			return (T)AddComponent(typeof(T));
-		}
-
-		public Component AddComponent(string className) {
-			return AddComponent(Engine.FindType(className));
 		}
 
 		public Component GetComponent(Type type) {
@@ -206,11 +192,6 @@ namespace UnityEngine {
 				}
 			}
 			return null;
-		}
-
-		public static GameObject FindWithTag(string tag) {
-			GameObject[] all = FindGameObjectsWithTag(tag);
-			return all.Length > 0 ? all[0] : null;
 		}
 
 		public static GameObject[] FindGameObjectsWithTag(string tag) {

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Input and KeyCode (Unity 4): keys and axes that the host sets for one frame.
+// Stand-in for UnityEngine.Input and KeyCode (Unity 4): keys that the host presses for one frame.
 using System.Collections.Generic;
 
 namespace UnityEngine {
@@ -13,8 +13,6 @@ namespace UnityEngine {
 
 	public sealed class Input {
 		private static HashSet<KeyCode> _down = new HashSet<KeyCode>();
-		private static HashSet<KeyCode> _up = new HashSet<KeyCode>();
-		private static Dictionary<string, float> _axes = new Dictionary<string, float>();
 
 		static Input() {
 			Engine.FrameEnded += _Clear;
@@ -23,24 +21,19 @@ namespace UnityEngine {
 
 		private static void _Clear() {
 			_down.Clear();
-			_up.Clear();
-			_axes.Clear();
 		}
 
 		public static bool GetKeyDown(KeyCode key) {
 			return _down.Contains(key);
 		}
 
+		/// <summary>The host only presses keys: none comes up.</summary>
 		public static bool GetKeyUp(KeyCode key) {
-			return _up.Contains(key);
+			return false;
 		}
 
-		/// <summary>An axis the host set, else the arrow keys down in this frame, as Unity's default input settings map them.</summary>
+		/// <summary>The arrow keys down in this frame, as Unity's default input settings map them.</summary>
 		public static float GetAxisRaw(string axisName) {
-			float value;
-			if(_axes.TryGetValue(axisName, out value)) {
-				return value;
-			}
 			if(axisName == "Horizontal") {
 				return (_down.Contains(KeyCode.RightArrow) ? 1f : 0f) - (_down.Contains(KeyCode.LeftArrow) ? 1f : 0f);
 			}
@@ -53,16 +46,6 @@ namespace UnityEngine {
 		/// <summary>Host: the key goes down in the next frame (cleared at its end).</summary>
 		public static void SetKeyDown(KeyCode key) {
 			_down.Add(key);
-		}
-
-		/// <summary>Host: the key comes up in the next frame (cleared at its end).</summary>
-		public static void SetKeyUp(KeyCode key) {
-			_up.Add(key);
-		}
-
-		/// <summary>Host: the axis ("Horizontal", "Vertical") holds this value in the next frame (cleared at its end).</summary>
-		public static void SetAxisRaw(string axisName, float value) {
-			_axes[axisName] = value;
 		}
 	}
 }

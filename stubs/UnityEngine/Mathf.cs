@@ -4,8 +4,6 @@ using System;
 namespace UnityEngine {
 	public struct Mathf {
 		public const float PI = (float)Math.PI;
-		public const float Infinity = float.PositiveInfinity;
-		public const float Epsilon = float.Epsilon;
 		public const float Deg2Rad = PI / 180f;
 		public const float Rad2Deg = 180f / PI;
 
@@ -25,15 +23,11 @@ namespace UnityEngine {
 		public static float Floor(float f) { return (float)Math.Floor(f); }
 		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
 		public static float Round(float f) { return (float)Math.Round(f, MidpointRounding.ToEven); }
-		public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
 		public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
 		public static float Clamp(float v, float min, float max) { return v < min ? min : (v > max ? max : v); }
 		public static int Clamp(int v, int min, int max) { return v < min ? min : (v > max ? max : v); }
 		public static float Clamp01(float v) { return Clamp(v, 0f, 1f); }
-		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 		public static float Repeat(float t, float length) { return t - Floor(t / length) * length; }
-		public static float PingPong(float t, float length) { t = Repeat(t, length * 2f); return length - Abs(t - length); }
-		public static bool Approximately(float a, float b) { return Abs(b - a) < Max(1E-06f * Max(Abs(a), Abs(b)), 1.1E-44f); }
 	}
 
 	// Seeded the same at every engine start, so runs repeat.
@@ -65,7 +59,6 @@ namespace UnityEngine {
 		internal static int _frameCount;
 
 		public static float deltaTime { get { return FRAME * _timeScale; } }
-		public static float fixedDeltaTime { get { return FRAME; } set { } }
 		public static float time { get { return _time; } }
 		public static float realtimeSinceStartup { get { return _realtime; } }
 		public static int frameCount { get { return _frameCount; } }
@@ -81,25 +74,14 @@ namespace UnityEngine {
 			Console.WriteLine(message);
 		}
 
-		public static void Log(object message, Object context) {
-			Log(message);
-		}
-
 		public static void LogWarning(object message) {
 			Console.WriteLine(message);
-		}
-
-		public static void LogWarning(object message, Object context) {
-			LogWarning(message);
 		}
 
 		public static void LogError(object message) {
 			Console.WriteLine(message);
 		}
 
-		public static void LogError(object message, Object context) {
-			LogError(message);
-		}
 	}
 
 	public struct LayerMask {
@@ -108,16 +90,9 @@ namespace UnityEngine {
 		public static int NameToLayer(string layerName) {
 			return Array.IndexOf(_names, layerName);
 		}
-
-		public static string LayerToName(int layer) {
-			return layer >= 0 && layer < _names.Length ? _names[layer] : "";
-		}
 	}
 
 	public class UnityException : Exception {
-		public UnityException() {
-		}
-
 		public UnityException(string message) : base(message) {
 		}
 	}
@@ -138,12 +113,6 @@ namespace UnityEngine {
 
 	[AttributeUsage(AttributeTargets.Class)]
 	public sealed class ExecuteInEditMode : Attribute {
-	}
-
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-	public sealed class RequireComponent : Attribute {
-		public RequireComponent(Type type) {
-		}
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]

@@ -56,14 +56,6 @@ namespace UnityEngine {
 			Engine.ScheduleDestroy(obj, 0f);
 		}
 
-		public static void Destroy(Object obj, float t) {
-			Engine.ScheduleDestroy(obj, t);
-		}
-
-		public static void DestroyImmediate(Object obj) {
-			Engine.DestroyNow(obj);
-		}
-
 		public static void DontDestroyOnLoad(Object target) {
 			GameObject go = target as GameObject;
 			if(go == null && target is Component) {

@@ -64,7 +64,6 @@ namespace UnityEngine {
 			}
 		}
 
-		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		public Transform parent {
@@ -105,15 +104,6 @@ namespace UnityEngine {
 			return _children[index];
 		}
 
-		public bool IsChildOf(Transform other) {
-			for(Transform t = this; t != null; t = t._parent) {
-				if(t == other) {
-					return true;
-				}
-			}
-			return false;
-		}
-
 		public Transform Find(string name) {
 			Transform t = this;
 			foreach(string part in name.Split('/')) {
@@ -135,10 +125,6 @@ namespace UnityEngine {
 			return t;
 		}
 
-		public Transform FindChild(string name) {
-			return Find(name);
-		}
-
 		public Vector3 TransformPoint(Vector3 p) {
 			Vector3 world = _localRotation * Vector3.Scale(p, _localScale) + _localPosition;
 			return _parent == null ? world : _parent.TransformPoint(world);
@@ -150,28 +136,12 @@ namespace UnityEngine {
 			return new Vector3(_localScale.x == 0 ? 0 : local.x / _localScale.x, _localScale.y == 0 ? 0 : local.y / _localScale.y, _localScale.z == 0 ? 0 : local.z / _localScale.z);
 		}
 
-		public Vector3 TransformDirection(Vector3 d) {
-			return rotation * d;
-		}
-
-		public Vector3 InverseTransformDirection(Vector3 d) {
-			return Quaternion.Inverse(rotation) * d;
-		}
-
 		public void Translate(Vector3 translation) {
 			position += rotation * translation;
 		}
 
-		public void Translate(float x, float y, float z) {
-			Translate(new Vector3(x, y, z));
-		}
-
 		public void Rotate(Vector3 eulerAngles) {
 			_localRotation = _localRotation * Quaternion.Euler(eulerAngles);
-		}
-
-		public void Rotate(float x, float y, float z) {
-			Rotate(new Vector3(x, y, z));
 		}
 
 		public IEnumerator GetEnumerator() {

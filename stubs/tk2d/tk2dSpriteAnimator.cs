@@ -23,21 +23,10 @@ public class tk2dSpriteAnimationClip {
 }
 
 public class tk2dSpriteAnimation : MonoBehaviour {
-	public tk2dSpriteAnimationClip[] clips = new tk2dSpriteAnimationClip[0];
-
-	public tk2dSpriteAnimationClip GetClipByName(string name) {
-		foreach(tk2dSpriteAnimationClip clip in clips) {
-			if(clip != null && clip.name == name) {
-				return clip;
-			}
-		}
-		return null;
-	}
 }
 
 public class tk2dSpriteAnimator : MonoBehaviour {
 	[SerializeField] private tk2dSpriteAnimation library;
-	[SerializeField] private int defaultClipId;
 
 	public Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip> AnimationCompleted;
 	public Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip, int> AnimationEventTriggered;
@@ -65,14 +54,10 @@ public class tk2dSpriteAnimator : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The library's clip of that name, or null. When the library holds no clips at all (no art was given), a clip
-	/// is made up for the name instead: one second (10 frames at 10 fps), played once, with an event on its middle
-	/// frame, so that code waiting for a clip's event or end goes on.
+	/// The libraries hold no clips (no art was given), so a clip is made up for the name: one second (10 frames at
+	/// 10 fps), played once, with an event on its middle frame, so that code waiting for a clip's event or end goes on.
 	/// </summary>
 	public tk2dSpriteAnimationClip GetClipByName(string name) {
-		if(library != null && library.clips != null && library.clips.Length > 0) {
-			return library.GetClipByName(name);
-		}
 		foreach(tk2dSpriteAnimationClip made in _madeUpClips) {
 			if(made.name == name) {
 				return made;
@@ -91,24 +76,13 @@ public class tk2dSpriteAnimator : MonoBehaviour {
 		return clip;
 	}
 
-	private tk2dSpriteAnimationClip _DefaultClip() {
-		if(library != null && library.clips != null && library.clips.Length > 0) {
-			return defaultClipId >= 0 && defaultClipId < library.clips.Length ? library.clips[defaultClipId] : null;
-		}
-		return GetClipByName("Default");
-	}
-
 	/// <summary>Plays the current clip again, or the default one.</summary>
 	public void Play() {
-		Play(_currentClip != null ? _currentClip : _DefaultClip());
+		Play(_currentClip != null ? _currentClip : GetClipByName("Default"));
 	}
 
 	public void Play(string name) {
-		tk2dSpriteAnimationClip clip = GetClipByName(name);
-		if(clip == null) {
-			Debug.LogError("Unable to find clip named '" + name + "' in library");
-		}
-		Play(clip);
+		Play(GetClipByName(name));
 	}
 
 	public void Play(tk2dSpriteAnimationClip clip) {
@@ -130,10 +104,7 @@ public class tk2dSpriteAnimator : MonoBehaviour {
 	/// <summary>Shows a frame of the current clip (raising its event) and goes on from there.</summary>
 	public void SetFrame(int currFrame) {
 		if(_currentClip == null) {
-			_currentClip = _DefaultClip();
-			if(_currentClip == null) {
-				return;
-			}
+			_currentClip = GetClipByName("Default");
 			_clipFps = _currentClip.fps;
 		}
 		int frame = currFrame % _FrameCount(_currentClip);
