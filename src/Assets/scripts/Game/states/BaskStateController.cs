@@ -44,9 +44,9 @@ public class BaskStateController : BaseStateController {
 		_msg.transform.localPosition = new Vector3(-X_OFFSET, 0, 0);
 		_msg.transform.localScale = new Vector3(1, 1, 1);
 
-		_coinsEarnedLabel = ZentaVel.FindChildByName(_msg, "Content/CoinsEarnedLabel");
+		_coinsEarnedLabel = _msg.FindChildByName("Content/CoinsEarnedLabel");
 		_coinsEarnedLabel.GetComponent<UILabel>().text = LanguageManager.Gets("YOUVE_EARNED_BASK") + " " + Singleton<VarManager>.Instance.GetVar<int>("CoinsEarned");
-		_towerHeightLabel = ZentaVel.FindChildByName(_msg, "Content/TowerHeightLabel");
+		_towerHeightLabel = _msg.FindChildByName("Content/TowerHeightLabel");
 		_towerHeightLabel.GetComponent<UILabel>().text = "0m!";
 
 		_sharing = false;
@@ -56,7 +56,7 @@ public class BaskStateController : BaseStateController {
 	}
 
 	private void _StartEndSequence() {
-		_MoveUIElement(ZentaVel.FindChildByName(_msg, "Content"), X_OFFSET, 0);
+		_MoveUIElement(_msg.FindChildByName("Content"), X_OFFSET, 0);
 		Singleton<EventManager>.Instance.DispatchEvent(new EffectEvent(EffectEvent.SHOW_DRIFTING_MESSAGE, null, 0));
 
 		// tween from 0-MaxScore in time
@@ -99,7 +99,7 @@ public class BaskStateController : BaseStateController {
 	}
 
 	private void _ScoreTweenCompleteCallBack() {
-		ZentaVel.FindChildByName(_msg, "Content/StarParticle").GetComponent<ParticleSystem>().Play();
+		_msg.FindChildByName("Content/StarParticle").GetComponent<ParticleSystem>().Play();
 		Singleton<EventManager>.Instance.DispatchEvent(new EffectEvent(EffectEvent.STOP_SCORE_LOOP, null, 0));
 		Singleton<AudioManager>.Instance.PlayMusic("MUSIC_MENU");
 	}
