@@ -5,10 +5,6 @@ public class CameraShakeManager : Singleton<CameraShakeManager> {
 	// Caller: InitCameraShakesCommand
 	#region
 	public void RegisterShakeGroupObject(string groupName, GameObject go) {
-		if(go == null) {
-			Debug.LogWarning("CameraShakeManager: no object to shake in group " + groupName);
-			return;
-		}
 		if(!_shakeGroups.ContainsKey(groupName)) {
 			_shakeGroups.Add(groupName, new List<GameObject>());
 		}

@@ -16,6 +16,7 @@ namespace Game.Tests {
 		public void EventsPlayTheirSoundsAndShakeTheCameras() {
 			GameObject cameras = new GameObject("CameraContainer");
 			cameras.transform.localPosition = new Vector3(0, 10, 0);
+			new GameObject("ParallaxCameraContainer").transform.parent = new GameObject("BackgroundParallax").transform;
 			Singleton<StateManager>.Instance.Init();
 			Singleton<StateManager>.Instance.state = "GAME";
 			new InitAudioCommand().Execute();

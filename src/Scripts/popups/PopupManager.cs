@@ -86,11 +86,6 @@ public class PopupManager : Singleton<PopupManager>
 		}
 
 		Popup popup = popupObject.GetComponent<Popup>();
-		if(popup == null)
-		{
-			Debug.LogWarning("PopupManager: " + resourcePath + " has no Popup script; it opens and closes without animation");
-			popup = popupObject.AddComponent<Popup>();
-		}
 
 		_openPopups.Add(popupObject);
 		_openPopupNames.Add(popupName);

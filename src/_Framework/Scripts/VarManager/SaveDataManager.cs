@@ -107,10 +107,6 @@ public class SaveDataManager : Singleton<SaveDataManager> {
 		}
 
 		object val = this.saveData.GetVar(varName);
-		if(val.GetType() != Singleton<VarManager>.Instance.GetType(varName)) {
-			Debug.LogWarning("SaveDataManager: saved var " + varName + " is a " + val.GetType().Name + ", not loaded");
-			return;
-		}
 
 		// setting a var dispatches its change event: no saving half-loaded data
 		bool suspended = this.suspendEventHandling;
