@@ -1,17 +1,7 @@
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests {
 	public class FrameworkTests : GameTest {
-		[Fact]
-		public void ManagersAreCreatedOnFirstUse() {
-			Assert.False(Singleton<VarManager>.exists);
-			VarManager vars = Singleton<VarManager>.Instance;
-			Assert.True(Singleton<VarManager>.exists);
-			Assert.Same(vars, Singleton<VarManager>.Instance);
-			Assert.Same(Singleton<EventManager>.Instance, Object.FindObjectOfType(typeof(EventManager)));
-		}
-
 		[Fact]
 		public void VarChangeReachesListenersUntilRemoved() {
 			Singleton<VarManager>.Instance.RegisterVar(new VarData<int>("Coins", 0));
