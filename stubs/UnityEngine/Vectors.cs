@@ -121,7 +121,8 @@ namespace UnityEngine {
 
 		public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
 
-		private Quaternion _Normalized() {
+		// Unity normalizes a rotation it is given; an all-zero one (new Quaternion()) reads as no rotation.
+		internal Quaternion _Normalized() {
 			float m = Mathf.Sqrt(x * x + y * y + z * z + w * w);
 			return m < 1e-6f ? identity : new Quaternion(x / m, y / m, z / m, w / m);
 		}

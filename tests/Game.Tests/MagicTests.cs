@@ -76,6 +76,7 @@ namespace Game.Tests {
 			RoundTests.Touch("PowerupButtons/MiniBaseButton(Clone)");
 			Engine.RunSeconds(5f);
 			Assert.Equal(2.5f, GameObject.Find("MiniBasePlant(Clone)/Right").transform.localPosition.x);
+			Assert.True(GameObject.Find("MiniBasePlant(Clone)").collider.bounds.size.x > 0f, "the plant's top can carry bricks");
 			Assert.False(BrickManager.Instance.currentBrick.floating);
 			Assert.Empty(Engine.Errors);
 		}
