@@ -52,7 +52,7 @@ namespace Game.Tests {
 			}
 			Assert.Equal(1, _Int("MissionsCompleted"));
 			Engine.RunSeconds(1);
-			Assert.Equal("%REACH_CHECKPOINT%", GameObject.Find("AchievementNotification/Label").GetComponent<UILabel>().text);
+			Assert.DoesNotContain("%", GameObject.Find("AchievementNotification/Label").GetComponent<UILabel>().text);
 			for(int i = 0; i < 200 && Singleton<StateManager>.Instance.state != "BASK"; i++) {
 				WorldSelectTests._Tap();
 				RoundTests.Drag(800, 0);

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Xml.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -45,7 +47,7 @@ namespace Game.Tests {
 			Assert.Equal("MENU", Singleton<StateManager>.Instance.state);
 			string timePlayed = null;
 			foreach(StatisticsItemRenderer row in Object.FindObjectsOfType<StatisticsItemRenderer>()) {
-				if(row.transform.Find("ItemName").GetComponent<UILabel>().text == "%TimePlayed_Total%") {
+				if(row.transform.Find("ItemName").GetComponent<UILabel>().text == "Time played") {
 					timePlayed = row.transform.Find("ItemDescription").GetComponent<UILabel>().text;
 				}
 			}
@@ -67,6 +69,29 @@ namespace Game.Tests {
 			Assert.Equal("0", _SavedVar(dataPath, "Coins"));
 			Assert.Equal("nl", _SavedVar(dataPath, "SELECTED_LANGUAGE"));
 			Assert.Empty(Engine.Errors);
+		}
+
+		// a language that lacks an id shows "%ID%" in its place
+		[Fact]
+		public void TheSevenLanguagesHoldTheSameIds() {
+			HashSet<string> english = _LanguageIds("en");
+			List<string> differences = new List<string>();
+			foreach(string language in new string[] { "nl", "de", "fr", "it", "es", "pt" }) {
+				HashSet<string> ids = _LanguageIds(language);
+				ids.SymmetricExceptWith(english);
+				foreach(string id in ids) {
+					differences.Add(language + ": " + id);
+				}
+			}
+			Assert.Empty(differences);
+		}
+
+		private static HashSet<string> _LanguageIds(string language) {
+			HashSet<string> ids = new HashSet<string>();
+			foreach(XElement key in XDocument.Parse(((TextAsset)Resources.Load("Language/" + language)).text).Descendants("key")) {
+				ids.Add(key.Value);
+			}
+			return ids;
 		}
 
 		[Fact]

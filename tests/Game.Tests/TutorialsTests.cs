@@ -45,6 +45,7 @@ namespace Game.Tests {
 			Assert.Equal("INTRO", _State());
 			Assert.Equal("TUTORIAL_CONTROLS", Singleton<TutorialsManager>.Instance.currentTutorial.id);
 			Engine.RunSeconds(2f);
+			Assert.DoesNotContain("%", Object.FindObjectOfType<TextBubble>().textLabels[1].text);
 			for(int panel = 0; panel < 3; panel++) {
 				Assert.Null(_Brick());
 				_Tap();
