@@ -37,6 +37,15 @@ public class ObjectiveTarget {
 		}
 	}
 
+	// a var target's listener: each change of its var completes or fails it anew
+	protected void _HandleVarChange(BaseEvent evt) {
+		if(this._GetIsCompleted()) {
+			this._TargetCompleted();
+		} else {
+			this._TargetFailed();
+		}
+	}
+
 	protected virtual bool _GetIsCompleted() {
 		return this._isCompleted;
 	}

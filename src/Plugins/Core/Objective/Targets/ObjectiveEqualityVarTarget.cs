@@ -19,14 +19,6 @@ public class ObjectiveEqualityVarTarget<T> : ObjectiveTarget
 		EventManager.Instance.AddEventListener(_varName, _HandleVarChange);
 	}
 
-	private void _HandleVarChange(BaseEvent evt)
-	{
-		if(_GetIsCompleted())
-			_TargetCompleted();
-		else
-			_TargetFailed();
-	}
-
 	protected override bool _GetIsCompleted()
 	{
 		bool equal = object.Equals(VarManager.Instance.GetVar<T>(_varName), _targetValue);

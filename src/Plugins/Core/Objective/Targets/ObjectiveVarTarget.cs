@@ -35,14 +35,6 @@ public class ObjectiveVarTarget : ObjectiveTarget
 		EventManager.Instance.AddEventListener(_varName, _HandleVarChange);
 	}
 
-	private void _HandleVarChange(BaseEvent evt)
-	{
-		if(_GetIsCompleted())
-			_TargetCompleted();
-		else
-			_TargetFailed();
-	}
-
 	private float _GetValue(float varValue)
 	{
 		return _relative ? varValue - _relativeValue : varValue;
