@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Input and KeyCode (Unity 4): keys that the host presses for one frame.
+// Stand-in for UnityEngine.Input and KeyCode (Unity 4): keys that the host presses for one frame; each comes up in the frame after it.
 using System.Collections.Generic;
 
 namespace UnityEngine {
@@ -13,23 +13,32 @@ namespace UnityEngine {
 
 	public sealed class Input {
 		private static HashSet<KeyCode> _down = new HashSet<KeyCode>();
+		private static HashSet<KeyCode> _up = new HashSet<KeyCode>();
 
 		static Input() {
-			Engine.FrameEnded += _Clear;
+			Engine.FrameEnded += _EndFrame;
 			Engine.Resetting += _Clear;
+		}
+
+		private static void _EndFrame() {
+			HashSet<KeyCode> up = _up;
+			_up = _down;
+			_down = up;
+			_down.Clear();
 		}
 
 		private static void _Clear() {
 			_down.Clear();
+			_up.Clear();
 		}
 
 		public static bool GetKeyDown(KeyCode key) {
 			return _down.Contains(key);
 		}
 
-		/// <summary>The host only presses keys: none comes up.</summary>
+		/// <summary>A key that was down in the frame before this one comes up in this one.</summary>
 		public static bool GetKeyUp(KeyCode key) {
-			return false;
+			return _up.Contains(key);
 		}
 
 		/// <summary>The arrow keys down in this frame, as Unity's default input settings map them.</summary>
@@ -43,7 +52,7 @@ namespace UnityEngine {
 			return 0f;
 		}
 
-		/// <summary>Host: the key goes down in the next frame (cleared at its end).</summary>
+		/// <summary>Host: the key goes down in the next frame (and up in the frame after it).</summary>
 		public static void SetKeyDown(KeyCode key) {
 			_down.Add(key);
 		}
