@@ -72,7 +72,8 @@ public class DriftingMessagePanel : MonoBehaviour {
 		}
 		else
 		{
-			originalTargetPosition.x -= _OFFSET_X_HIDDEN;
+			origin.x -= _OFFSET_X_HIDDEN;
+			content.transform.localPosition = origin;
 		}
 		
 		content.SetActive( true );
