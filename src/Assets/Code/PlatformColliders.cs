@@ -49,9 +49,9 @@ public class PlatformCollider : BrickCollider {
 	}
 	
 	private void _HandleGameReset(BaseEvent evt) {
-		Vector3 tPos = gameObject.transform.position;
+		Vector3 tPos = gameObject.transform.localPosition;
 		tPos.y = _origYPos;
-		gameObject.transform.position = tPos;
+		gameObject.transform.localPosition = tPos;
 	}
 	
 	// Update is called once per frame
