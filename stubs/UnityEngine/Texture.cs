@@ -31,6 +31,11 @@ namespace UnityEngine {
 		public RenderTexture(int width, int height, int depth) {
 			_Allocate(width, height);
 		}
+
+		/// <summary>Frees the pixels, as Unity frees the texture's memory.</summary>
+		public void Release() {
+			_pixels = new Color32[0];
+		}
 	}
 
 	public class Texture2D : Texture {

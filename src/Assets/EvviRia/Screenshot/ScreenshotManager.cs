@@ -106,6 +106,8 @@ public class ScreenshotManager : Singleton<ScreenshotManager> {
 		_screenshot.ReadPixels(captureArea, 0, 0);
 		_screenshot.Apply();
 		RenderTexture.active = null;
+		rt.Release();
+		Destroy(rt);
 		byte[] bytes = _screenshot.EncodeToPNG();
 		File.WriteAllBytes(filePath, bytes);
 		_screenshotFilePath = filePath;
