@@ -26,7 +26,7 @@ public class CloudCastle : HouseController {
 	public override void Reset ()
 	{
 		transform.parent.position = _startPos;
-		
+		_myPos = _startPos;
 	}
 	
 	void FixedUpdate () 
