@@ -62,6 +62,7 @@ public class UIVarIncrementerLabel : MonoBehaviour
 		
 		_timeSinceLastIncrement = 0f;
 		_incrementStarted = true;
+		_incrementFinished = false;
 	}
 	
 	public void stopIncrement()
