@@ -103,6 +103,10 @@ public class AnalyticsEventVarComparisonParser : AbstractAnalyticsEventParser {
 			else if(_comparisonType == ComparisonType.LESS_THAN_OR_EQUAL && varComparison.Value == ComparisonType.LESS_THAN) {
 				resultBool = true;
 			}
+
+			else if(_comparisonType == ComparisonType.NOT_EQUAL && varComparison.Value != ComparisonType.EQUAL) {
+				resultBool = true;
+			}
 			
 			parameters[_parameterName] = resultBool.ToString();
 		}
