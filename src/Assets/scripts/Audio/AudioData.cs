@@ -17,6 +17,7 @@ public class AudioData : DataItem {
 		if(_maxConcurrent < 0 || _clipsPlaying < _maxConcurrent) {
 			AudioClip clip = (AudioClip)Resources.Load(ResourceManager.Instance.GetResourceByName(id));
 			GameObject go = new GameObject();
+			GameObject.DontDestroyOnLoad(go);
 			AudioSource audioSource = go.AddComponent<AudioSource>();
 			go.audio.loop = looping;
 			audioSource.clip = clip;
