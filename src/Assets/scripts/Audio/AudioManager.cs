@@ -75,7 +75,9 @@ public class AudioManager : Singleton<AudioManager> {
 		AudioData audioData = _audioDatas[audioName];
 		AudioClipController acc = audioData.CreateClip(delay, pitch, volume, true);
 		
-		_loopingAudioClips[audioName] = acc;
+		if(acc != null) {
+			_loopingAudioClips[audioName] = acc;
+		}
 		
 		return acc;
 	}
