@@ -18,6 +18,9 @@ public class AbstractCommand : ICommand {
 	// Useful for commands that use iTween/Tweener or command-unique coroutines
 	private static MonoBehaviour _coroutineHelper;
 
+	private class CommandCoroutineHelper : MonoBehaviour {
+	}
+
 	/// <summary>
 	/// AbstractCommand constructor.
 	/// </summary>
@@ -37,7 +40,7 @@ public class AbstractCommand : ICommand {
 	    	if(_coroutineHelper == null) {
 				GameObject go = new GameObject();
 				go.name = "_AbstractCommandCoroutineHelper";
-				_coroutineHelper = (MonoBehaviour) go.AddComponent(typeof(MonoBehaviour));
+				_coroutineHelper = go.AddComponent<CommandCoroutineHelper>();
 				Object.DontDestroyOnLoad(go);
 			}
 			return _coroutineHelper;
