@@ -11,11 +11,15 @@ namespace Game.Tests {
 			MissionManager missions = Singleton<MissionManager>.Instance;
 			int count = 0;
 			Mission reachCheckpoint = null;
+			Mission coinsBeforeCheckpoint = null;
 			for(int w = 1; w <= 5; w++) {
 				foreach(Mission mission in missions.GetMissionSetForWorld("WORLD_" + w).missions) {
 					Assert.Equal("WORLD_" + w, mission.worldName);
 					if(mission.id == "REACH_CHECKPOINT_LEVEL01") {
 						reachCheckpoint = mission;
+					}
+					if(mission.id == "EARN_COINS_IN_GAME_BEFORE_CHECKPOINT") {
+						coinsBeforeCheckpoint = mission;
 					}
 					count++;
 				}
@@ -27,6 +31,12 @@ namespace Game.Tests {
 			Assert.False(reachCheckpoint.isCompleted());
 			Singleton<VarManager>.Instance.SetVar<int>("Checkpoints", 1);
 			Assert.True(reachCheckpoint.isCompleted());
+
+			// the coins of WORLD_3 count only before the first checkpoint
+			Singleton<VarManager>.Instance.SetVar<int>("CoinsEarned", 250);
+			Assert.False(coinsBeforeCheckpoint.isCompleted());
+			Singleton<VarManager>.Instance.SetVar<int>("Checkpoints", 0);
+			Assert.True(coinsBeforeCheckpoint.isCompleted());
 			Assert.Empty(Engine.Errors);
 		}
 

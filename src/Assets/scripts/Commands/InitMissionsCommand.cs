@@ -139,7 +139,7 @@ public class InitMissionsCommand : AbstractCommand {
         Singleton<MissionManager>.Instance.RegisterMission("EARN_COINS_IN_GAME_BEFORE_CHECKPOINT", "WORLD_3",
             new MissionTarget[] {
                 new VarMissionTarget("CoinsEarned", new float[] { 250, 250 }),
-                new VarMissionTarget("Checkpoints", new float[] { 1, 1 }, missionTargetComparisonType: MissionTargetComparisonType.LOWER_THAN_OR_EQUAL)
+                new VarMissionTarget("Checkpoints", new float[] { 1, 1 }, missionTargetComparisonType: MissionTargetComparisonType.LOWER_THAN)
             });
 
         Singleton<MissionManager>.Instance.RegisterMission("EARN_COINS_IN_GAME_LEVEL01", "EARN_COINS_IN_GAME", "WORLD_3",
