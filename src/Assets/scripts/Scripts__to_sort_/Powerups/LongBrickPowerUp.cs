@@ -151,16 +151,17 @@ public class LongBrickPowerUp : PowerUp {
 			} else {
 				
 				modify = _modifierChanges[level].GetRandomBrickModifier();
-				float random = Random.Range(0,1);
+				float random = Random.Range(0f,1f);
 				
 				List<float> levelDistribution = new List<float>(new float[] {
 					0.05f, 0.13f, 0.25f, 0.75f, 0.87f, 0.95f, 1f });
 				
 				float chance = 0;
 				for (int i=0;i<levelDistribution.Count;i++) {
-					chance += levelDistribution[i];
+					chance = levelDistribution[i];
 					if (random <= chance) {
 						modifyLevel = level + (i - 3);
+						break;
 					}
 				}
 				
