@@ -9,6 +9,11 @@ public class LoadingPanel : MonoBehaviour {
 		_Show(true);
         Singleton<EventManager>.Instance.AddEventListener(StateEvent.CHANGE, _HandleStateChange);
     }
+    void OnDestroy() {
+        if (Singleton<EventManager>.exists) {
+            Singleton<EventManager>.Instance.RemoveEventListener(StateEvent.CHANGE, _HandleStateChange);
+        }
+    }
     void Update() {}
     
     private void _HandleStateChange(BaseEvent evt) {
