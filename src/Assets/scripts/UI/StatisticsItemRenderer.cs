@@ -35,6 +35,8 @@ public class StatisticsItemRenderer : MenuItemRenderer
     if (Singleton<EventManager>.exists)
     {
       Singleton<EventManager>.Instance.RemoveEventListener("SELECTED_LANGUAGE", _UpdateLabel);
+      if (statisticsItem != null)
+        Singleton<EventManager>.Instance.RemoveEventListener(statisticsItem.varName, _HandlevarChange);
     }
   }
 
