@@ -96,7 +96,7 @@ public class TextBubble : MonoBehaviour
     // set each label pos
 
     float yPos = _background.transform.localPosition.y +
-      (bottomAlligned ? (paddingBottom + totalHeight) : paddingTop);
+      (bottomAlligned ? (paddingBottom + totalHeight) : -paddingTop);
 
     for (int i = 0; i < textLabels.Length; i++)
     {
