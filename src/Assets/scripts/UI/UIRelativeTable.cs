@@ -128,7 +128,7 @@ public class UIRelativeTable : UIWidgetContainer
             else
             {
                 pos.y = y + b.extents.y - b.center.y + finalOffset.y;
-                pos.y += ((b.max.y - b.min.y) - (rowBounds.max.y - rowBounds.min.y)) * 0.5f - padding.y;
+                pos.y -= ((b.max.y - b.min.y) - (rowBounds.max.y - rowBounds.min.y)) * 0.5f - padding.y;
             }
             x += (colBounds.max.x - colBounds.min.x) + padding.x * 2f;
 
