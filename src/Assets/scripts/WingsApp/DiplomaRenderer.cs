@@ -210,7 +210,7 @@ public class DiplomaRenderer : MenuItemRenderer {
 	private void _HandleStarEarned(BaseEvent evt)
 	{
 		Mission mission = (Mission) evt.data;
-		if (mission.worldName != _worldName) return;
+		if (mission.worldName != worldName) return;
 		
 		// Get the position of the next active star. The star is shown at the same position.
 		Vector3 position = new Vector3();
