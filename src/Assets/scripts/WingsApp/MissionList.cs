@@ -6,6 +6,7 @@ public class MissionList : MonoBehaviour {
 	private MissionRenderer[] _missionRenderers;
 	private List<Mission> _missionsToFinish;
 	private int _waitingForMissionReady;
+	private int _waitingForAnimatedIn;
 
 	private void Start()
 	{
@@ -31,6 +32,7 @@ public class MissionList : MonoBehaviour {
 
 	private void _UpdateMissionRenderers()
 	{
+		_waitingForAnimatedIn = _missionRenderers.Length;
 		for (int i = 0; i < _missionRenderers.Length; i++)
 		{
 			MissionRenderer missionRenderer = _missionRenderers[i];
@@ -68,10 +70,15 @@ public class MissionList : MonoBehaviour {
 	private void _HandleAnimatedIn(MissionRenderer missionRenderer)
 	{
 		missionRenderer.OnMissionAnimatedIn -= _HandleAnimatedIn;
+		_waitingForAnimatedIn--;
+		if (_waitingForAnimatedIn == 0) {
+			_FinishMission();
+		}
 	}
 
 	private void _HandleMissionRendererFinished(MissionRenderer missionRenderer)
 	{
 		missionRenderer.OnMissionFinished -= _HandleMissionRendererFinished;
+		_FinishMission();
 	}
 }
