@@ -36,7 +36,7 @@ namespace WB.Missions
 			_isMasterMission = isMasterMissionIn;
 			_missionID = missionIDIn;
 			_missionLanguageName = missionLanguageNameIn;
-			_missionValue = 1;
+			_missionValue = missionValueIn;
 			Singleton<VarManager>.Instance.RegisterVar<int>(new VarData<int>(_missionID, 0));
 			Singleton<SaveDataManager>.Instance.RegisterVar(_missionID);
 			Singleton<SaveDataManager>.Instance.RegisterSaveEvent(_missionID);
