@@ -15,7 +15,7 @@ public class CharacterPosition {
 	public void placeCharacterOnPlatform(GameObject character) {
 		character.transform.parent = platform.transform;
 		character.transform.localPosition = localSurfacePosition;
-		character.transform.Translate(localSurfaceNormal * _CHARACTER_HEIGHT);
+		character.transform.position += localSurfaceNormal * _CHARACTER_HEIGHT;
 		character.transform.up = localSurfaceNormal;
 	}
 
