@@ -126,7 +126,7 @@ public class BrickCollisionController : MonoBehaviour {
 	 */
 	public float GetRealLeft()
 	{
-		float left = 0;
+		float left = int.MaxValue;
 		
 		foreach( Collider collider in _colliders )
 		{
@@ -146,7 +146,7 @@ public class BrickCollisionController : MonoBehaviour {
 	 */
 	public float GetRealRight()
 	{
-		float right = 0;
+		float right = int.MinValue;
 		
 		foreach( Collider collider in _colliders )
 		{
