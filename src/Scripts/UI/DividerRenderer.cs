@@ -17,6 +17,7 @@ public class DividerRenderer : MenuItemRenderer {
 	// ================================================================================================================
 	// VISIBILITY -------------------------------------------------------------------------------------------------
 	public override void SetData(DataItem item) {
+		_menuItem = item as MenuDivider;
 		_UpdateLabel();
 	}
 	
