@@ -131,7 +131,7 @@ public class ModalCloudsPopup : Popup
 	
 	private void _HandleCloudsCloseHalfWay()
 	{
-		_HandlePopupClosed();
+		_modal.SetActive(false);
 		_MiddleToRight("_HandlePopupClosed");
 	}
 	
