@@ -48,6 +48,7 @@ public class Shaker : GraphicalEffect {
 		float dy = Random.Range(-_shakeAmount.y, _shakeAmount.y);
 		
 		for (int i = 0; i < _targetObjects.Count; ++i) {
+			if(_targetObjects[i] == null) continue;
 			Vector3 initialPosition = _initialPositions[_targetObjects[i]];
 			
 			initialPosition.x += dx;
