@@ -21,6 +21,8 @@ public class CommandQueue {
 
 	private bool _executing;
 
+	private bool _finished;
+
 	public event CommandCallback resultCallback;
 
 	public event CommandCallback errorCallback;
@@ -36,8 +38,9 @@ public class CommandQueue {
 	public void AddCommand(ICommand command, bool necessary = true) {
 		this._queue.Add(new CommandObject(command, necessary));
 		if(this.continuous && !this._executing) {
-			if(this._currentCommandIndex < this._queue.Count - 1) {
+			if(this._finished && this._currentCommandIndex < this._queue.Count - 1) {
 				++this._currentCommandIndex;
+				this._finished = false;
 			}
 			this._NextCommand();
 		}
@@ -60,6 +63,7 @@ public class CommandQueue {
 	
 	public void Reset() {
 		this._currentCommandIndex = 0;
+		this._finished = false;
 	}
 	
 	private void _NextCommand() {
@@ -68,6 +72,7 @@ public class CommandQueue {
 		}
 		
 		this._executing = true;
+		this._finished = false;
         CommandObject obj = this._queue[this._currentCommandIndex];
         ICommand command = obj.command;
         command.resultCallback += this._HandleCommandSuccess;
@@ -85,6 +90,7 @@ public class CommandQueue {
         ICommand command = this._queue[this._currentCommandIndex].command;
 		this._RemoveEventListeners(command);
 		if(this._currentCommandIndex == this._queue.Count - 1) {
+			this._finished = true;
             if(this.resultCallback != null) {
                 this.resultCallback("Success");
             }
@@ -98,6 +104,7 @@ public class CommandQueue {
 	private void _HandleCommandFailed(object result) {
 		this._executing = false;
 		this.Stop();
+		this._finished = true;
         ICommand command = this._queue[this._currentCommandIndex].command;
         this._RemoveEventListeners(command);
         if(this.errorCallback != null) {
