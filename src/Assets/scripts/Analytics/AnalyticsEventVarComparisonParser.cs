@@ -22,7 +22,7 @@ public class AnalyticsEventVarComparisonParser : AbstractAnalyticsEventParser {
 		ComparisonType? varComparison = ComparisonType.EQUAL;
 		
 		if(_varType == typeof(int)) {
-			int varIntValue = (int)VarManager.Instance.GetVar<int>(_varName);
+			int varIntValue = VarManager.Instance.GetVar<int>(_varName);
 			int varCompareValue = Convert.ToInt32(_targetValue);
 			
 			if(varIntValue < varCompareValue) {
@@ -39,7 +39,7 @@ public class AnalyticsEventVarComparisonParser : AbstractAnalyticsEventParser {
 		}
 		
 		else if(_varType == typeof(float)) {
-			float varFloatValue = (float)VarManager.Instance.GetVar<float>(_varName);
+			float varFloatValue = VarManager.Instance.GetVar<float>(_varName);
 			float varCompareValue = Convert.ToSingle(_targetValue);
 			
 			if(varFloatValue < varCompareValue) {
@@ -56,7 +56,7 @@ public class AnalyticsEventVarComparisonParser : AbstractAnalyticsEventParser {
 		}
 		
 		else if(_varType == typeof(bool)) {
-			bool varBoolValue = (bool)VarManager.Instance.GetVar<bool>(_varName);
+			bool varBoolValue = VarManager.Instance.GetVar<bool>(_varName);
 			bool varCompareValue = Convert.ToBoolean(_targetValue);
 			
 			if(varBoolValue == varCompareValue) {
@@ -69,7 +69,7 @@ public class AnalyticsEventVarComparisonParser : AbstractAnalyticsEventParser {
 		}
 		
 		else if(_varType == typeof(string)) {
-			string varStringValue = (string)VarManager.Instance.GetVar<string>(_varName);
+			string varStringValue = VarManager.Instance.GetVar<string>(_varName);
 			string varCompareValue = Convert.ToString(_targetValue);
 			
 			if(varStringValue == varCompareValue) {

@@ -19,11 +19,11 @@ public class AnalyticsEventVarDeltaParser : AbstractAnalyticsEventParser {
 		_varType = VarManager.Instance.GetType(_varName);
 		
 		if(_varType == typeof(int)) {
-			_previousVarIntValue = (int)VarManager.Instance.GetVar<int>(_varName);
+			_previousVarIntValue = VarManager.Instance.GetVar<int>(_varName);
 		}
 		
 		else if(_varType == typeof(float)) {
-			_previousVarFloatValue = (float)VarManager.Instance.GetVar<float>(_varName);
+			_previousVarFloatValue = VarManager.Instance.GetVar<float>(_varName);
 		}
 		
 		else if(_varType != typeof(int) && _varType != typeof(float)) {
@@ -40,13 +40,13 @@ public class AnalyticsEventVarDeltaParser : AbstractAnalyticsEventParser {
 			string dif = string.Empty;
 			
 			if(_varType == typeof(int)) {
-				int var = (int)VarManager.Instance.GetVar<int>(_varName);
+				int var = VarManager.Instance.GetVar<int>(_varName);
 				dif = (var - _previousVarIntValue).ToString();
 				_previousVarIntValue = var;
 			}
 			
 			else if(_varType == typeof(float)) {
-				float var = (float)VarManager.Instance.GetVar<float>(_varName);
+				float var = VarManager.Instance.GetVar<float>(_varName);
 				dif = (var - _previousVarFloatValue).ToString();
 				_previousVarFloatValue = var;
 			}
