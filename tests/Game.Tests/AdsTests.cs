@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 namespace Game.Tests {
-	/// <summary>J21-J23: back in MAIN after a round, an ad is asked for (or the player for a rating); the round reaches the analytics.</summary>
+	/// <summary>Back in MAIN after a round, an ad is asked for (or the player for a rating); the round reaches the analytics.</summary>
 	public class AdsTests : GameTest {
 		private static VarManager _vars {
 			get { return Singleton<VarManager>.Instance; }

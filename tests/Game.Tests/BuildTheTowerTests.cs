@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 namespace Game.Tests {
-	/// <summary>J6: bricks spawn, fall and are placed on the floor and on each other; the tower's Height rises; a brick that misses is discarded and costs a life.</summary>
+	/// <summary>Bricks spawn, fall and are placed on the floor and on each other; the tower's Height rises; a brick that misses is discarded and costs a life.</summary>
 	public class BuildTheTowerTests : GameTest {
 		readonly List<string> _events = new List<string>();
 

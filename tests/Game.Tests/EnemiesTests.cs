@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 namespace Game.Tests {
-	/// <summary>J9: at the event height an enemy is picked (introductions first, never the one the staff prohibits), introduces itself, casts its spell and leaves.</summary>
+	/// <summary>At the event height an enemy is picked (introductions first, never the one the staff prohibits), introduces itself, casts its spell and leaves.</summary>
 	public class EnemiesTests : GameTest {
 		private static VarManager _vars {
 			get { return Singleton<VarManager>.Instance; }

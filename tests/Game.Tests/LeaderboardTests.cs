@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 namespace Game.Tests {
-	/// <summary>J15, J16: a round's best goes to the world's leaderboard and is listed back; a world level unlocks its achievement.</summary>
+	/// <summary>A round's best goes to the world's leaderboard and is listed back; a world level unlocks its achievement.</summary>
 	public class LeaderboardTests : GameTest {
 		private static VarManager _vars {
 			get { return Singleton<VarManager>.Instance; }

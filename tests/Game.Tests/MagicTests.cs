@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 namespace Game.Tests {
-	/// <summary>J7, J8: a power-up floats in after enough placed bricks, a tap takes it, its button casts it for one Mana; the undo perk.</summary>
+	/// <summary>A power-up floats in after enough placed bricks, a tap takes it, its button casts it for one Mana; the undo perk.</summary>
 	public class MagicTests : GameTest {
 		private static VarManager _vars {
 			get { return Singleton<VarManager>.Instance; }

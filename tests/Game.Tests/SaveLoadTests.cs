@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 namespace Game.Tests {
-	/// <summary>J24: progress is saved on its save events and is back at the next start; an unreadable save starts fresh.</summary>
+	/// <summary>Progress is saved on its save events and is back at the next start; an unreadable save starts fresh.</summary>
 	public class SaveLoadTests : GameTest {
 		private static VarManager _vars {
 			get { return Singleton<VarManager>.Instance; }
